@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Shop entry built from GoodsConfig.
+/// </summary>
+public class GoodsData : Inventory
+{
+    public int Id;
+    public eShopType ShopType;//货架类型
+    public int Rank;
+    public int Price;//价格
+    public eDiscountType DiscountType;//折扣类型
+    public int Expend;//消耗类型
+    public ItemConfig GetItemCfg;
+    public string Icon;
+    public bool IsUse;
+    public int ItemId;
+    public eGoodsViewType viewType;
+    public int lackNumber;//差额数量
+    public GoodsData(GoodsConfig config)
+    {
+		
+
+	}
+	
+    public GoodsData(GoodsConfig config,int price)
+    {
+        Id = config.id;
+        // Enum.Parse on the numeric string accepts any number, even one with no named member.
+        ShopType = (eShopType)System.Enum.Parse(typeof(eShopType), config.shop.ToString());
+        Rank = config.rank;
+        
+        // Expend is the third value of entry "1" and is only read when expend has entries;
+        // otherwise it stays 0.
+        if (config.expend.Count > 0)
+        {
+			Expend = config.expend["1"][2];
+			
+        }
+        ItemId = config.item;
+        // Any nonzero use value counts as true.
+        IsUse = System.Convert.ToBoolean(config.use);//使用状态
+		viewType = (eGoodsViewType)System.Enum.Parse(typeof(eGoodsViewType), config.isView.ToString());//是否显示
+    }
+}

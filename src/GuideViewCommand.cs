@@ -1,0 +1,23 @@
+using System.Collections.Generic;
+
+public class GuideViewCommand : SimpleCommand
+{
+	/// <summary>
+	/// Same text as FindBindAccountViewCommand.SET_INFO, so one notification reaches both.
+	/// </summary>
+	public const string SET_INFO = "SET_INFO";
+	
+	public override IList<string> ListNotificationInterests ()
+	{
+		return new List<string>(){SET_INFO};
+	}
+	
+	public override void Execute (string notificationName, params object[] args)
+	{
+		switch (notificationName) {
+		case SET_INFO:
+			(View as GuideView).SetInfo((string)args[0]);
+			break;
+		}
+	}
+}

@@ -1,0 +1,33 @@
+using System.Collections.Generic;
+using PureMVC.Interfaces;
+using Dragon;
+
+/// <summary>
+/// Tells the player profile view that a rename succeeded, so it can refresh.
+/// </summary>
+public class ThaneDetailViewCommand : SimpleCommand
+{
+    public const string CHANGE_SUCCEED = "ChangeSucceed";
+    public ThaneDetailViewCommand()
+    {
+
+    }
+
+    public override IList<string> ListNotificationInterests()
+    {
+        IList<string> notiList = new List<string>();
+        notiList.Add(CHANGE_SUCCEED);
+        return notiList;
+    }
+
+    public override void Execute(string notificationName, params object[] args)
+    {
+        switch (notificationName)
+        {
+            // No arguments are read, so senders may pass any or none.
+            case CHANGE_SUCCEED:
+				(this.View as ThaneDetailView).ChangeNameSucceed();
+                break;
+        }
+    }
+}
