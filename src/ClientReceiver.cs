@@ -2167,7 +2167,7 @@ public class ClientReceiver
         {
             if (packet.result.no == 0)
             {
-                List<AccountType> types = packet.account;
+                List<Dragon.AccountType> types = packet.account;
                 // Both bind views are told after the account types are stored.
                 DatabaseManager.PlayerDatabase.SetAccountStatus(types);
                 UIManager.Instance.SendNotification("RECEIVE_ACCOUNT_STATUS");

@@ -181,7 +181,7 @@ public class ClientSender
     }
 
     //建造
-    public void BuildReferrenceSend(int option, int btype, int areaID, Dragon.Item itemList, int cost)
+    public void BuildReferrenceSend(int option, int btype, int areaID, Dragon.Item itemList = null, int cost = 0)
     {
         Dragon.Building proto = new Dragon.Building();
         proto.option = option;

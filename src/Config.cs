@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using cn.sharesdk.unity3d;
 
 [System.Serializable]
 public class AllianceFlagConfig : Config

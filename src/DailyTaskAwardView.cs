@@ -1,7 +1,5 @@
 using UnityEngine;
-using PlayerMail;
 using System.Collections.Generic;
-using Game;
 
 [UI(Layer = UILayer.Pupop, CommandType = typeof(DailyTaskAwardViewCommand))]
 public class DailyTaskAwardView : View

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Brarito;
 
 #region 数据结构及相关委托
 /// <summary>

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Brarito;
 
 /// <summary>
 /// Contract for UI views bound to a GameObject, with show, hide and destroy hooks.

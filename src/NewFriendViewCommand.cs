@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using PureMVC.Interfaces;
 using Dragon;
 /// <summary>
 /// Routes the accept-friend notification to the friend view; the payload must be an

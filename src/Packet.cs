@@ -4,7 +4,7 @@ using System.Net.Sockets;
 public class Packet  
 {
 	
-	public Packet (byte version, byte encryption, short messageId, ProtoBuf.IExtensible messageBody = default(ProtoBuf.IExtensible))
+	public Packet (byte version, short encryption, short messageId, ProtoBuf.IExtensible messageBody = default(ProtoBuf.IExtensible))
 	{
 		Version = version;
 		Encryption = 1;

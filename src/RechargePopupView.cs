@@ -1,6 +1,4 @@
-using Game;
 using System.Collections.Generic;
-using ThinkingAnalyticsAPI;
 using UnityEngine;
 
 /// <summary>

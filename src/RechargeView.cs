@@ -1,8 +1,5 @@
 using System.Collections.Generic;
-using JProtoBuf;
-using ThinkingAnalyticsAPI;
 using UnityEngine;
-using Game;
 
 /// <summary>
 /// Diamond store screen that lists purchasable packs from RechargeConfig with a localized price and
@@ -82,7 +79,7 @@ public class RechargeView : View
             RechargeConfig buffConfig = bufflist[i];
             // Each pack clones the RechargeItem template, which is activated here and parented
             // under the grid.
-            GameObject effectItem = Instantiate(_RechargeItem);
+            GameObject effectItem = GameObject.Instantiate(_RechargeItem);
             effectItem.SetActive(true);
             TransformUtil.Reset(effectItem.transform, _grid.transform);
             SetBuyItemInfo(buffConfig, effectItem);

@@ -1,7 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using Data;
-using Code;
 
 /// <summary>
 /// Singleton subject that pushes current player resource values into the labels each registered

@@ -1,5 +1,4 @@
 using UnityEngine;
-using Game;
 using System.Collections.Generic;
 
 [UI(Layer = UILayer.Pupop, CommandType = typeof(ResourceTitleViewCommand))]

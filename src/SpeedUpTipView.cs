@@ -1,7 +1,6 @@
 using UnityEngine;
-using Game;
 
-[UI(Layer = UILayer.Pupop, CommandType = typeof(UseSpeedUpItemViewCommand))]
+[UI(Layer = UILayer.Pupop)]
 public class SpeedUpTipView : View, IMessage
 {
    

@@ -1,8 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System;
-using Data;
-using Code;
 
 /// <summary>
 /// Creates, shows, hides and destroys C# and Lua screens on six fixed layer panels under the UI
@@ -424,7 +422,7 @@ public class UIManager
     /// <param name="btn0"></param>
     /// <param name="callBack0"></param>
     /// <param name="isClose"></param>
-    public static void Dialog(string title, string msg, string btn0, DialogCallBack callBack0, bool isClose)
+    public static void Dialog(string title, string msg, string btn0 = null, DialogCallBack callBack0 = null, bool isClose = true)
     {
         // 检查DialogView在不在 不在则创建
         UIManager.Instance.ShowView<DialogView>("DialogView");

@@ -1,0 +1,7 @@
+/// <summary>
+/// AllianceManageView screen.
+/// </summary>
+[UI(Layer = UILayer.Default)]
+public class AllianceManageView : View
+{
+}

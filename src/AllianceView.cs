@@ -1,0 +1,7 @@
+/// <summary>
+/// AllianceView screen.
+/// </summary>
+[UI(Layer = UILayer.Default)]
+public class AllianceView : View
+{
+}

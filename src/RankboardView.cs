@@ -1,0 +1,7 @@
+/// <summary>
+/// RankboardView screen.
+/// </summary>
+[UI(Layer = UILayer.Default)]
+public class RankboardView : View
+{
+}

@@ -1,0 +1,164 @@
+// Stand-in for the Unity player: runs the game's frames at its target frame rate and plays typed
+// commands, one a line, from standard input:
+//   show              the views shown, as their active nodes with label texts, input values and sprite names
+//   click PATH        a tap on that UI object (NGUI's OnClick), PATH from the layer panel, e.g. Default/LoginView/Center/Btn_Login
+//   tap PATH          a tap on a scene object, as the engine's touch reaches SceneController
+//   type PATH TEXT    types TEXT into the UIInput at PATH, then submits
+//   wait N            runs N frames
+//   quit
+using System;
+using System.Collections.Concurrent;
+using System.Diagnostics;
+using System.IO;
+using System.Text;
+using System.Threading;
+using UnityEngine;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        BlockingCollection<string> input = new BlockingCollection<string>();
+        Thread reader = new Thread(() =>
+        {
+            string line;
+            while ((line = Console.In.ReadLine()) != null)
+                input.Add(line);
+            input.CompleteAdding();
+        });
+        reader.IsBackground = true;
+        reader.Start();
+
+        Scene.Setup();
+        int waitFrames = 0;
+        Stopwatch clock = Stopwatch.StartNew();
+        while (true)
+        {
+            long frameStart = clock.ElapsedMilliseconds;
+            EngineHost.RunFrame();
+
+            string command;
+            if (waitFrames > 0)
+                waitFrames--;
+            else if (input.TryTake(out command))
+            {
+                if (command.Trim() == "quit")
+                    return 0;
+                waitFrames = Commands.Run(command, Console.Out);
+            }
+            else if (input.IsCompleted)
+                return 0;
+
+            int frameTime = 1000 / Math.Max(1, Application.targetFrameRate);
+            int rest = frameTime - (int)(clock.ElapsedMilliseconds - frameStart);
+            if (rest > 0)
+                Thread.Sleep(rest);
+        }
+    }
+}
+
+/// <summary>The Player's commands, also used by the tests.</summary>
+public static class Commands
+{
+    /// <summary>Runs one command line; returns the number of frames to wait before the next.</summary>
+    public static int Run(string line, TextWriter output)
+    {
+        string[] words = line.Trim().Split(new char[] { ' ' }, 3, StringSplitOptions.RemoveEmptyEntries);
+        if (words.Length == 0)
+            return 0;
+        try
+        {
+            switch (words[0])
+            {
+                case "show":
+                    output.Write(Show());
+                    return 0;
+                case "click":
+                    Click(words[1]);
+                    return 0;
+                case "tap":
+                    Tap(words[1]);
+                    return 0;
+                case "type":
+                    Type(words[1], words.Length > 2 ? words[2] : string.Empty);
+                    return 0;
+                case "wait":
+                    return int.Parse(words[1]);
+                default:
+                    output.WriteLine("unknown command: " + words[0]);
+                    return 0;
+            }
+        }
+        catch (Exception e)
+        {
+            output.WriteLine(line + ": " + e.Message);
+            return 0;
+        }
+    }
+
+    public static string Show()
+    {
+        StringBuilder sb = new StringBuilder();
+        foreach (Transform layer in UIManager.UIRoot.transform)
+        {
+            foreach (Transform view in layer)
+            {
+                if (view.gameObject.activeSelf)
+                    Write(sb, view, layer.name + "/", 0);
+            }
+        }
+        return sb.ToString();
+    }
+
+    private static void Write(StringBuilder sb, Transform t, string prefix, int depth)
+    {
+        sb.Append(' ', depth * 2).Append(prefix).Append(t.name);
+        UILabel label = t.GetComponent<UILabel>();
+        if (label != null)
+            sb.Append(" \"").Append(label.text).Append('"');
+        UIInput input = t.GetComponent<UIInput>();
+        if (input != null)
+            sb.Append(" [").Append(input.value).Append(']');
+        UISprite sprite = t.GetComponent<UISprite>();
+        if (sprite != null && !string.IsNullOrEmpty(sprite.spriteName))
+            sb.Append(" <").Append(sprite.spriteName).Append('>');
+        sb.AppendLine();
+        foreach (Transform child in t)
+        {
+            if (child.gameObject.activeSelf)
+                Write(sb, child, string.Empty, depth + 1);
+        }
+    }
+
+    public static GameObject FindUI(string path)
+    {
+        Transform t = UIManager.UIRoot.transform.Find(path);
+        if (t == null || !t.gameObject.activeInHierarchy)
+            throw new ArgumentException("no shown object " + path);
+        return t.gameObject;
+    }
+
+    public static void Click(string path)
+    {
+        UICamera.Click(FindUI(path));
+    }
+
+    public static void Type(string path, string text)
+    {
+        UIInput input = FindUI(path).GetComponent<UIInput>();
+        if (input == null)
+            throw new ArgumentException("no input at " + path);
+        input.isSelected = true;
+        input.value = string.Empty;
+        input.Insert(text);
+        input.Submit();
+    }
+
+    public static void Tap(string path)
+    {
+        GameObject go = GameObject.Find(path);
+        if (go == null)
+            throw new ArgumentException("no scene object " + path);
+        EngineHost.Click(GameMain.MainCamera.WorldToScreenPoint(go.transform.position));
+    }
+}

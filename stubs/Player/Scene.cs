@@ -1,0 +1,26 @@
+// Stand-in for the Unity player's part: what the engine does for the game's first scene, and no more.
+// It creates the main camera, the UI camera and the UI root with their tags, then the GameMain object.
+using UnityEngine;
+
+public static class Scene
+{
+    public static GameMain Setup()
+    {
+        GameObject mainCamera = new GameObject("Main Camera");
+        mainCamera.tag = "MainCamera";
+        mainCamera.AddComponent<Camera>();
+
+        GameObject uiRoot = new GameObject("UIRoot");
+        uiRoot.tag = "UIRoot";
+        uiRoot.layer = LayerMask.NameToLayer("UI");
+        uiRoot.AddComponent<UIRoot>();
+
+        GameObject uiCamera = new GameObject("Camera");
+        uiCamera.tag = "UICamera";
+        uiCamera.transform.parent = uiRoot.transform;
+        uiCamera.AddComponent<Camera>();
+        uiCamera.AddComponent<UICamera>();
+
+        return new GameObject("GameMain").AddComponent<GameMain>();
+    }
+}
