@@ -46,6 +46,7 @@ public class AllianceModifyFlagView : View
         {
             GameObject item = GameObject.Instantiate(_FlagItem) as GameObject;
             item.SetActive(true);
+            item.name = "FlagItem" + i;
             item.transform.Reset(_Grid.transform);
 
             UIAtlas atlasPoi = ResourceManager.instance.GetAtlas("Alliance", "AllianceAtlas");

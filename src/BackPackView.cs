@@ -140,7 +140,7 @@ public class BackPackView : View
     {
         // Assumes at least one cell exists; an empty list throws here.
         int propCount = mpropGoList.Count;//数量
-        Destroy(mpropGoList[propCount - 1].gameObject);
+        GameObject.Destroy(mpropGoList[propCount - 1].gameObject);
         mpropGoList.RemoveAt(propCount - 1);
     }
     /// <summary>
@@ -217,7 +217,7 @@ public class BackPackView : View
             // The row's TweenScale object is unregistered from the shared tween list before the
             // row is destroyed, so later reverse playback does not touch a destroyed object.
             TweenData.Instance.mTweens.Remove(mPropBarGoList[mCount - 1].transform.GetComponentInChildren<TweenScale>(true).gameObject);
-            Destroy(mPropBarGoList[mCount - 1]);
+            GameObject.Destroy(mPropBarGoList[mCount - 1]);
             mTable.Reposition();
             mPropBarGoList.RemoveAt(mCount - 1);
             mPropBarList = mTable.GetChildList();
@@ -228,7 +228,7 @@ public class BackPackView : View
     //获取道具类物品
     void GetPropList()
     {
-
+        mPropList = DatabaseManager.ItemDatabase.GetPropList();
     }
     /// <summary>
     /// 计算出需要行数

@@ -8,8 +8,17 @@ using UnityEngine;
 /// </summary>
 public class BattleDatabase
 {
-    /// 侦查信息
-    public List<SpyInfo> SpyInfos;
+    private List<SpyInfo> spyInfos;
+    /// 侦查信息; a new list is announced with GameCmd.NOTIFICATION_SPY_INFO, as is each report deleted.
+    public List<SpyInfo> SpyInfos
+    {
+        get { return spyInfos; }
+        set
+        {
+            spyInfos = value;
+            Message.instance.Send((int)GameCmd.NOTIFICATION_SPY_INFO);
+        }
+    }
 
     private Dictionary<string, BattleData> battleDic;
     /// Reports read in this session (the report itself carries no read mark).
@@ -18,7 +27,7 @@ public class BattleDatabase
     public BattleDatabase()
     {
         battleDic = new Dictionary<string, BattleData>();
-        SpyInfos = new List<SpyInfo>();
+        spyInfos = new List<SpyInfo>();
         readSpyIds = new HashSet<string>();
     }
 
@@ -100,6 +109,12 @@ public class BattleDatabase
         Message.instance.Send((int)GameCmd.NOTIFICATION_MAP_ARMY_CHECK);
     }
 
+    /// Every march known, the player's and others'.
+    public List<BattleData> GetBattleDatas()
+    {
+        return new List<BattleData>(battleDic.Values);
+    }
+
     /// <summary>
     /// The player's own marches still under way; one whose way home is over no longer counts.
     /// </summary>
@@ -132,6 +147,7 @@ public class BattleDatabase
         if (spy != null)
         {
             SpyInfos.Remove(spy);
+            Message.instance.Send((int)GameCmd.NOTIFICATION_SPY_INFO);
         }
     }
 
@@ -153,7 +169,7 @@ public class BattleDatabase
     public void Clear()
     {
         battleDic.Clear();
-        SpyInfos = new List<SpyInfo>();
+        spyInfos = new List<SpyInfo>();
         readSpyIds.Clear();
     }
 }

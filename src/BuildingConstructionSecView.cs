@@ -92,7 +92,7 @@ public class BuildingConstructionSecView : View {
     /// </summary>
     protected override void Dormancy() {
         if (buildingObj != null) {
-            DestroyImmediate(buildingObj);
+            GameObject.DestroyImmediate(buildingObj);
             buildingObj = null;
         }
 
@@ -103,7 +103,7 @@ public class BuildingConstructionSecView : View {
         ArtsConfig artsConfig = ConfigManager.Instance.GetConfig<ArtsConfig>(buildingConfig.res);
         string artsPath = artsConfig.pathWithName;
         // Recreates the preview that Dormancy destroyed, placed under the grid's transform.
-        buildingObj = (GameObject)Instantiate(Resources.Load("Prefabs/Building/" + artsPath));
+        buildingObj = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/Building/" + artsPath));
         TransformUtil.Reset(buildingObj.transform, gridData.transform);
         RemoveCondition();
         InitData();

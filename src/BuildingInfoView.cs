@@ -5,7 +5,7 @@ using System;
 /// Shows every level of one building type as a table, with the building's current level drawn in
 /// green; the watchtower gets its own per-level text table instead.
 /// </summary>
-[UI(Layer = UILayer.Default)]
+[UI(Layer = UILayer.Default, CommandType = typeof(BuildingInfoViewCommand))]
 public class BuildingInfoView : View, IMessage
 {
     private const int ShowBuildingInfoEvent = 9013;
@@ -89,6 +89,11 @@ public class BuildingInfoView : View, IMessage
 
         }
 
+    }
+
+    public void SetSelectBuildGo(BuildingData data)
+    {
+        RecvMsg(ShowBuildingInfoEvent, data);
     }
 
     /// <summary>

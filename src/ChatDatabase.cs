@@ -33,6 +33,16 @@ public class ChatDatabase
         return list;
     }
 
+    /// Shows another channel; the server keeps the chosen channel as the player's chat lock (2808).
+    public void ChangeType(ChatType type)
+    {
+        nowType = type;
+        if (LockType != type)
+        {
+            Client.Instance.ClientSender.SetMsgLock(type);
+        }
+    }
+
     /// Sends a line to the channel on show; it comes back through RecvChat.
     public void SendChat(string msg)
     {

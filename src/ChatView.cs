@@ -34,6 +34,8 @@ public class ChatView : View, IMessage
 
         chatPanelGo = GetChild("TopLeft/Btn_Back");
         UIEventListener.Get(chatPanelGo).onClick = OnClickBack;
+        UIEventListener.Get(GetChild("Top/Btn_World")).onClick = OnClickWorld;
+        UIEventListener.Get(GetChild("Top/Btn_Alliance")).onClick = OnClickAlliance;
     }
 
     protected override void Enable()
@@ -211,6 +213,31 @@ public class ChatView : View, IMessage
                 ChangeHeight();
             }
         }
+    }
+
+    private void OnClickWorld(GameObject obj)
+    {
+        ChangeType(ChatType.World);
+    }
+
+    /// <summary>
+    /// 联盟频道：没有联盟时只提示
+    /// </summary>
+    private void OnClickAlliance(GameObject obj)
+    {
+        if (string.IsNullOrEmpty(DatabaseManager.PlayerDatabase.Player.allianceId))
+        {
+            UIManager.AlertView(LanguageManager.Instance.GetLanguage("ChatNoAlliance"));
+            return;
+        }
+        ChangeType(ChatType.Alliance);
+    }
+
+    private void ChangeType(ChatType type)
+    {
+        DatabaseManager.ChatDatabase.ChangeType(type);
+        scrollCtl.Clear();
+        SetData();
     }
 
     private void OnClickBack(GameObject obj)

@@ -136,6 +136,7 @@ public class ClientReceiver
             }
             if (loginResponse.items != null)
             {
+                DatabaseManager.ItemDatabase.SetItems(loginResponse.items);
             }
             DatabaseManager.ArmyDatabase.InitTechnologyData(loginResponse.tech);
             // Army data is initialised only when both the soldier list and the training status
@@ -295,11 +296,43 @@ public class ClientReceiver
     [Packet(1301)]
     public void ReciveItemsUse(short messsageId, byte[] data)
     {
+        ItemsUseRes packet = UnitySocket.Deserialize<ItemsUseRes>(data);
+        if (packet != null)
+        {
+            if (packet.result.no == 0)
+            {
+                DatabaseManager.ItemDatabase.SetItem(packet.item);
+                DatabaseManager.PlayerDatabase.SetResourceData(packet.add, true);
+                UIManager.Instance.SendNotification("UseWin");
+                UIManager.Instance.SendNotification("UpdataBackPack");
+            }
+            else
+            {
+                ErrorCode(packet.result.no);
+            }
+        }
     }
 
     [Packet(1302)]
     public void ReciveItemsCombine(short messsageId, byte[] data)
     {
+        ItemCombineRes packet = UnitySocket.Deserialize<ItemCombineRes>(data);
+        if (packet != null)
+        {
+            if (packet.result.no == 0)
+            {
+                for (int i = 0; i < packet.items.Count; i++)
+                {
+                    DatabaseManager.ItemDatabase.SetItem(packet.items[i]);
+                }
+                UIManager.Instance.SendNotification("CompoundWin");
+                UIManager.Instance.SendNotification("UpdataBackPack");
+            }
+            else
+            {
+                ErrorCode(packet.result.no);
+            }
+        }
     }
 
     #endregion
@@ -309,6 +342,22 @@ public class ClientReceiver
     [Packet(1701)]
     public void ReciveBuyGoods(short messsageId, byte[] data)
     {
+        BuyGoodsRes packet = UnitySocket.Deserialize<BuyGoodsRes>(data);
+        if (packet != null)
+        {
+            if (packet.result.no == 0)
+            {
+                DatabaseManager.ItemDatabase.SetItem(packet.item);
+                DatabaseManager.PlayerDatabase.SetResourceData(packet.cost, false);
+                UIManager.Instance.SendNotification("BuyWin");
+                UIManager.Instance.SendNotification("UpdataBackPack");
+                UIManager.Instance.SendNotification("UpdataCurrency");
+            }
+            else
+            {
+                ErrorCode(packet.result.no);
+            }
+        }
     }
 
     #endregion
@@ -691,13 +740,13 @@ public class ClientReceiver
             // 23004 also refreshes alliance info so the screen matches the server again.
             case 23004:
                 {
-                    UIManager.AlertView("ALLIANCE_JOIN_FAILED_DES");
+                    UIManager.AlertView(LanguageManager.Instance.GetLanguage("ALLIANCE_JOIN_FAILED_DES"));
                     Client.Instance.ClientSender.RequestAllianceInfo();
                     break;
                 }
             case 23001:
                 {
-                    UIManager.AlertView("ALLIANCE_JOIN_FAILED_FULL");
+                    UIManager.AlertView(LanguageManager.Instance.GetLanguage("ALLIANCE_JOIN_FAILED_FULL"));
                     break;
                 }
             default:
@@ -918,13 +967,49 @@ public class ClientReceiver
                 Client.Instance.ClientSender.RequestAllianceInfo();
                 break;
             case 23004:
-                UIManager.AlertView("ALLIANCE_JOIN_FAILED_DES2");
+                UIManager.AlertView(LanguageManager.Instance.GetLanguage("ALLIANCE_JOIN_FAILED_DES2"));
                 Client.Instance.ClientSender.RequestAllianceNews();
                 break;
             default:
                 UnityEngine.Debug.LogError(result.msg);
                 break;
         }
+    }
+
+    [Packet(2021)]
+    public void ReciveSearchPlayer(short messsageId, byte[] data)
+    {
+        SearchPlayerRes packet = UnitySocket.Deserialize<SearchPlayerRes>(data);
+        if (packet == null)
+        {
+            return;
+        }
+        if (packet.result.no == 0)
+        {
+            // The found player is shown as a one-row recommend list.
+            RecommendUser user = new RecommendUser();
+            user.uid = packet.info.uid;
+            user.user_name = packet.info.nickname;
+            user.user_icon = packet.info.icon;
+            UIManager.Instance.SendNotification("Search_Member_Info", new object[] { new List<RecommendUser>() { user } });
+            // The friend view searches players by the same message.
+            DatabaseManager.FriendDatabase.RecvSearchPlayer(packet.info);
+        }
+        else
+        {
+            this.ErrorCode(packet.result.no);
+        }
+    }
+
+    [Packet(2022)]
+    public void ReciveRefreshRecommendList(short messsageId, byte[] data)
+    {
+        AllianceRefreshRecommendUserListResponse packet = UnitySocket.Deserialize<AllianceRefreshRecommendUserListResponse>(data);
+        if (packet == null)
+        {
+            return;
+        }
+        UIManager.Instance.SendNotification("Recommend_Member_Info", new object[] { packet.info });
     }
 
     [Packet(2019)]
@@ -941,6 +1026,7 @@ public class ClientReceiver
         {
             push.one_news
         });
+        UIManager.Instance.SendNotification("Alliance_News_Push", push.one_news);
         int new_type = push.one_news.new_type;
         if (new_type != 8) { }
         else
@@ -1056,7 +1142,7 @@ public class ClientReceiver
         // help point and locks chat to world.
         if (push.pushtype == 4)
         {
-            UIManager.AlertView("ALLIANCE_KICIOUT");
+            UIManager.AlertView(LanguageManager.Instance.GetLanguage("ALLIANCE_KICIOUT"));
             Message.instance.Send((int)GameCmd.NOTIFICATION_EXITALLIANCE);
             DatabaseManager.TrackPointDatabase.SetPoint(ePointType.AllianceHelp, 0);
             DatabaseManager.ChatDatabase.LockType = ChatType.World;
@@ -1349,6 +1435,21 @@ public class ClientReceiver
     [Packet(1004)]
     public void ReciveChangeIcon(short messsageId, byte[] data)
     {
+        ModifyIconRes packet = UnitySocket.Deserialize<ModifyIconRes>(data);
+        if (packet != null)
+        {
+            if (packet.result.no == 0)
+            {
+                // The new avatar is the player's from now on; its price comes off, and the HUD shows both.
+                DatabaseManager.PlayerDatabase.Player.icon = packet.iconID;
+                DatabaseManager.PlayerDatabase.SetResourceData(packet.cost, false);
+                UIManager.Instance.SendNotification("MainUIView_ChangeProperty");
+            }
+            else
+            {
+                ErrorCode(packet.result.no);
+            }
+        }
     }
 
     #region healthy
@@ -1544,6 +1645,59 @@ public class ClientReceiver
             {
                 ErrorCode(packet.result.no);
             }
+        }
+    }
+    #endregion
+
+    #region friend
+    /// <summary>
+    /// Adding a friend (2401) and accepting a request (2402) both answer with AddFriendRes.
+    /// </summary>
+    [Packet(2401)]
+    [Packet(2402)]
+    public void AddFriendRes(short messageId, byte[] data)
+    {
+        AddFriendRes packet = UnitySocket.Deserialize<AddFriendRes>(data);
+        if (packet != null)
+        {
+            if (packet.result.no == 0)
+            {
+                DatabaseManager.FriendDatabase.AddFriendBack();
+            }
+            else
+            {
+                ErrorCode(packet.result.no);
+            }
+        }
+    }
+
+    [Packet(2403)]
+    public void DelFriendRes(short messageId, byte[] data)
+    {
+        DelFriendRes packet = UnitySocket.Deserialize<DelFriendRes>(data);
+        if (packet != null)
+        {
+            if (packet.result.no == 0)
+            {
+                DatabaseManager.FriendDatabase.DelFriendBack();
+            }
+            else
+            {
+                ErrorCode(packet.result.no);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Another player asks to become a friend (pushed by the server).
+    /// </summary>
+    [Packet(2404)]
+    public void AddFriendRequest(short messageId, byte[] data)
+    {
+        AddFriendRequest packet = UnitySocket.Deserialize<AddFriendRequest>(data);
+        if (packet != null)
+        {
+            DatabaseManager.FriendDatabase.RecvFriendRequest(packet.info);
         }
     }
     #endregion
@@ -1813,6 +1967,17 @@ public class ClientReceiver
         QueryLordInfoRes packet = UnitySocket.Deserialize<QueryLordInfoRes>(data);
         if (packet != null)
         {
+            if (packet.result.no == 0)
+            {
+                // The lord's experience is shown against what the level table asks for the next level.
+                int expMax = ConfigManager.Instance.GetConfig<PlayerExpConfig>(packet.level).exp;
+                UIManager.Instance.ShowView<OtherThaneDetailView>("OtherThaneDetailView");
+                UIManager.Instance.SendNotification("OtherThaneInitData", packet.level, packet.exp, expMax, packet.progress, GameUtils.BytesToString(packet.nickname));
+            }
+            else
+            {
+                ErrorCode(packet.result.no);
+            }
         }
     }
 
@@ -2220,7 +2385,7 @@ public class ClientReceiver
                 UIManager.Instance.ShowView<FindBindAccountView>("FindBindAccountView");
                 // The found account's name, level and openid go to the view. Switching happens
                 // there.
-                UIManager.Instance.SendNotification("SET_INFO", new object[] { GameUtils.BytesToString(packet.nickname), packet.level.ToString(), packet.openid });
+                UIManager.Instance.SendNotification(FindBindAccountViewCommand.SET_INFO, new object[] { GameUtils.BytesToString(packet.nickname), packet.level.ToString(), packet.openid });
             }
             else if (packet.result.no == FB_NOT_BIND_ACCOUNT)
             {

@@ -431,6 +431,24 @@ public class ClientSender
         _client.Send(p);
     }
 
+    //搜索玩家
+    public void RequestSearchPlayer(string name)
+    {
+        SearchPlayer proto = new SearchPlayer();
+        proto.nickname = GameUtils.StringToBytes(name);
+        Packet p = new Packet(0, (short)eClientServerServiceType.NONE,
+                   (short)eClientServerMessageType.SEARCH_PLAYER_REQUEST, proto);
+        _client.Send(p);
+    }
+
+    //刷新推荐玩家
+    public void RequestRefreshRecommendList()
+    {
+        Packet p = new Packet(0, (short)eClientServerServiceType.NONE,
+                   (short)eClientServerMessageType.REFRESH_RECOMMEND_PLAYER_REQUEST);
+        _client.Send(p);
+    }
+
     //帮助联盟成员
     public void RequestSendAllianceHelp(int id, int type)
     {
@@ -695,6 +713,35 @@ public class ClientSender
         _client.Send(p);
     }
 
+    #endregion
+
+    #region 好友
+    public void AddFriend(long uid)
+    {
+        Dragon.AddFriend proto = new Dragon.AddFriend();
+        proto.uid = uid;
+        Packet p = new Packet(0, (short)eClientServerServiceType.NONE,
+                              (short)eClientServerMessageType.ADD_FRIEND, proto);
+        _client.Send(p);
+    }
+
+    public void AccecpFriendRequest(long uid)
+    {
+        Dragon.AccecpFriendRequest proto = new Dragon.AccecpFriendRequest();
+        proto.uid = uid;
+        Packet p = new Packet(0, (short)eClientServerServiceType.NONE,
+                              (short)eClientServerMessageType.ACCEPT_FRIEND, proto);
+        _client.Send(p);
+    }
+
+    public void DelFriend(long uid)
+    {
+        Dragon.DelFriend proto = new Dragon.DelFriend();
+        proto.uid = uid;
+        Packet p = new Packet(0, (short)eClientServerServiceType.NONE,
+                              (short)eClientServerMessageType.DEL_FRIEND, proto);
+        _client.Send(p);
+    }
     #endregion
 
     #region 暴兵着火

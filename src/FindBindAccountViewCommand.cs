@@ -2,10 +2,7 @@ using System.Collections.Generic;
 
 public class FindBindAccountViewCommand : SimpleCommand
 {
-	/// <summary>
-	/// This string is also used by GuideViewCommand. Both commands react if both are registered.
-	/// </summary>
-	public const string SET_INFO = "SET_INFO";
+	public const string SET_INFO = "FIND_BIND_SET_INFO";
 	
 	public override IList<string> ListNotificationInterests ()
 	{

@@ -23,4 +23,32 @@ namespace GameConstans
         Language = 6,
         ShortName = 7,
     }
+
+    /// <summary>
+    /// Which alliance text ModifyDeclarationView edits.
+    /// </summary>
+    public enum eModifySettingViewType
+    {
+        ModifyName,
+        ModifyDeclar,
+        ModifyShortName,
+    }
+
+    /// <summary>
+    /// The languages an alliance can name as its own (ModifyLanguageView lists 0-9); the member name is the
+    /// value sent in the setting and the key of its text.
+    /// </summary>
+    public enum eLanguageType
+    {
+        English,
+        Chinese,
+        French,
+        German,
+        Spanish,
+        Russian,
+        Japanese,
+        Korean,
+        Portuguese,
+        Arabic,
+    }
 }

@@ -2,9 +2,6 @@ using System.Collections.Generic;
 
 public class GuideViewCommand : SimpleCommand
 {
-	/// <summary>
-	/// Same text as FindBindAccountViewCommand.SET_INFO, so one notification reaches both.
-	/// </summary>
 	public const string SET_INFO = "SET_INFO";
 	
 	public override IList<string> ListNotificationInterests ()

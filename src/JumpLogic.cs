@@ -17,6 +17,8 @@ public class JumpLogic : IMessage
         if (type == JumpType.MapPos)
         {
             GameMain.instance.fsm.State = SceneState.Map;
+            // The coordinates come as text (chat links, tasks) or as numbers (reports).
+            Message.instance.Send(MsgCMD.MapJumpPos, Convert.ToInt32(data[1]), Convert.ToInt32(data[2]));
             return;
         }
 

@@ -7,15 +7,17 @@ public class MainUIViewCommand : SimpleCommand
 	public const string MAINVIEW_REFRESHVAR ="MainView_RefreshVar";
 	
 	public const string REFRESH_TASK_TIP = "Refresh_Task_Tip";
+	public const string CHANGE_NICKNAME = "CHANGE_NICKNAME";
 	
 	public override IList<string> ListNotificationInterests ()
 	{
-		return new List<string>(){MAINUIVIEW_CHANGEPROPERTY,MAINVIEW_REFRESH,MAINVIEW_REFRESHVAR,REFRESH_TASK_TIP};
+		return new List<string>(){MAINUIVIEW_CHANGEPROPERTY,MAINVIEW_REFRESH,MAINVIEW_REFRESHVAR,REFRESH_TASK_TIP,CHANGE_NICKNAME};
 	}
 	public override void Execute (string notificationName, params object[] args)
 	{
 		switch (notificationName) {
 		case MAINUIVIEW_CHANGEPROPERTY:
+		case CHANGE_NICKNAME:
 			(View as MainUIView).ResetProperty();
 			break;		
 		case MAINVIEW_REFRESHVAR:

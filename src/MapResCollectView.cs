@@ -111,9 +111,9 @@ public class MapResCollectView : View, IMessage
         mLabTitle.text = string.Format("{0} Lv.{1}", resData.resName, resData.config.level);
         mLabRes.text = MathUtil.SetDiamondNum(resData.Current);
 
-        mSprRes[0].spriteName = mSprRes[1].spriteName = mSprRes[2].spriteName = LanguageManager.Instance.GetPropertyIcon((int)resData.type);
+        mSprRes[0].spriteName = mSprRes[1].spriteName = mSprRes[2].spriteName = LanguageManager.Instance.GetPropertyIcon((int)MapUtils.ToProperty(resData.type));
 
-        mLabSpeedMsg.text = string.Format(LanguageManager.Instance.GetLanguage("MapCollectSpeed"), LanguageManager.Instance.GetPropertyName((int)resData.type));
+        mLabSpeedMsg.text = string.Format(LanguageManager.Instance.GetLanguage("MapCollectSpeed"), LanguageManager.Instance.GetPropertyName((int)MapUtils.ToProperty(resData.type)));
 
         // collectSpeed is per second, so it is shown per hour. For example, 0.5 × 3600 = 1800. The
         // fraction is dropped by the int cast.

@@ -75,7 +75,7 @@ public class MapResExplainView : View, IMessage
         mLabTitle.text = string.Format(LanguageManager.Instance.GetLanguage("MapResExplainTitle"), resData.resName);
         mLabTitle1.text = string.Format(LanguageManager.Instance.GetLanguage("MapResExplainTitle1"), resData.resName);
         mLabTitle2.text = string.Format(LanguageManager.Instance.GetLanguage("MapResExplainTitle2"), resData.resName);
-        mLabDes1.text = string.Format(LanguageManager.Instance.GetLanguage("MapResExplainDes1"),resData.resName,LanguageManager.Instance.GetPropertyName((int)resData.type));
+        mLabDes1.text = string.Format(LanguageManager.Instance.GetLanguage("MapResExplainDes1"),resData.resName,LanguageManager.Instance.GetPropertyName((int)MapUtils.ToProperty(resData.type)));
         mLabDes2.text = string.Format(LanguageManager.Instance.GetLanguage("MapResExplainDes2"),resData.resName);
     }
 

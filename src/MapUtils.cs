@@ -29,6 +29,15 @@ public static class MapUtils
         gy = Mathf.RoundToInt(z / cellSize);
     }
 
+    /// <summary>
+    /// The player property a resource field yields: gold, wood, stone and iron from their mines,
+    /// diamonds (Currency) from the diamond mine.
+    /// </summary>
+    public static eProperty ToProperty(eResourceType type)
+    {
+        return type == eResourceType.DiamondMine ? eProperty.Currency : (eProperty)((int)eProperty.Currency + (int)type);
+    }
+
     public static bool IsPointRect(float x, float y, float leftTopX, float leftTopY, float rightBottomX, float rightBottomY)
     {
         return x >= leftTopX && x <= rightBottomX && y <= leftTopY && y >= rightBottomY;

@@ -25,5 +25,21 @@ public class MilitaryDatabase
             sit[i].last += DatabaseManager.SysTime;
             situationDic[sit[i].gfbID] = sit[i];
         }
+        Message.instance.Send(MsgCMD.ReceiveMilitary);
+    }
+
+    /// The marches still on their way, soonest first.
+    public List<WarSituationInfo> GetSituations()
+    {
+        List<WarSituationInfo> list = new List<WarSituationInfo>();
+        foreach (WarSituationInfo info in situationDic.Values)
+        {
+            if (info.last > DatabaseManager.SysTime)
+            {
+                list.Add(info);
+            }
+        }
+        list.Sort((a, b) => a.last.CompareTo(b.last));
+        return list;
     }
 }

@@ -5,6 +5,7 @@ using System;
 /// </summary>
 public class OtherPlayerData : Inventory
 {
+    public long UID;
     public string OpenID;   
     public int Level;       
     public int VIPLevel;    

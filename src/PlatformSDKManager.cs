@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// The game's side of the platform services: Google Play billing through the native side
-/// (ExtendManager), which answers through GameMain.RecieveAndroidMessage.
+/// (ExtendManager), which answers through GameMain.RecieveAndroidMessage, and the Facebook sign-in
+/// that binds an account or switches to one.
 /// </summary>
 public class PlatformSDKManager : Singleton<PlatformSDKManager>
 {
@@ -12,8 +13,38 @@ public class PlatformSDKManager : Singleton<PlatformSDKManager>
     /// <summary>The openid of the account being switched to, kept until the server confirms it.</summary>
     public static string TempOpenid;
 
+    /// <summary>The account type of a Facebook login in the account requests (bind, switch, unbind).</summary>
+    private const int FB_ACCOUNT_TYPE = 2;
+
     public void FBInit()
     {
+        FacebookSignIn.Init();
+    }
+
+    /// <summary>
+    /// Signs in to Facebook for the operation PlayerDatabase.CurrentBindOp names: the Facebook
+    /// account is bound to this game (2701), or the game bound to it is looked up to switch to (2705).
+    /// </summary>
+    public void CallFBLogin()
+    {
+        FacebookSignIn.LogIn(FBLoginCallback);
+    }
+
+    private void FBLoginCallback(string userId)
+    {
+        if (string.IsNullOrEmpty(userId))
+        {
+            UIManager.AlertView(LanguageManager.Instance.GetLanguage("FB_LOGIN_FAILED"));
+            return;
+        }
+        if (DatabaseManager.PlayerDatabase.CurrentBindOp == GameConstans.eCurrentBindOps.bindAccount)
+        {
+            Client.Instance.ClientSender.RequsetBindAccount(userId, FB_ACCOUNT_TYPE);
+        }
+        else
+        {
+            Client.Instance.ClientSender.RequsetAccountSwitch(userId, FB_ACCOUNT_TYPE);
+        }
     }
 
     /// <summary>Starts the store's purchase of a recharge pack.</summary>
@@ -39,9 +70,11 @@ public class PlatformSDKManager : Singleton<PlatformSDKManager>
         }
     }
 
+    /// <summary>The store refused or the player cancelled: nothing is bought, the player is told.</summary>
     public void GooglePurchaseFailedCallback(string productId)
     {
         Debug.Log("purchase failed: " + productId);
+        UIManager.AlertView(LanguageManager.Instance.GetLanguage("GOOGLE_PAY_FAILED"));
     }
 
     /// <summary>Consumes what the store still holds as bought; an empty id consumes every such item.</summary>

@@ -93,11 +93,31 @@ public class PlayerDatabase
         UIManager.Instance.SendNotification("MainUIView_ChangeProperty");
     }
 
+    /// A rise of level shows the level-up reward: the rewards row of the level left behind
+    /// (PlayerExpConfig), which the server adds to the player's resources.
     public void SetLevelExp(int level, int exp)
     {
+        int oldLevel = Player.level;
         Player.level = level;
         Player.exp = exp;
         UIManager.Instance.SendNotification("MainUIView_ChangeProperty");
+        if (oldLevel > 0 && level > oldLevel)
+        {
+            ResourceData rewards = new ResourceData();
+            PlayerExpConfig cfg = ConfigManager.Instance.GetConfig<PlayerExpConfig>(oldLevel);
+            if (cfg.rewards != null)
+            {
+                foreach (List<int> reward in cfg.rewards.Values)
+                {
+                    FinanceInfo info = new FinanceInfo();
+                    info.type = reward[1];
+                    info.value = reward[2];
+                    rewards.finance.Add(info);
+                }
+            }
+            UIManager.Instance.ShowView("ThaneLevelUpRewardView");
+            UIManager.Instance.SendNotification("LevelUp", rewards);
+        }
     }
 
     public void SetBattle(int battle)

@@ -73,7 +73,7 @@ public class RechargePopupView : View
         {
             foreach (var item in items)
             {
-                Destroy(item);
+                GameObject.Destroy(item);
             }
             items.Clear();
         }

@@ -10,6 +10,7 @@ public enum TechnologyState
     Max,
 }
 
+#if false // the fuller copy, the class in TechnologyItem.cs, is the one built
 public struct TechnologyItem
 {
 
@@ -38,6 +39,7 @@ public struct TechnologyItem
     public ArmyConfig NextArmyConfig;
     public TechnologyState TechStatus;
 }
+#endif
 
 
 [UIAttribute(Layer 
@@ -216,7 +218,7 @@ public class TechnologyView : View,IMessage
         // 计算钻石数额
         ArmyConfig cfg = techKV.NextArmyConfig;
         // The quick-upgrade diamond cost is computed from the next level's config and stored in
-        // the copy that is sent with the message. The stored row in tech_Items is not changed.
+        // the row (a TechnologyItem object) that is sent with the message.
         techKV.Value_damond = MathUtil.QuickUpgradeDamond(cfg);
         Message.instance.Send((int)MsgDefine.RefreshResearchVIew, techKV);
     }
@@ -335,8 +337,7 @@ public class TechnologyView : View,IMessage
         }
         else 
         {
-            // The row struct is a value copy. Every change goes into itemInfo and only takes
-            // effect once it is written back into tech_Items at the end.
+            // itemInfo is the row object kept in tech_Items, so every change takes effect at once.
             itemInfo.NextArmyConfig = armyConfig[config.upgradeTo];
             ArmyConfig nextCfg = itemInfo.NextArmyConfig;
             Dictionary<string, List<int>> cost = nextCfg.upgradeCost;

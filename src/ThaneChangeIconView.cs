@@ -1,8 +1,6 @@
-using CCMath;
 using System;
 using System.Collections.Generic;
 using UnityEngine;
-using NewResourceSolution;
 /// <summary>
 /// 修改头像界面
 /// </summary>

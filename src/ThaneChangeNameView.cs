@@ -1,7 +1,5 @@
-using CCMath;
 using System;
 using UnityEngine;
-using NewResourceSolution;
 /// <summary>
 /// 修改名字界面
 /// </summary>

@@ -1,6 +1,4 @@
-using CCMath;
 using UnityEngine;
-using NewResourceSolution;
 
 /// <summary>
 /// 领主详情界面

@@ -6,7 +6,7 @@ using Dragon;
 /// </summary>
 public class ThaneDetailViewCommand : SimpleCommand
 {
-    public const string CHANGE_SUCCEED = "ChangeSucceed";
+    public const string CHANGE_SUCCEED = "CHANGE_NICKNAME";
     public ThaneDetailViewCommand()
     {
 

@@ -39,8 +39,25 @@ public class ThaneLevelUpRewardView : View
 		UIEventListener.Get(mBtnReceive.gameObject).onClick += OnClickReceive;
 	}
 
+	/// <summary>
+	/// Shows the new level and the rewards of the level-up, one cell a reward (six at most); the
+	/// cells left over are hidden.
+	/// </summary>
 	public void LevelUpTip(ResourceData add)
 	{
+		ShowInfo();
+		for (int i = 0; i < mPropItems.Length; i++)
+		{
+			bool has = add != null && i < add.finance.Count;
+			mPropItems[i].transform.parent.gameObject.SetActive(has);
+			if (has)
+			{
+				ItemData data = new ItemData();
+				data.Name = LanguageManager.Instance.GetPropertyName(add.finance[i].type);
+				data.Number = add.finance[i].value;
+				ShowItemInfo(i, data);
+			}
+		}
 	}
 
 	void ShowInfo()

@@ -2,7 +2,7 @@ using Dragon;
 using UnityEngine;
 
 /// <summary>
-/// One alliance row of JoinAllianceView.
+/// One alliance row of JoinAllianceView: flag, name, leader, members, language; a tap selects it.
 /// </summary>
 public class UIAllianceItem : MonoBehaviour
 {
@@ -12,8 +12,18 @@ public class UIAllianceItem : MonoBehaviour
 
     private AllianceInfo allianceInfo;
 
+    private bool _touchable = true;
+
     public void SetInfo(AllianceInfo info)
     {
+        // Rows are named by alliance id, so each clone of the template can be told apart.
+        gameObject.name = "Alliance_" + info.a_id;
+        transform.FindChild("Flag").GetComponent<UISprite>().spriteName = info.flag.ToString();
+        transform.FindChild("Lab_Name").GetComponent<UILabel>().text = AllianceView.FullName(info);
+        transform.FindChild("Lab_Leader").GetComponent<UILabel>().text = AllianceView.LeaderName(info);
+        transform.FindChild("Lab_Member").GetComponent<UILabel>().text = info.member_info.Count.ToString();
+        transform.FindChild("Lab_Language").GetComponent<UILabel>().text = LanguageManager.Instance.GetLanguage(info.language.BytesToString());
+        transform.FindChild("Applied").gameObject.SetActive(info.applied);
     }
 
     public void SetAllianceInfo(AllianceInfo info)
@@ -23,5 +33,14 @@ public class UIAllianceItem : MonoBehaviour
 
     public void SetTouchable(bool touchable)
     {
+        _touchable = touchable;
+    }
+
+    void OnClick()
+    {
+        if (_touchable && allianceInfo != null && onSelectedAlliance != null)
+        {
+            onSelectedAlliance(allianceInfo);
+        }
     }
 }

@@ -84,9 +84,19 @@ public class UICompoundItemPanel : MonoBehaviour
     }
     /// <summary>
     /// 获取要合成物品的配置、合成路径以及合成公式
+    /// A material's parameter1 is the item it makes, its parameter3 how many of it one compound takes.
     /// </summary>
     void GetCompoundGoCfg()
     {
+        mCompositeItemCfg = ConfigManager.Instance.GetConfig<ItemConfig>(mSelectItemData.config.parameter1);
+        mIcon = ConfigManager.Instance.GetConfig<ArtsConfig>(mCompositeItemCfg.icon).pathWithName;
+        mName = LanguageManager.Instance.GetLanguage(mCompositeItemCfg.name.ToString());
+        mDes = LanguageManager.Instance.GetLanguage(mCompositeItemCfg.description.ToString());
+        mSprCompoundItem.spriteName = mIcon;
+        mSprCompoundProp.spriteName = mSelectItemData.Icon;
+
+        mMaterialDict.Clear();
+        mMaterialDict.Add(mSelectItemData.config, mSelectItemData.config.parameter3);
     }
     void ShowInfo()
     {

@@ -127,8 +127,36 @@ public class FastShopView : View
         mLabTitle.text = GetShopName(shopType);
         ShowItem();
     }
+    /// <summary>
+    /// The shop's goods, each after the player's own stock of its item (to use). A resource shop's
+    /// good sells just what is lacking, at that amount's diamond price: with nothing lacking, nothing.
+    /// </summary>
     void ShowItem()
     {
+        for (int i = 0; i < mGoodsDatas.Count; i++)
+        {
+            GoodsData good = mGoodsDatas[i];
+            if (good.ShopType != shopType)
+            {
+                continue;
+            }
+            ItemData item = DatabaseManager.ItemDatabase.GetItem(good.ItemId);
+            if (item != null)
+            {
+                CreateItem(null, item);
+            }
+            if (shopType <= eShopType.FastShopIronOre)
+            {
+                if (lackNumber <= 0)
+                {
+                    continue;
+                }
+                good.lackNumber = lackNumber;
+                good.Expend = ComputePrice(shopType, lackNumber);
+            }
+            CreateItem(good, null);
+        }
+        mGrid.Reposition();
     }
     void ClearData()
     {
@@ -222,7 +250,22 @@ public class FastShopView : View
     }
     void ShowLabDes()
     {
-
+        switch (shopType)
+        {
+            case eShopType.FastShopProtectTower:
+                mLabShow2.gameObject.SetActive(true);
+                mLabShow1.text = string.Format(LanguageManager.Instance.GetLanguage("FASTSHOP_PROTECT_TIME"), TimerUtil.SecondsToFormatTime(mianZhanTime));
+                mLabShow2.text = string.Format(LanguageManager.Instance.GetLanguage("FASTSHOP_SPY_TIME"), TimerUtil.SecondsToFormatTime(zhenChaTime));
+                break;
+            case eShopType.FastShopVIPTime:
+                ResetLabView();
+                mLabShow1.text = string.Format(LanguageManager.Instance.GetLanguage("FASTSHOP_VIP_TIME"), TimerUtil.SecondsToFormatTime(VIPTime));
+                break;
+            default:
+                ResetLabView();
+                mLabShow1.text = string.Format(LanguageManager.Instance.GetLanguage("FASTSHOP_HAVE_NEED"), MathUtil.SetDiamondNum(myHaveNumber), MathUtil.SetDiamondNum(needSumNumber));
+                break;
+        }
     }
     /// <summary>
     /// 计算资源的钻石价格
@@ -250,6 +293,21 @@ public class FastShopView : View
     string GetShopName(eShopType type)
     {
         string name = string.Empty;
+        switch (type)
+        {
+            case eShopType.FastShopGold:
+                name = LanguageManager.Instance.GetPropertyName((int)eProperty.Gold);
+                break;
+            case eShopType.FastShopWood:
+                name = LanguageManager.Instance.GetPropertyName((int)eProperty.Wood);
+                break;
+            case eShopType.FastShopStone:
+                name = LanguageManager.Instance.GetPropertyName((int)eProperty.Stone);
+                break;
+            case eShopType.FastShopIronOre:
+                name = LanguageManager.Instance.GetPropertyName((int)eProperty.IronOre);
+                break;
+        }
         return name;
     }
     GameObject CreateItem(GoodsData good, ItemData item)

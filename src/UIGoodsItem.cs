@@ -59,7 +59,7 @@ public class UIGoodsItem : MonoBehaviour {
 
         // Cards without a discount hide the discount label; otherwise it shows the enum name as
         // text.
-        if (data.DiscountType==eGoodsDiscountType.NoOffs)
+        if (data.DiscountType==eDiscountType.NoOffs)
         {
             mLab_Discount.gameObject.SetActive(false);
         }

@@ -42,7 +42,7 @@ public class UIMyFriendItem : MonoBehaviour
     /// <param name="go"></param>
     private void OnClickDelete(GameObject go)
     {
-        Debug.Log("删除好友");
+        DatabaseManager.FriendDatabase.DelFriend(mFriendData);
     }
 
     /// <summary>

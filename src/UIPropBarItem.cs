@@ -49,12 +49,16 @@ public class UIPropBarItem : MonoBehaviour
         mPropName.text = mSelectItemData.Name;
         mDes.text = mSelectItemData.Description;
 
-        // Only usable items switch to the Use button; otherwise the buttons keep their previous
-        // state.
+        // Usable items show the Use button, the others (materials) the Compound button.
         if (mSelectItemData.isUsage)
         {
             mBtnUse.gameObject.SetActive(true);
             mBtnCompound.gameObject.SetActive(false);
+        }
+        else
+        {
+            mBtnUse.gameObject.SetActive(false);
+            mBtnCompound.gameObject.SetActive(true);
         }
 
         //箭头显示

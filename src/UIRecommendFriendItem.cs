@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// ShowInfo has no body, so SetItem only stores the player data and nothing on the row changes.
+/// A player who can be added as a friend (the player found by name).
 /// </summary>
 public class UIRecommendFriendItem : MonoBehaviour
 {
@@ -41,7 +41,7 @@ public class UIRecommendFriendItem : MonoBehaviour
     /// <param name="go"></param>
     private void OnClickAddFriend(GameObject go)
     {
-
+        DatabaseManager.FriendDatabase.AddFriend(mFriendData);
     }
 
     /// <summary>
@@ -59,6 +59,13 @@ public class UIRecommendFriendItem : MonoBehaviour
     /// </summary>
     private void ShowInfo()
     {
-
+        mSprVipIcon.gameObject.SetActive(mFriendData.IsActivaVIP);
+        mSprVipIcon.spriteName = "Spr_" + mFriendData.VIPLevel;
+        mLabFriName.text = mFriendData.Name;
+        mLabDes.text = "Lv." + mFriendData.Level;
+        // Only a player who is not yet a friend can be added.
+        bool added = mFriendData.FriendState == eFriendState.Added;
+        mBtnAddFriend.gameObject.SetActive(!added);
+        mLabFriState.text = added ? LanguageManager.Instance.GetLanguage("FriendAdded") : string.Empty;
     }
 }

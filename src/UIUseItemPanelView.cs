@@ -51,7 +51,8 @@ public class UIUseItemPanelView : View
     /// </summary>
     void OnClickUse(GameObject go)
     {
-
+        Client.Instance.ClientSender.ItemsUse(mSelectItemData.config.id, SelectNum);
+        UIManager.Instance.HideView<UIUseItemPanelView>("UIUseItemPanelView");
     }
 
     /// <summary>
@@ -145,7 +146,12 @@ public class UIUseItemPanelView : View
     }
 
     public void UseWin()
-    { 
-             
+    {
+        UIManager.Instance.SendNotification("PopupHandleWinTip", mSelectItemData.Icon, "恭喜！您成功使用" + mSelectItemData.Name + "*" + _mSelectNum);
+        // The fast shop shows the item's count and what is still lacking: both change with the use.
+        if (useType == eItemUseType.FastShop)
+        {
+            UIManager.Instance.SendNotification("UpdateShop");
+        }
     }
 }

@@ -3,4 +3,7 @@
 /// </summary>
 public enum eSpeedUpType
 {
+    Building,
+    Training,
+    Technology,
 }

@@ -21,7 +21,8 @@ namespace Dragon
   }
 
   /// <summary>
-  /// An alliance.
+  /// An alliance: is_public_apply means an application joins at once (open recruitment), apply_power is
+  /// the power an applicant needs; member_info lists every member.
   /// </summary>
   [global::System.Serializable, pb::ProtoContract(Name=@"AllianceInfo")]
   public class AllianceInfo : pbc::IExtensible
@@ -44,6 +45,18 @@ namespace Dragon
     private readonly global::System.Collections.Generic.List<AllianceMember> _member_info = new global::System.Collections.Generic.List<AllianceMember>();
     [pb::ProtoMember(6, Name=@"member_info", DataFormat = pb::DataFormat.Default)]
     public global::System.Collections.Generic.List<AllianceMember> member_info { get { return _member_info; } }
+    private byte[] _short_name;
+    [pb::ProtoMember(7, IsRequired = false, Name=@"short_name", DataFormat = pb::DataFormat.Default)]
+    public byte[] short_name { get { return _short_name; } set { _short_name = value; } }
+    private byte[] _language;
+    [pb::ProtoMember(8, IsRequired = false, Name=@"language", DataFormat = pb::DataFormat.Default)]
+    public byte[] language { get { return _language; } set { _language = value; } }
+    private bool _is_public_apply;
+    [pb::ProtoMember(9, IsRequired = false, Name=@"is_public_apply", DataFormat = pb::DataFormat.Default)]
+    public bool is_public_apply { get { return _is_public_apply; } set { _is_public_apply = value; } }
+    private int _apply_power;
+    [pb::ProtoMember(10, IsRequired = false, Name=@"apply_power", DataFormat = pb::DataFormat.TwosComplement)]
+    public int apply_power { get { return _apply_power; } set { _apply_power = value; } }
 
     #region pb::IExtensible Members
     pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
@@ -64,6 +77,12 @@ namespace Dragon
     private int _position;
     [pb::ProtoMember(2, IsRequired = true, Name=@"position", DataFormat = pb::DataFormat.TwosComplement)]
     public int position { get { return _position; } set { _position = value; } }
+    private byte[] _name;
+    [pb::ProtoMember(3, IsRequired = false, Name=@"name", DataFormat = pb::DataFormat.Default)]
+    public byte[] name { get { return _name; } set { _name = value; } }
+    private int _power;
+    [pb::ProtoMember(4, IsRequired = false, Name=@"power", DataFormat = pb::DataFormat.TwosComplement)]
+    public int power { get { return _power; } set { _power = value; } }
 
     #region pb::IExtensible Members
     pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)

@@ -601,11 +601,17 @@ namespace Dragon
   }
 
   /// <summary>
-  /// Wish counts, handed on to the wish pool view.
+  /// Wish counts, handed on to the wish pool view: the paid wishes made today and the diamond price of the next.
   /// </summary>
   [global::System.Serializable, pb::ProtoContract(Name=@"SuppTimes")]
   public class SuppTimes : pbc::IExtensible
   {
+    private int _times;
+    [pb::ProtoMember(1, IsRequired = true, Name=@"times", DataFormat = pb::DataFormat.TwosComplement)]
+    public int times { get { return _times; } set { _times = value; } }
+    private int _price;
+    [pb::ProtoMember(2, IsRequired = true, Name=@"price", DataFormat = pb::DataFormat.TwosComplement)]
+    public int price { get { return _price; } set { _price = value; } }
 
     #region pb::IExtensible Members
     pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)

@@ -103,6 +103,18 @@ namespace Dragon
     private Result _result;
     [pb::ProtoMember(1, IsRequired = true, Name=@"result", DataFormat = pb::DataFormat.Default)]
     public Result result { get { return _result; } set { _result = value; } }
+    private int _level;
+    [pb::ProtoMember(2, IsRequired = false, Name=@"level", DataFormat = pb::DataFormat.TwosComplement)]
+    public int level { get { return _level; } set { _level = value; } }
+    private int _exp;
+    [pb::ProtoMember(3, IsRequired = false, Name=@"exp", DataFormat = pb::DataFormat.TwosComplement)]
+    public int exp { get { return _exp; } set { _exp = value; } }
+    private readonly global::System.Collections.Generic.List<CityProgress> _progress = new global::System.Collections.Generic.List<CityProgress>();
+    [pb::ProtoMember(4, Name=@"progress", DataFormat = pb::DataFormat.Default)]
+    public global::System.Collections.Generic.List<CityProgress> progress { get { return _progress; } }
+    private byte[] _nickname;
+    [pb::ProtoMember(5, IsRequired = false, Name=@"nickname", DataFormat = pb::DataFormat.Default)]
+    public byte[] nickname { get { return _nickname; } set { _nickname = value; } }
 
     #region pb::IExtensible Members
     pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
@@ -157,6 +169,42 @@ namespace Dragon
     private string _spy_id = "";
     [pb::ProtoMember(1, IsRequired = false, Name=@"spy_id", DataFormat = pb::DataFormat.Default)]
     public string spy_id { get { return _spy_id; } set { _spy_id = value; } }
+    /// When the scout arrived (server time, seconds).
+    [pb::ProtoMember(2, IsRequired = false, Name=@"time", DataFormat = pb::DataFormat.TwosComplement)]
+    public int time { get; set; }
+    /// True when the player scouted; false when the player was scouted (nickname is then the scout's).
+    [pb::ProtoMember(3, IsRequired = false, Name=@"is_spy", DataFormat = pb::DataFormat.Default)]
+    public bool is_spy { get; set; }
+    [pb::ProtoMember(4, IsRequired = false, Name=@"success", DataFormat = pb::DataFormat.Default)]
+    public bool success { get; set; }
+    /// What was scouted (ReconType): a main castle or a resource mine.
+    [pb::ProtoMember(5, IsRequired = false, Name=@"type", DataFormat = pb::DataFormat.TwosComplement)]
+    public int type { get; set; }
+    [pb::ProtoMember(6, IsRequired = false, Name=@"nickname", DataFormat = pb::DataFormat.Default)]
+    public byte[] nickname { get; set; }
+    /// The mine's kind (MapFieldConfig.type) when a mine was scouted.
+    [pb::ProtoMember(7, IsRequired = false, Name=@"res_type", DataFormat = pb::DataFormat.TwosComplement)]
+    public int res_type { get; set; }
+    /// Resources held, and the part of them open to plunder before protection (-1: not seen).
+    private readonly global::System.Collections.Generic.List<FinanceInfo> _total = new global::System.Collections.Generic.List<FinanceInfo>();
+    [pb::ProtoMember(8, Name=@"total", DataFormat = pb::DataFormat.Default)]
+    public global::System.Collections.Generic.List<FinanceInfo> total { get { return _total; } }
+    private readonly global::System.Collections.Generic.List<FinanceInfo> _loot = new global::System.Collections.Generic.List<FinanceInfo>();
+    [pb::ProtoMember(9, Name=@"loot", DataFormat = pb::DataFormat.Default)]
+    public global::System.Collections.Generic.List<FinanceInfo> loot { get { return _loot; } }
+    /// Percentage of the resources kept safe.
+    [pb::ProtoMember(10, IsRequired = false, Name=@"protect", DataFormat = pb::DataFormat.TwosComplement)]
+    public int protect { get; set; }
+    /// Building config ids of the arrow towers.
+    private readonly global::System.Collections.Generic.List<int> _towers = new global::System.Collections.Generic.List<int>();
+    [pb::ProtoMember(11, Name=@"towers", DataFormat = pb::DataFormat.TwosComplement)]
+    public global::System.Collections.Generic.List<int> towers { get { return _towers; } }
+    [pb::ProtoMember(12, IsRequired = false, Name=@"bolt_level", DataFormat = pb::DataFormat.TwosComplement)]
+    public int bolt_level { get; set; }
+    [pb::ProtoMember(13, IsRequired = false, Name=@"bolt", DataFormat = pb::DataFormat.TwosComplement)]
+    public int bolt { get; set; }
+    [pb::ProtoMember(14, IsRequired = false, Name=@"bolt_limit", DataFormat = pb::DataFormat.TwosComplement)]
+    public int bolt_limit { get; set; }
 
     #region pb::IExtensible Members
     pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)

@@ -178,6 +178,12 @@ namespace Dragon
     private int _praise;
     [pb::ProtoMember(3, IsRequired = true, Name=@"praise", DataFormat = pb::DataFormat.TwosComplement)]
     public int praise { get { return _praise; } set { _praise = value; } }
+    private byte[] _nickname;
+    [pb::ProtoMember(4, IsRequired = true, Name=@"nickname", DataFormat = pb::DataFormat.Default)]
+    public byte[] nickname { get { return _nickname; } set { _nickname = value; } }
+    private int _level;
+    [pb::ProtoMember(5, IsRequired = true, Name=@"level", DataFormat = pb::DataFormat.TwosComplement)]
+    public int level { get { return _level; } set { _level = value; } }
 
     #region pb::IExtensible Members
     pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)

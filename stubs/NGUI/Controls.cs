@@ -215,3 +215,24 @@ public class UIProgressBar : MonoBehaviour
 public class UISlider : UIProgressBar
 {
 }
+
+/// <summary>Shows the objects of activate and hides those of deactivate while the toggle on its object is on (the other way round when it is off).</summary>
+public class UIToggledObjects : MonoBehaviour
+{
+    public List<GameObject> activate = new List<GameObject>();
+    public List<GameObject> deactivate = new List<GameObject>();
+
+    protected void Awake()
+    {
+        UIToggle toggle = GetComponent<UIToggle>();
+        if (toggle != null) EventDelegate.Add(toggle.onChange, Toggle);
+    }
+
+    public void Toggle()
+    {
+        if (!enabled) return;
+        bool val = UIToggle.current.value;
+        foreach (GameObject go in activate) if (go != null) go.SetActive(val);
+        foreach (GameObject go in deactivate) if (go != null) go.SetActive(!val);
+    }
+}

@@ -1,4 +1,4 @@
-// Replacement for the NGUI toolkit (layout: UIPanel, UIScrollView, SpringPanel, UICenterOnChild, UIGrid, UITable,
+// Replacement for the NGUI toolkit (layout: UIPanel, UIScrollView, SpringPanel, UICenterOnChild, UICenterOnClick, UIGrid, UITable,
 // NGUITools, NGUIMath), written from the game's calls. Positions are UI pixels in local space; a clipped panel's
 // region is baseClipRegion (centre x, y, size z, w) shifted by clipOffset. Scrolling moves the panel and shifts
 // clipOffset back, so the region stays on screen while the content moves.
@@ -256,6 +256,16 @@ public class UICenterOnChild : MonoBehaviour
         SpringPanel.Begin(p.cachedGameObject, pt.localPosition - offset, springStrength);
         mCenteredObject = target.gameObject;
         if (onCenter != null) onCenter(mCenteredObject);
+    }
+}
+
+/// <summary>A tap on this child centres it through the UICenterOnChild above it.</summary>
+public class UICenterOnClick : MonoBehaviour
+{
+    protected void OnClick()
+    {
+        UICenterOnChild center = GetComponentInParent<UICenterOnChild>();
+        if (center != null) center.CenterOn(transform);
     }
 }
 

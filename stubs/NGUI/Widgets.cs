@@ -117,8 +117,36 @@ public class UILabel : UIWidget
         }
     }
 
-    /// <summary>No glyph layout is kept, so no link is found at a position.</summary>
-    public string GetUrlAtPosition(Vector3 worldPos) { return null; }
+    /// <summary>The link ([url=X]...[/url]) printed under the world position, the glyphs laid out as in printedSize
+    /// from the widget's pivot; null when no linked glyph is there.</summary>
+    public string GetUrlAtPosition(Vector3 worldPos)
+    {
+        if (string.IsNullOrEmpty(text)) return null;
+        Vector3 p = transform.InverseTransformPoint(worldPos);
+        Vector2 size = printedSize, po = NGUIMath.GetPivotOffset(pivot);
+        float x = p.x + po.x * size.x, y = (1f - po.y) * size.y - p.y;
+        string url = null;
+        float lineW = 0f;
+        int line = 0;
+        for (int i = 0; i < text.Length; i++)
+        {
+            Match m = Markup.Match(text, i);
+            if (m.Success && m.Index == i)
+            {
+                if (m.Value.StartsWith("[url=")) url = m.Value.Substring(5, m.Length - 6);
+                else if (m.Value == "[/url]") url = null;
+                i += m.Length - 1;
+                continue;
+            }
+            char c = text[i];
+            if (c == '\n') { line++; lineW = 0f; continue; }
+            float cw = c < 0x2E80 ? fontSize * 0.5f : fontSize;
+            if (width > 0 && lineW + cw > width && lineW > 0f) { line++; lineW = 0f; }
+            if (y >= line * fontSize && y <= (line + 1) * fontSize && x >= lineW && x <= lineW + cw) return url;
+            lineW += cw;
+        }
+        return null;
+    }
 }
 
 /// <summary>A sprite atlas: no art, it stands for the atlas by its name.</summary>

@@ -6,6 +6,8 @@
 //   type PATH TEXT    types TEXT into the UIInput at PATH, then submits
 //   wait N            runs N frames
 //   quit
+// It starts the server stand-in (stubs/GameServer) in the same process on the port of the game's setting, unless it
+// is given --no-server (then the server runs alone, or elsewhere on this machine, as the setting says).
 using System;
 using System.Collections.Concurrent;
 using System.Diagnostics;
@@ -28,6 +30,9 @@ public static class Program
         });
         reader.IsBackground = true;
         reader.Start();
+
+        if (Array.IndexOf(args, "--no-server") < 0)
+            new GameServer().Start();
 
         Scene.Setup();
         int waitFrames = 0;

@@ -25,7 +25,6 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>() => go.GetComponentsInChildren<T>(false);
         public T[] GetComponentsInChildren<T>(bool includeInactive) => go.GetComponentsInChildren<T>(includeInactive);
         public T GetComponentInParent<T>() => go.GetComponentInParent<T>();
-
     }
 
     /// <summary>Position, rotation and scale relative to the parent; world values compose the parent chain.</summary>
@@ -142,8 +141,8 @@ namespace UnityEngine
         Coroutine StartCoroutine(IEnumerator routine, string methodName)
         {
             if (routine == null) return null;
-            if (!go.IsLive) { Debug.LogError("Coroutine couldn't be started because the the game object '" + name + "' is inactive!"); return null; }
-            var co = new Coroutine { owner = this, methodName = methodName };
+            if (!go.IsLive) { Debug.LogError("Coroutine couldn't be started because the game object '" + name + "' is inactive!"); return null; }
+            var co = new Coroutine { methodName = methodName };
             co.stack.Push(routine);
             co.Step();
             if (!co.done) { coroutines.Add(co); EngineHost.Schedule(this); }
@@ -167,7 +166,7 @@ namespace UnityEngine
                 foreach (var e in invokes.ToArray())
                 {
                     if (destroyed || !invokes.Contains(e) || Time.time < e.due) continue;
-                    if (e.repeat < 0) invokes.Remove(e); else e.due = Time.time + Math.Max(e.repeat, 0.0001f);
+                    if (e.repeat < 0) invokes.Remove(e); else { e.due += e.repeat; if (e.due <= Time.time) e.due = Time.time + e.repeat; }
                     if (!Messages.Send(this, e.name)) Debug.LogError("Trying to Invoke method: " + GetType().Name + "." + e.name + " couldn't be called.");
                 }
             foreach (var c in coroutines.ToArray())
@@ -192,7 +191,6 @@ namespace UnityEngine
     /// <summary>A running coroutine: a stack of nested enumerators and what the top one waits for.</summary>
     public sealed class Coroutine : YieldInstruction
     {
-        internal MonoBehaviour owner;
         internal string methodName;
         internal readonly Stack<IEnumerator> stack = new Stack<IEnumerator>();
         internal bool done, endOfFrame;

@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine: the frame loop the host drives (EngineHost), Time, Input, Screen, Application,
-// Debug, PlayerPrefs, the Android bridge (does nothing), immediate-mode GUI (draws nothing) and the enums the game uses.
+// Debug, PlayerPrefs, the Android bridge (to the device stand-in in AndroidDevice.cs), immediate-mode GUI (draws nothing) and the enums the game uses.
 using System;
 using System.Collections.Generic;
 using System.Diagnostics;
@@ -37,6 +37,7 @@ namespace UnityEngine
         {
             Time.BeginFrame();
             Input.BeginFrame();
+            AndroidDevice.Deliver();
             phase = 1;
             try
             {
@@ -72,6 +73,8 @@ namespace UnityEngine
 
         /// <summary>The key counts as pressed (GetKeyDown, GetKey and GetKeyUp all true) during the next frame.</summary>
         public static void PressKey(KeyCode key) { lock (Input.pendingKeys) Input.pendingKeys.Add(key); }
+        /// <summary>Types text into the GUI text area (Return is "\n"), one character each time the area is drawn.</summary>
+        public static void TypeText(string text) { lock (GUI.typed) foreach (char c in text) GUI.typed.Enqueue(c); }
         /// <summary>A tap at a screen position: mouse button 0 goes down in the next frame and up in the one after.</summary>
         public static void Click(Vector3 screenPos) { Input.mousePosition = screenPos; Input.pendingClick = true; }
         /// <summary>Moves the engine clock forward (Time.time, realtimeSinceStartup), as if that time had passed.</summary>
@@ -263,12 +266,12 @@ namespace UnityEngine
             Array.IndexOf(new[] { "Default", "TransparentFX", "Ignore Raycast", null, "Water", "UI" }, layerName);
     }
 
-    /// <summary>The Android side is not here: calls do nothing and return the default.</summary>
+    /// <summary>The bridge to the Android side: calls on the activity go to the device stand-in (AndroidDevice).</summary>
     public class AndroidJavaObject : IDisposable
     {
         public AndroidJavaObject(string className, params object[] args) { }
-        public void Call(string methodName, params object[] args) { }
-        public T Call<T>(string methodName, params object[] args) => default;
+        public void Call(string methodName, params object[] args) { AndroidDevice.Call(methodName, args); }
+        public T Call<T>(string methodName, params object[] args) => AndroidDevice.Call<T>(methodName, args);
         public T GetStatic<T>(string fieldName) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(fieldName) : default;
         public void Dispose() { }
     }
@@ -277,11 +280,13 @@ namespace UnityEngine
         public AndroidJavaClass(string className) : base(className) { }
     }
 
-    /// <summary>Immediate-mode GUI: nothing is drawn, no button is ever pressed, text fields keep their text.</summary>
+    /// <summary>Immediate-mode GUI: nothing is drawn, no button is ever pressed; a text area takes the next character
+    /// the host typed (EngineHost.TypeText), one a call, as keystrokes reach the focused field.</summary>
     public class GUI
     {
+        internal static readonly Queue<char> typed = new Queue<char>();
         public static bool Button(Rect position, string text) => false;
-        public static string TextArea(Rect position, string text) => text;
+        public static string TextArea(Rect position, string text) { lock (typed) return typed.Count > 0 ? text + typed.Dequeue() : text; }
         public static void Label(Rect position, string text) { }
     }
 

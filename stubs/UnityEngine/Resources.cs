@@ -3,7 +3,8 @@
 //
 // Prefab file format (a ".prefab" file; one GameObject a line, two spaces of indent a level deeper):
 //     Name Component Component(field=value, field=value) ...
-//   - A leading "-" before the name marks an inactive object. Names contain no spaces. "#" starts a comment line.
+//   - A leading "-" before the name marks an inactive object. A name with spaces is written in quotes ("Scroll View").
+//     "#" starts a comment line.
 //   - The first line is the prefab root (one root only). Transform is implicit; "Transform(localPosition=(0,10,0))"
 //     sets values on it.
 //   - A component is any Component type found by its simple name in the loaded assemblies (Game, NGUI, UnityEngine).
@@ -139,8 +140,10 @@ namespace UnityEngine
                 bool inactive = body[0] == '-';
                 if (inactive) body = body.Substring(1);
                 int i = 0;
-                while (i < body.Length && body[i] != ' ') i++;
-                var go = new GameObject(body.Substring(0, i), true);
+                bool quoted = body[0] == '"';   // a name with spaces is written in quotes: "Scroll View"
+                if (quoted) { i = body.IndexOf('"', 1); if (i < 0) throw new FormatException("missing '\"'" + at); i++; }
+                else while (i < body.Length && body[i] != ' ') i++;
+                var go = new GameObject(quoted ? body.Substring(1, i - 2) : body.Substring(0, i), true);
                 if (inactive) go.SetActive(false);
                 if (level == 0) root = go; else go.transform.SetParentQuiet(stack[level - 1].transform, false);
                 stack.RemoveRange(level, stack.Count - level);

@@ -5,14 +5,25 @@ using Xunit;
 
 /// <summary>
 /// The game keeps its state in statics (UIManager.Instance, GameMain.instance), as in Unity, so the
-/// tests share one game started through the Player's scene setup.
+/// tests share one game, started through the Player's scene setup against the server stand-in.
 /// </summary>
 public class GameFixture
 {
+    public static GameServer Server;
+
+    /// <summary>What the screen showed and the FSM state right after GameMain started.</summary>
+    public static string StartShown;
+    public static int StartState;
+
     public GameFixture()
     {
         EngineHost.PersistentDataPath = Path.Combine(Path.GetTempPath(), "game-tests-" + Guid.NewGuid().ToString("N"));
+        Server = new GameServer();
+        Server.Start(0);
+        Environment.SetEnvironmentVariable("GAME_SERVER", "127.0.0.1:" + Server.Port);
         Scene.Setup();
+        StartState = GameMain.instance.fsm.State;
+        StartShown = Commands.Show();
     }
 
     /// <summary>Runs frames until the condition holds, or fails after the given number of frames.</summary>
@@ -24,6 +35,12 @@ public class GameFixture
             System.Threading.Thread.Sleep(5);
         }
         Assert.True(condition(), "condition not reached in " + maxFrames + " frames");
+    }
+
+    /// <summary>Runs frames until the login has reached the home city.</summary>
+    public static void LoggedIn()
+    {
+        RunUntil(() => GameMain.instance.fsm.State == SceneState.Home);
     }
 }
 
