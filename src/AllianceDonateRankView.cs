@@ -29,7 +29,7 @@ public class AllianceDonateRankView : View
             GameObject item = (GameObject)GameObject.Instantiate(_RankItem);
             item.SetActive(true);
             item.transform.Reset(_Grid.transform);
-            item.name = "Rank_" + (++rank);
+            item.name = "Rank" + (++rank);
             item.transform.FindChild("Lab_Rank").GetComponent<UILabel>().text = rank.ToString();
             item.transform.FindChild("Lab_Name").GetComponent<UILabel>().text = member.name.BytesToString();
         }

@@ -37,7 +37,7 @@ public class AllianceHelpView : View
             GameObject item = (GameObject)GameObject.Instantiate(_HelpItem);
             item.SetActive(true);
             item.transform.Reset(_Grid.transform);
-            item.name = "Help_" + help.hid;
+            item.name = "Help" + _Grid.transform.childCount;
             Transform t = item.transform;
             t.FindChild("Lab_Name").GetComponent<UILabel>().text = help.name.BytesToString();
             t.FindChild("Lab_Target").GetComponent<UILabel>().text = TargetName(help);

@@ -11,9 +11,10 @@ public class AllianceView : View
 {
     /// <summary>
     /// News type of a join application (AllianceNewsInfo.new_type); apply_res 0 means it waits for an
-    /// answer. Each type n is told by the text ALLIANCE_NEWS_n with {0} a_name and {1} b_name.
+    /// answer. Each type n is told by the text ALLIANCE_NEWS_n with {0} a_name and {1} b_name (type 8:
+    /// b joined).
     /// </summary>
-    public const int NEWS_APPLY = 7;
+    public const int NEWS_APPLY = 1;
 
     private AllianceInfo _info;
     private bool _isOther;
@@ -157,7 +158,7 @@ public class AllianceView : View
         GameObject item = (GameObject)GameObject.Instantiate(_NewsItem);
         item.SetActive(true);
         item.transform.Reset(_NewsGrid.transform);
-        item.name = "News_" + _NewsGrid.transform.childCount;
+        item.name = "News" + _NewsGrid.transform.childCount;
         item.transform.FindChild("Lab_News").GetComponent<UILabel>().text = string.Format(LanguageManager.Instance.GetLanguage("ALLIANCE_NEWS_" + news.new_type),
             news.a_name.BytesToString(), news.b_name.BytesToString());
         // Only the leader and the vice leaders answer an application that still waits.

@@ -305,6 +305,7 @@ public class ArmyDatabase
             if (IdleArmys.ContainsKey(newArmyType))
             {
                 IdleArmys[newArmyType].Number += body.train_num;
+                ownSoldierCount += body.train_num;
                 UIManager.AlertView(string.Format(LanguageManager.Instance.GetLanguage("AddArmy"), body.train_num, GetArmyName(newArmyType)));
             }
         }
@@ -342,6 +343,7 @@ public class ArmyDatabase
         trainingArmy.ArmyType = eArmyType.None;
         if (IdleArmys.ContainsKey(type))
             IdleArmys[type].Number += body.soldier.soldier_num;
+        ownSoldierCount += body.soldier.soldier_num;
         DatabaseManager.BuildingDatabase.isTrainingPao = false;
     }
 

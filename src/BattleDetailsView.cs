@@ -46,7 +46,8 @@ public class BattleDetailsView : View, IMessage
     {
         // The watchtower level is read each time the popup opens and decides what others' marches
         // reveal.
-        level = DatabaseManager.BuildingDatabase.GetBuilding(eBuildingType.Overlook).Level;
+        BuildingData overlook = DatabaseManager.BuildingDatabase.GetBuilding(eBuildingType.Overlook);
+        level = overlook != null ? overlook.Level : 0;
         Message.instance.Add(2203, this);
         Message.instance.Add(2204, this);
     }

@@ -159,7 +159,7 @@ public class BuildConditionItem {
     /// 条件为材料与道具
     /// </summary>
     /// <param name="index"></param>
-    public void SetPropetyAndItem(BuildConditionType type, BuildingConfig config, int index) {
+    public void SetPropetyAndItem(BuildConditionType type, BuildingConfig config, int index, BuildingData building = null) {
         string eName;
         string eIconName = string.Empty;
 
@@ -191,10 +191,15 @@ public class BuildConditionItem {
                     count.text = string.Format("[FF0000]{0}[-]", MathUtil.SetDiamondNum(costValue));
                     red_bg.gameObject.SetActive(true);
                     black_bg.gameObject.SetActive(false);
-                    // The get-more button stays hidden even though its label and handler are set.
-                    btn_go.SetActive(false);
+                    // The get-more button opens the fast shop of the lacking resource.
+                    btn_go.SetActive(true);
                     btn_label.text = LanguageManager.Instance.GetLanguage("GETMORERES".ToString());
                     UIEventListener.Get(btn_go).onClick = getMoreRes;
+                    // Remembered for getMoreRes, which runs later on click.
+                    lackProperty = costBid;
+                    needValue = costValue;
+                    expendConfig = config;
+                    expendBuilding = building;
                 }
             } else if (costType == (int)eBuildConsumeType.Item) {
                 /// 道具
@@ -202,7 +207,18 @@ public class BuildConditionItem {
         }
     }
 
+    private int lackProperty, needValue;
+    private BuildingConfig expendConfig;
+    private BuildingData expendBuilding;
+
+    /// <summary>
+    /// The fast shop of the resource (410 gold to 413 iron) with the amount needed; on closing it
+    /// hands the level-up screen its building, or the construction screen its config.
+    /// </summary>
     private void getMoreRes(GameObject obj) {
         Debug.Log("打开快捷商店");
+        UIManager.Instance.ShowView<FastShopView>("FastShopView");
+        UIManager.Instance.SendNotification(FastShopViewCommand.OPEN_SHOP, (int)eShopType.FastShopGold + lackProperty - (int)eProperty.Gold,
+            needValue, expendBuilding == null ? expendConfig : null, expendBuilding);
     }
 }

@@ -15,7 +15,11 @@ public class BuildingConstructionSecCommand : SimpleCommand
 	{
 		switch (notificationName) {
 		case BUILDINGSELECT_LEVELUP:
-			(View as BuildingConstructionSecView).SetData ((BuildingConfig)args [0], (GridData)args [1],(GameObject)args[2]);
+			// The fast shop hands back only the config on closing (UIFastShopView.cs:59).
+			if (args.Length == 1)
+				(View as BuildingConstructionSecView).SetData ((BuildingConfig)args [0]);
+			else
+				(View as BuildingConstructionSecView).SetData ((BuildingConfig)args [0], (GridData)args [1],(GameObject)args[2]);
 			break;
 		}
 	}

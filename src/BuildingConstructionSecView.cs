@@ -120,6 +120,13 @@ public class BuildingConstructionSecView : View {
         InitData();
     }
     
+    /// <summary>
+    /// The same building on its plot again, e.g. after the fast shop: the conditions are redrawn.
+    /// </summary>
+    public void SetData(BuildingConfig buildingConfig) {
+        SetData(buildingConfig, gridData, buildingObj);
+    }
+
     private void InitData() {
         int cCount = DatabaseManager.BuildingDatabase.GetCastleBuildingCount(buildingConfig.buildingType);
         List<BuildingData> bDatas = DatabaseManager.BuildingDatabase.GetBuildings((eBuildingType)buildingConfig.buildingType);

@@ -402,7 +402,7 @@ public class BuildingLevelUpView : View, IMessage
                 }
                 break;
             case BuildConditionType.PropertyAndItem:
-                item.SetPropetyAndItem(type, config, index);
+                item.SetPropetyAndItem(type, config, index, buildingData);
                 break;
         }
     }

@@ -513,6 +513,8 @@ public class ClientReceiver
                 // since an upgrade can change all of them.
                 DatabaseManager.PlayerDatabase.SetLevelExp(packet.level, packet.exp);
                 DatabaseManager.PlayerDatabase.SetBattle(packet.battle);
+                // A speed-up by items sends the count of the item left.
+                DatabaseManager.ItemDatabase.SetItem(packet.item);
                 DatabaseManager.BuildingDatabase.BuildRef(packet);
             }
             else

@@ -24,7 +24,7 @@ public class FriendView : View
         EventDelegate.Add(mInpSearch.onSubmit, OnSubmitSearch);
         mGrid = GetChild<UIGrid>("Grid");
         // The row template stays inactive; rows are pooled copies of it.
-        mMyFriendItem = GetChild("Center/ScrollView/Grid/MyFriendItem");
+        mMyFriendItem = GetChild("Center/ScrollView/MyFriendItem");
         mMyFriendItem.SetActive(false);
         mSearchItem = GetChild("Center/RecommendFriendItem").GetComponent<UIRecommendFriendItem>();
     }
@@ -39,6 +39,11 @@ public class FriendView : View
     /// </summary>
     public void Refresh()
     {
+        // A hidden view is refreshed when it is shown again; rows made under it now would not wake.
+        if (!mUIPrefab.activeSelf)
+        {
+            return;
+        }
         List<OtherPlayerData> list = DatabaseManager.FriendDatabase.GetFriendList();
         List<Transform> rows = mGrid.GetChildList();
         for (int i = rows.Count - 1; i >= list.Count; i--)

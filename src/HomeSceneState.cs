@@ -20,7 +20,7 @@ public class HomeSceneState : IFSMState
     /// <summary>
     /// A tap belongs to the nearest plot within this distance of where it meets the ground.
     /// </summary>
-    private const float PlotRadius = 2f;
+    private const float PlotRadius = 1.5f;
     private static readonly Vector4 CameraRect = new Vector4(-30f, -60f, 30f, 30f);
 
     private GameObject scene;
@@ -36,6 +36,17 @@ public class HomeSceneState : IFSMState
     }
 
     private void CreateScene()
+    {
+        // The state may have been left before the clouds came in: then they only fade.
+        if (GameMain.instance.fsm.State == SceneState.Home && scene == null)
+        {
+            BuildScene();
+        }
+        ChangeSceneManager.instance.animType = eChangeAnim.Alpha;
+        Message.instance.Send(MsgCMD.ChangeSceneAnimation, null);
+    }
+
+    private void BuildScene()
     {
         scene = (GameObject)GameObject.Instantiate(Resources.Load("Prefabs/Scene/ScenePos"));
         scene.name = "ScenePos";
@@ -57,9 +68,6 @@ public class HomeSceneState : IFSMState
 
         UIManager.Instance.ShowView<MainUIView>("MainUIView");
         UIManager.Instance.ShowView<ResourceTitleView>("ResourceTitleView");
-
-        ChangeSceneManager.instance.animType = eChangeAnim.Alpha;
-        Message.instance.Send(MsgCMD.ChangeSceneAnimation, null);
     }
 
     /// <summary>
@@ -108,6 +116,8 @@ public class HomeSceneState : IFSMState
         }
         if (sceneCtl != null)
         {
+            // Disabled at once: this frame may still reach its LateUpdate before the destroy.
+            sceneCtl.enabled = false;
             sceneCtl.Dispose();
             GameObject.Destroy(sceneCtl);
             sceneCtl = null;

@@ -25,8 +25,8 @@ public class HospitalView : View
     {
         mLabTitle = GetChild("Top/Title").GetComponent<UILabel>();
         mLabCapacity = GetChild("Top/Lab_Capacity").GetComponent<UILabel>();
-        mGrid = GetChild("Center/Scroll View/Grid").GetComponent<UIGrid>();
-        mItem = GetChild("Center/Scroll View/ArmyItem");
+        mGrid = GetChild("Center/ScrollView/Grid").GetComponent<UIGrid>();
+        mItem = GetChild("Center/ScrollView/ArmyItem");
         mItem.SetActive(false);
         mLabEmpty = GetChild("Center/Lab_Empty").GetComponent<UILabel>();
         mLabEmpty.text = LanguageManager.Instance.GetLanguage("HOSPITAL_EMPTY");

@@ -43,7 +43,7 @@ public class InfoAlliInviteView : View, IMessage
             GameObject item = (GameObject)GameObject.Instantiate(_InviteItem);
             item.SetActive(true);
             item.transform.Reset(_Grid.transform);
-            item.name = "Invite_" + invite.aid;
+            item.name = "Invite" + _Grid.transform.childCount;
             item.transform.FindChild("Lab_Name").GetComponent<UILabel>().text = invite.aname.BytesToString();
             string aid = invite.aid;
             UIEventListener.Get(item.transform.FindChild("Btn_Accept").gameObject).onClick = go => Client.Instance.ClientSender.SendAcceptInvite(aid);

@@ -11,7 +11,7 @@ public class MapArmy : MonoBehaviour
     public static MapArmy Create(BattleData battleData, Transform parent)
     {
         GameObject obj = GameObject.Instantiate(Resources.Load("Prefabs/Map/MapArmy")) as GameObject;
-        obj.name = "Army_" + battleData.gfbID;
+        obj.name = "Army_" + battleData.startX + "_" + battleData.startY + "-" + battleData.endX + "_" + battleData.endY;
         obj.transform.parent = parent;
         MapArmy army = obj.AddComponent<MapArmy>();
         army.SetData(battleData);

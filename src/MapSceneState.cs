@@ -13,7 +13,7 @@ public class MapSceneState : IFSMState, IMessage
     /// half of it from the last one.
     public const int QueryRange = 12;
     private const float CameraAngle = 50f;
-    private const float CameraDistance = 7f;
+    private const float CameraDistance = 7.5f;
 
     private GameObject scene;
     private Transform touchPlane;
@@ -39,7 +39,7 @@ public class MapSceneState : IFSMState, IMessage
         camera.transform.rotation = Quaternion.Euler(CameraAngle, 0, 0);
         camera.transform.position = camera.transform.rotation * Vector3.back * CameraDistance;
         sceneCtl = camera.gameObject.AddComponent<SceneController>();
-        sceneCtl.SetCamera(camera, touchPlane, OnMouse, 4f, 8f, 0, 100f, new Vector4(-0.5f, -6f, 599.5f, 597f));
+        sceneCtl.SetCamera(camera, touchPlane, OnMouse, 4f, 8f, 0, 100f, new Vector4(-0.5f, -605f, 599.5f, 0f));
         GameMain.instance.SceneCtl = sceneCtl;
 
         mapOperate = new MapOperate();
@@ -133,10 +133,12 @@ public class MapSceneState : IFSMState, IMessage
         Position start = new Position { x = Mathf.Max(cx - QueryRange, 0), y = Mathf.Max(cy - QueryRange, 0) };
         Position end = new Position { x = Mathf.Min(cx + QueryRange, 599), y = Mathf.Min(cy + QueryRange, 599) };
         float half = MapUtils.cellSize / 2;
-        MapUtils.rectLeftTopX = start.x * MapUtils.cellSize - half;
-        MapUtils.rectLeftTopY = end.y * MapUtils.cellSize + half;
-        MapUtils.rectRightBottomX = end.x * MapUtils.cellSize + half;
-        MapUtils.rectRightBottomY = start.y * MapUtils.cellSize - half;
+        MapUtils.GridToWorld(start.x, start.y, out MapUtils.rectLeftTopX, out MapUtils.rectLeftTopY);
+        MapUtils.GridToWorld(end.x, end.y, out MapUtils.rectRightBottomX, out MapUtils.rectRightBottomY);
+        MapUtils.rectLeftTopX -= half;
+        MapUtils.rectLeftTopY += half;
+        MapUtils.rectRightBottomX += half;
+        MapUtils.rectRightBottomY -= half;
         Client.Instance.ClientSender.SendQueryMapInfo(start, end, new Position { x = cx, y = cy });
         SetArmys();
     }

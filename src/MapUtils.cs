@@ -1,8 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// World-map geometry: cell (gx, gy) of the 600x600 map is centred at world (gx, gy) * cellSize on
-/// the ground (x, z), and the map camera looks along +z.
+/// World-map geometry: cell (gx, gy) of the 600x600 map is centred at world (gx, -gy) * cellSize on
+/// the ground (x, z): the map camera looks along +z, so rows run down the screen and (0, 0) is the
+/// left top, and the far side of the view, where MapGridLogic shows more rows, is above the centre.
 /// </summary>
 public static class MapUtils
 {
@@ -13,20 +14,20 @@ public static class MapUtils
     /// scene narrows it.
     /// </summary>
     public static float rectLeftTopX = -cellSize / 2;
-    public static float rectLeftTopY = 599.5f * cellSize;
+    public static float rectLeftTopY = cellSize / 2;
     public static float rectRightBottomX = 599.5f * cellSize;
-    public static float rectRightBottomY = -cellSize / 2;
+    public static float rectRightBottomY = -599.5f * cellSize;
 
     public static void GridToWorld(int gx, int gy, out float x, out float y)
     {
         x = gx * cellSize;
-        y = gy * cellSize;
+        y = -gy * cellSize;
     }
 
     public static void WorldToGrid(float x, float z, out int gx, out int gy)
     {
         gx = Mathf.RoundToInt(x / cellSize);
-        gy = Mathf.RoundToInt(z / cellSize);
+        gy = Mathf.RoundToInt(-z / cellSize);
     }
 
     /// <summary>

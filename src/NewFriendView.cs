@@ -15,7 +15,7 @@ public class NewFriendView : View
     {
         UIEventListener.Get(GetChild<UIButton>("Btn_Back").gameObject).onClick += OnClickBack;
         mGrid = GetChild<UIGrid>("Grid");
-        mNewFriendItem = GetChild("Center/ScrollView/Grid/NewFriendItem");
+        mNewFriendItem = GetChild("Center/ScrollView/NewFriendItem");
         mNewFriendItem.SetActive(false);
     }
 

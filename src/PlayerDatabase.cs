@@ -83,6 +83,11 @@ public class PlayerDatabase
             Player.SetPropertyValue((eProperty)finance[i].type, finance[i].value, state);
         }
         RefreshProperty();
+        // A gain or cost is also shown by its amount on the HUD.
+        for (int i = 0; state != 0 && i < finance.Count; i++)
+        {
+            UIManager.Instance.SendNotification("MainView_RefreshVar", finance[i].type, finance[i].value, state > 0);
+        }
     }
 
     /// Pushes the new values to the resource labels and bars that show them.

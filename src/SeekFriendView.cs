@@ -70,8 +70,7 @@ public class SeekFriendView : View
         UIEventListener.Get(mBtnSeek.gameObject).onClick += OnClickSeek;
         EventDelegate.Add(mInpContent.onChange, OnChangeInput);
 
-        // The friend list is read once at start; friends added later are not searched until the
-        // view is created again.
+        // The database's own list is kept, so friends added later are searched too.
         mFriendList = DatabaseManager.FriendDatabase.GetFriendList();
     }
 

@@ -16,8 +16,9 @@ public class UIAllianceItem : MonoBehaviour
 
     public void SetInfo(AllianceInfo info)
     {
-        // Rows are named by alliance id, so each clone of the template can be told apart.
-        gameObject.name = "Alliance_" + info.a_id;
+        // Rows are named by their place in the grid (the hidden template is its first child), so each clone
+        // of the template can be told apart.
+        gameObject.name = "Alliance" + (transform.parent.childCount - 1);
         transform.FindChild("Flag").GetComponent<UISprite>().spriteName = info.flag.ToString();
         transform.FindChild("Lab_Name").GetComponent<UILabel>().text = AllianceView.FullName(info);
         transform.FindChild("Lab_Leader").GetComponent<UILabel>().text = AllianceView.LeaderName(info);

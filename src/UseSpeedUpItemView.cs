@@ -73,6 +73,7 @@ public class UseSpeedUpItemView : View
         // The view is pooled, so selection, max count, grid items and the timer are reset before
         // it is shown again.
         mSelectItemIndex = 0;
+        mSelectItemData = null;
         maxNumber = 0;
         ClearData();
         StopCountDown();
@@ -126,6 +127,12 @@ public class UseSpeedUpItemView : View
         mId = id;
         mTypeOper = typeOper;
 
+        // The player's speed-up items (ItemConfig type 1, parameter1 seconds each).
+        foreach (ItemData item in DatabaseManager.ItemDatabase.GetPropList())
+        {
+            if (item.Type == eItemType.SpeedUp)
+                accItemList.Add(item);
+        }
         ShowInfo();
         // The countdown runs from the remainTime passed in, one second per tick, and closes the
         // view when it reaches zero.
@@ -142,8 +149,23 @@ public class UseSpeedUpItemView : View
         ShowItemSumTime();
     }
 
+    /// <summary>
+    /// Uses the chosen count on the building's job (the build request's item commands); the reply
+    /// (1102) sets the building's new time and the items left.
+    /// </summary>
     private void ConfirmUseAccItem() 
     { 
+        Item item = new Item();
+        item.item_id = mSelectItemData.config.id;
+        item.item_num = SelectNum;
+        if (speedUpType == eSpeedUpType.Building)
+        {
+            BuildRequestCommand type = mTypeOper == (int)eBuildingState.Construction ? BuildRequestCommand.BuildItem
+                : mTypeOper == (int)eBuildingState.Levelup ? BuildRequestCommand.LevelUpItem : BuildRequestCommand.DestroyItem;
+            Client.Instance.ClientSender.BuildReferrenceSend((int)type,
+                DatabaseManager.BuildingDatabase.GetBuildingConfig(mTableId).buildingType, mId, item);
+        }
+        UIManager.Instance.HideView<UseSpeedUpItemView>("UseSpeedUpItemView");
     }
 
     void ShowInfo()
@@ -160,8 +182,14 @@ public class UseSpeedUpItemView : View
         }
     }
 
+    /// <summary>
+    /// As many as cover the time left (rounded up), no more than are held; the count starts at 1.
+    /// </summary>
     void ComputeMaxNumber()
     {
+        int seconds = mSelectItemData.config.parameter1;
+        maxNumber = Mathf.Min(mSelectItemData.Number, (mRemainTime + seconds - 1) / seconds);
+        SelectNum = 1;
     }
 
     void ChangeItemAndUpdata()
@@ -176,8 +204,11 @@ public class UseSpeedUpItemView : View
         }
     }
 
+    //所选数量的加速时间
     void ShowItemSumTime()
     {
+        if (mSelectItemData != null)
+            mLabShowTime.text = TimerUtil.SecondsToFormatTime(mSelectItemData.config.parameter1 * SelectNum);
     }
 
     void ShowRemainTime()
@@ -232,6 +263,8 @@ public class UseSpeedUpItemView : View
 
     void OnClickUse(GameObject go)
     {
+        if (mSelectItemData != null && SelectNum > 0)
+            ConfirmUseAccItem();
     }
 
     //当前选择数量变更时（滑动条或者加减按钮），自动计算时间和消耗

@@ -3,4 +3,5 @@
 /// </summary>
 public enum eItemType
 {
+    SpeedUp = 1,//加速
 }

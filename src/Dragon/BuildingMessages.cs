@@ -397,6 +397,9 @@ namespace Dragon
     private int _battle;
     [pb::ProtoMember(11, IsRequired = true, Name=@"battle", DataFormat = pb::DataFormat.TwosComplement)]
     public int battle { get { return _battle; } set { _battle = value; } }
+    private Item _item;
+    [pb::ProtoMember(12, IsRequired = false, Name=@"item", DataFormat = pb::DataFormat.Default)]
+    public Item item { get { return _item; } set { _item = value; } }
 
     #region pb::IExtensible Members
     pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)

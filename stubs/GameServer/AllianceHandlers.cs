@@ -14,11 +14,11 @@ namespace StandIn
         const int HelpSeconds = 60;
         const int Leader = 1, Assistant = 2, Member = 3;
 
-        static AllianceInfo InfoOf(AllianceState a, PlayerState viewer)
+        static AllianceInfo InfoOf(World w, AllianceState a, PlayerState viewer)
         {
             AllianceInfo info = new AllianceInfo { a_id = a.Id, a_name = GameUtils.StringToBytes(a.Name), flag = a.Flag, declaration = GameUtils.StringToBytes(a.Declaration), applied = a.Applicants.ContainsKey(viewer.Uid),
                 short_name = GameUtils.StringToBytes(a.ShortName), language = GameUtils.StringToBytes(a.Language), is_public_apply = a.Public, apply_power = a.ApplyPower };
-            info.member_info.AddRange(a.Members.Select(m => new AllianceMember { uid = m.Key, position = m.Value }));
+            info.member_info.AddRange(a.Members.Select(m => new AllianceMember { uid = m.Key, position = m.Value, name = w.ByUid[m.Key].NameBytes, power = w.Power(w.ByUid[m.Key]) }));
             return info;
         }
 
@@ -44,13 +44,16 @@ namespace StandIn
             MiscHandlers.Did(w, p, eTaskSkip.Alliance);
         }
 
-        /// <summary>The player leaves; a leader hands over to the next in rank, the last member ends the alliance.</summary>
+        /// <summary>The player leaves (and is invited by the Iron Wolves); a leader hands over to the next in rank, the last
+        /// member ends the alliance.</summary>
         static void Leave(World w, PlayerState p, AllianceState a)
         {
             bool leader = Position(a, p) == Leader;
             a.Members.Remove(p.Uid);
             a.Helps.RemoveAll(h => h.uid == p.Uid);
             p.AllianceId = "";
+            if (w.Wolves != null && w.Wolves != a && !p.Invites.Any(i => i.aid == w.Wolves.Id))
+                p.Invites.Add(new AllianceInvite { aid = w.Wolves.Id, aname = GameUtils.StringToBytes(w.Wolves.Name), xt = w.Now });
             if (a.Members.Count == 0) w.Alliances.Remove(a.Id);
             else if (leader) a.Members[a.Members.OrderBy(m => m.Value).First().Key] = Leader;
         }
@@ -59,7 +62,7 @@ namespace StandIn
         static ProtoBuf.IExtensible Info(Session s)
         {
             AllianceState a = s.World.AllianceOf(s.P);
-            return new GetAllianceResponse { have_or_not = a != null, info = a == null ? new AllianceInfo { a_id = "" } : InfoOf(a, s.P) };
+            return new GetAllianceResponse { have_or_not = a != null, info = a == null ? new AllianceInfo { a_id = "" } : InfoOf(s.World, a, s.P) };
         }
 
         /// <summary>2002: a new alliance led by the player; free from castle level freeBuildGuildCastleLevel, else buildGuildPrice diamonds.</summary>
@@ -78,11 +81,12 @@ namespace StandIn
             else if (castle < w.Cfg.IntParam("freeBuildGuildCastleLevel") && !w.PayDiamonds(p, w.Cfg.IntParam("buildGuildPrice"))) res.result = World.Err(2002, 1);
             else
             {
-                AllianceState a = new AllianceState { Id = w.NewId("a"), Name = name, ShortName = name.Substring(0, Math.Min(3, name.Length)).ToUpperInvariant(), Declaration = GameUtils.BytesToString(r.declaration), Language = p.Language };
+                AllianceState a = new AllianceState { Id = w.NewId("a"), Name = name, ShortName = name.Substring(0, Math.Min(3, name.Length)).ToUpperInvariant(), Declaration = GameUtils.BytesToString(r.declaration),
+                    Language = p.Language == "CN" ? "Chinese" : "English", Flag = w.Cfg.Flag.Get(1).Int("icon") };
                 w.Alliances[a.Id] = a;
                 Join(w, p, a);
                 a.Members[p.Uid] = Leader;
-                res.info = InfoOf(a, p);
+                res.info = InfoOf(w, a, p);
             }
             res.add = World.Gains(p, before);
             res.cost = World.Losses(p, before);
@@ -92,7 +96,7 @@ namespace StandIn
         static AllianceListResponse List(World w, PlayerState p, Func<AllianceState, bool> which)
         {
             AllianceListResponse res = new AllianceListResponse();
-            res.info.AddRange(w.Alliances.Values.Where(which).OrderByDescending(a => a.Members.Count).Take(20).Select(a => InfoOf(a, p)));
+            res.info.AddRange(w.Alliances.Values.Where(which).OrderByDescending(a => a.Members.Count).Take(20).Select(a => InfoOf(w, a, p)));
             return res;
         }
 
@@ -134,7 +138,7 @@ namespace StandIn
                 a.News.Add(news);
                 foreach (PlayerState m in w.Members(a).Where(m => Manager(a, m)).ToList()) w.Push(m, 2019, new AllianceNewsPush { one_news = news });
             }
-            if (a != null) res.info = InfoOf(a, p);
+            if (a != null) res.info = InfoOf(w, a, p);
             res.add = World.Totals(p);
             return res;
         }
@@ -206,7 +210,8 @@ namespace StandIn
         {
             World w = s.World;
             AllianceState a = w.AllianceOf(s.P);
-            AllianceSettingResponse res = new AllianceSettingResponse { result = World.Ok(), set_type = r.setting_type, cost = new ResourceData() };
+            var before = World.Snap(s.P);
+            AllianceSettingResponse res = new AllianceSettingResponse { result = World.Ok(), set_type = r.setting_type };
             string text = GameUtils.BytesToString(r.a_name).Trim();
             if (!Manager(a, s.P)) res.result = World.Err(2015, 4);
             else switch ((eAllianceSettingType)r.setting_type)
@@ -219,7 +224,12 @@ namespace StandIn
                         if (text.Length == 0 || w.Alliances.Values.Any(x => x != a && x.ShortName == text)) res.result = World.Err(23019);
                         else a.ShortName = text;
                         break;
-                    case eAllianceSettingType.ICON: a.Flag = r.flag; break;
+                    case eAllianceSettingType.ICON:
+                        // r.flag is the AllianceFlagConfig id; the alliance keeps the flag's icon, for its price.
+                        Row flag = w.Cfg.Flag.Get(r.flag);
+                        if (flag == null || !w.PayDiamonds(s.P, flag.Int("price"))) res.result = World.Err(2015, 1);
+                        else a.Flag = flag.Int("icon");
+                        break;
                     case eAllianceSettingType.DECLARATION: a.Declaration = GameUtils.BytesToString(r.declaration); break;
                     case eAllianceSettingType.CALLFORHELP: a.Public = r.is_public_apply; break;
                     case eAllianceSettingType.APPLY_POWER: a.ApplyPower = r.apply_power; break;
@@ -236,6 +246,7 @@ namespace StandIn
                 res.apply_power = a.ApplyPower;
                 res.language = GameUtils.StringToBytes(a.Language);
             }
+            res.cost = World.Losses(s.P, before);
             return res;
         }
 
@@ -257,6 +268,8 @@ namespace StandIn
             if (!Manager(a, s.P)) return World.Err(2017, 4);
             if (!a.Applicants.ContainsKey(r.uid) || !w.ByUid.TryGetValue(r.uid, out PlayerState q)) return World.Err(23004);
             a.Applicants.Remove(r.uid);
+            // The application's news now tells the answer (1 let in, 2 refused).
+            foreach (AllianceNewsInfo n in a.News.Where(n => n.new_type == 1 && n.a_uid == r.uid && n.apply_res == 0)) n.apply_res = r.apply_res ? 1 : 2;
             if (!r.apply_res)
             {
                 w.Push(q, 2000, new AlliancePush { result = World.Ok(), pushtype = 5, opr_name = GameUtils.StringToBytes(a.Name) });

@@ -19,7 +19,8 @@ namespace StandIn
 
         public static HospitalStatus HospitalOf(PlayerState p)
         {
-            HospitalStatus h = new HospitalStatus { autocure = new AutoCureInfo { soldier_id = 0, last_time = 0 } };
+            Job cure = p.AutoCure;
+            HospitalStatus h = new HospitalStatus { autocure = new AutoCureInfo { soldier_id = cure?.Area ?? 0, last_time = cure == null ? 0 : Math.Max(0, cure.End - (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds()) } };
             h.soldiers.AddRange(p.Hurt.Where(x => x.Value > 0).Select(x => new Soldier { soldier_id = x.Key, soldier_num = x.Value }));
             h.ctimes.AddRange(p.CureTimes.Select(x => new CureTimes { soldier_id = x.Key, times = x.Value }));
             h.autocures.AddRange(p.Cured.Where(x => x.Value > 0).Select(x => new Soldier { soldier_id = x.Key, soldier_num = x.Value }));
@@ -142,6 +143,10 @@ namespace StandIn
             var before = World.Snap(p);
             Row next = p.Tech.TryGetValue(r.armyType, out int aid) ? w.Cfg.Army.Get(w.Cfg.Army[aid].Int("upgradeTo")) : null;
             TechnologyUpRes res = new TechnologyUpRes { oper = r.oper, armyID = aid };
+            // ctl 1 (both gold paths of the research screen, the one after BuyLackPropertyView too): what is missing is bought with diamonds.
+            if (next != null && r.oper == 2 && r.ctl == 1 && p.Research == null)
+                foreach (int[] c in next.Lists("upgradeCost").Where(c => c[0] == 1 && p.Get(c[1]) < c[2]))
+                    if (w.PayDiamonds(p, w.ResDiamonds(p, c[1], c[2] - p.Get(c[1])))) p.Add(c[1], c[2] - p.Get(c[1]));
             if (next == null) res.result = World.Err(1501, 2);
             else if (r.oper == 2 && p.Research != null) res.result = World.Err(1501, 3);
             else if (!(r.oper == 1 ? w.PayDiamonds(p, w.Immediate(p, next.Int("upgradeTime"), next.Lists("upgradeCost"))) : w.Pay(p, next.Lists("upgradeCost"))))
@@ -218,7 +223,31 @@ namespace StandIn
         [Msg(1901)]
         static ProtoBuf.IExtensible Hospital(Session s, HospitalReq r)
         {
+            AutoCure(s.World, s.P);
             return new HospitalRes { result = World.Ok(), hospital = HospitalOf(s.P) };
+        }
+
+        /// <summary>A hospital heals by itself one wounded soldier at a time, in its troop's trainTime, the lowest troop
+        /// type first; the healed wait to be collected (1904), and each one is told with push 1905.</summary>
+        public static void AutoCure(World w, PlayerState p)
+        {
+            int type = p.Hurt.Where(h => h.Value > 0).Select(h => h.Key).DefaultIfEmpty(0).Min();
+            if (p.AutoCure != null || type == 0 || w.BuildingOf(p, (int)eBuildingType.Hospital) == null) return;
+            Job job = new Job { Area = type, Start = w.Now, End = w.Now + w.Cfg.Army[p.Tech[type]].Int("trainTime") };
+            job.Done = () =>
+            {
+                if (p.AutoCure != job) return;
+                p.AutoCure = null;
+                if (p.Hurt.TryGetValue(type, out int n) && n > 0)
+                {
+                    p.Hurt[type] = n - 1;
+                    Gain(p, p.Cured, type, 1);
+                }
+                AutoCure(w, p);
+                w.Push(p, 1905, new AutoCurePush { result = World.Ok(), status = HospitalOf(p) });
+            };
+            w.Schedule(job);
+            p.AutoCure = job;
         }
 
         /// <summary>Gold to heal num wounded: their train cost times num, times (5 + cures today, at most 30) / 10.</summary>

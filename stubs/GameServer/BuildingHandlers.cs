@@ -24,10 +24,13 @@ namespace StandIn
             Job job = p.Build != null && p.Build.Area == area ? p.Build : null;
             BuildingRes res = new BuildingRes { result = World.Ok(), option = r.option, areaID = area };
             int err = 0;
-            // BuyLackPropertyView: item is the missing property, bought with diamonds before the build.
-            if (r.item != null && r.cost == (int)eBUildingReferrenceType.Building && (cmd == BuildRequestCommand.Build || cmd == BuildRequestCommand.LevelUp))
+            // BuyLackPropertyView: what the player lacks of the cost (the item, if sent, else the shortfall of
+            // the building's expend) is bought with diamonds before the build.
+            if (r.cost == (int)eBUildingReferrenceType.Building && next != null && (cmd == BuildRequestCommand.Build || cmd == BuildRequestCommand.LevelUp))
             {
-                if (w.PayDiamonds(p, w.ResDiamonds(p, r.item.item_id, r.item.item_num))) p.Add(r.item.item_id, r.item.item_num);
+                System.Collections.Generic.List<int[]> lack = r.item != null ? new System.Collections.Generic.List<int[]> { new[] { r.item.item_id, r.item.item_num } }
+                    : next.Lists("buildingExpend").Where(e => e[0] == 1 && p.Get(e[1]) < e[2]).Select(e => new[] { e[1], e[2] - p.Get(e[1]) }).ToList();
+                if (w.PayDiamonds(p, lack.Sum(l => w.ResDiamonds(p, l[0], l[1])))) foreach (int[] l in lack) p.Add(l[0], l[1]);
                 else err = 1;
             }
             if (err == 0)
@@ -85,11 +88,12 @@ namespace StandIn
                     case BuildRequestCommand.DestroyItem:
                         Row item = r.item == null ? null : w.Cfg.Item.Get(r.item.item_id);
                         int num = Math.Max(1, r.item?.item_num ?? 0);
-                        if (job == null || item == null) err = 2;
+                        if (job == null || item == null || item.Int("type") != 1) err = 2;   // type 1: speed-up items
                         else if (!p.Items.TryGetValue(item.Int("id"), out int have) || have < num) err = 1;
                         else
                         {
                             p.Items[item.Int("id")] = have - num;
+                            res.item = ItemNow(p, item.Int("id"));
                             job.End -= item.Int("parameter1") * num;
                             w.Schedule(job);
                             res.free = new UpdateBuilding { areaID = area, bid = job.Bid, lastTime = job.Left(w), type = job.Type };
@@ -158,6 +162,13 @@ namespace StandIn
                 p.Stored.Remove(job.Area);
                 p.Since.Remove(job.Area);
             }
+            if (job.Type != 3 && job.Bid / 100 == (int)eBuildingType.Arsenal)
+            {
+                // An arsenal built or raised holds more arrows: the army status push carries the new limit.
+                ArmyStatusPush army = new ArmyStatusPush { result = World.Ok(), bolt = new BoltStatus { current = p.Bolts, limit = w.BoltLimit(p) }, battle = w.Power(p) };
+                army.soldiers.AddRange(p.Soldiers.Select(x => new Soldier { soldier_id = x.Key, soldier_num = x.Value }));
+                w.Push(p, 2541, army);
+            }
             if (push)
                 w.Push(p, 1104, new CopmleteBuildPush
                 {
@@ -203,7 +214,7 @@ namespace StandIn
             return new DrawResourceRes { result = World.Ok(), add = World.Gains(p, before), info = w.PlotInfo(p, r.areaID) };
         }
 
-        /// <summary>1202: speeds a plot's output (an hour, or the item's seconds) for an item (acc_type 1) or diamonds.</summary>
+        /// <summary>1202: speeds a plot's output (an hour, or the item's seconds) for an item (acc_type 1) or diamonds (2 a level).</summary>
         [Msg(1202)]
         static ProtoBuf.IExtensible Accelerate(Session s, AccResource r)
         {
@@ -221,7 +232,7 @@ namespace StandIn
                 p.Items[r.item.item_id] = have - 1;
                 seconds = item.Int("parameter1");
             }
-            else if (!w.PayDiamonds(p, w.Cfg.IntParam("addSpeedPrice")))
+            else if (!w.PayDiamonds(p, 2 * w.BuildingCfg(bid).Int("level")))   // the price BuildingView shows: two diamonds a level
                 return new AccResourceRes { result = World.Err(1202, 1), cost = new ResourceData() };
             w.SettlePlot(p, r.areaID);
             p.Boost[r.areaID] = Math.Max(w.Now, p.Boost.TryGetValue(r.areaID, out int end) ? end : 0) + seconds;
@@ -304,13 +315,14 @@ namespace StandIn
             var before = World.Snap(p);
             Row pool = w.BuildingOf(p, (int)eBuildingType.Wish);
             int day = w.Now / 86400;
-            if (p.WishDay != day) { p.WishDay = day; p.FreeWishes = pool == null ? 0 : (int)pool.Floats("parameter")[0]; }
+            if (p.WishDay != day) { p.WishDay = day; p.FreeWishes = pool == null ? 0 : (int)pool.Floats("parameter")[0]; p.PaidWishes = 0; }
             if (pool == null || r.rtype < 101 || r.rtype > 104) return new SupplicationRes { result = World.Err(1601, 2) };
             if (p.FreeWishes > 0) p.FreeWishes--;
-            else if (!w.PayDiamonds(p, w.Cfg.IntParam("addSpeedPrice"))) return new SupplicationRes { result = World.Err(1601, 1) };
+            else if (w.PayDiamonds(p, w.Cfg.IntParam("wishPrice"))) p.PaidWishes++;
+            else return new SupplicationRes { result = World.Err(1601, 1) };
             p.Add(r.rtype, 1000 * w.CastleCfg(p).Int("level"));
             MiscHandlers.Did(w, p, eTaskSkip.Wish);
-            return new SupplicationRes { result = World.Ok(), free = p.FreeWishes, pay = new SuppTimes(), add = World.Gains(p, before), cost = World.Losses(p, before) };
+            return new SupplicationRes { result = World.Ok(), free = p.FreeWishes, pay = new SuppTimes { times = p.PaidWishes, price = w.Cfg.IntParam("wishPrice") }, add = World.Gains(p, before), cost = World.Losses(p, before) };
         }
 
         /// <summary>1801: arrows: oper 1 adds 100, otherwise fills up for gold (oper 2: the gold's price in diamonds).</summary>
@@ -330,9 +342,17 @@ namespace StandIn
             return new AddBoltRes { result = World.Ok(), current = p.Bolts, limit = limit, cost = World.Losses(p, before), oper = r.oper };
         }
 
+        /// <summary>The wall now: a burning wall loses one defence a minute until its fire ends.</summary>
         public static WallStatus WallOf(World w, PlayerState p)
         {
-            return new WallStatus { burning = p.Burning, wallValue = p.WallValue, modifyWall = Math.Max(0, p.WallReady - w.Now), last = 0, perDown = 0 };
+            if (p.Burning)
+            {
+                int minutes = (Math.Min(w.Now, p.BurnEnd) - p.BurnFrom) / 60;
+                p.WallValue = Math.Max(0, p.WallValue - minutes);
+                p.BurnFrom += minutes * 60;
+                p.Burning = w.Now < p.BurnEnd;
+            }
+            return new WallStatus { burning = p.Burning, wallValue = p.WallValue, modifyWall = Math.Max(0, p.WallReady - w.Now), last = p.Burning ? p.BurnEnd - w.Now : 0, perDown = p.Burning ? 1 : 0 };
         }
 
         /// <summary>2514: puts out the burning castle for outfirePrice diamonds; the reply's cost holds the new totals.</summary>
@@ -341,6 +361,7 @@ namespace StandIn
         {
             World w = s.World;
             PlayerState p = s.P;
+            WallOf(w, p);
             if (!p.Burning) return new OutFireRes { result = World.Err(2514, 2), status = WallOf(w, p), cost = World.Totals(p) };
             if (!w.PayDiamonds(p, w.Cfg.IntParam("outfirePrice"))) return new OutFireRes { result = World.Err(2514, 1), status = WallOf(w, p), cost = World.Totals(p) };
             p.Burning = false;
@@ -353,6 +374,7 @@ namespace StandIn
         {
             World w = s.World;
             PlayerState p = s.P;
+            WallOf(w, p);
             if (p.WallReady > w.Now || p.WallValue >= w.WallMax(p)) return new ModifyWallRes { result = World.Err(2515, 2), status = WallOf(w, p) };
             p.WallValue = Math.Min(w.WallMax(p), p.WallValue + w.Cfg.IntParam("wallRepairValue"));
             p.WallReady = w.Now + w.Cfg.IntParam("wallRepairTime");

@@ -1,6 +1,6 @@
 // Stand-in for the game's server: account and login requests (1001 account check/registration, 1002 game login with
 // every database the client fills from it), the player's name and icon, the account binding requests and the debug
-// command; the purchase confirmation answers "not paid".
+// command; the purchase confirmation (8888) gives the diamonds of the pack a paid store order names.
 using System;
 using System.Linq;
 using Dragon;
@@ -52,6 +52,9 @@ namespace StandIn
             p.Session = s;
             s.P = p;
             if (!string.IsNullOrEmpty(r.language)) p.Language = r.language;
+            // Friend requests that came while the player was away.
+            foreach (long uid in p.FriendAsks)
+                if (w.ByUid.TryGetValue(uid, out PlayerState q)) w.Push(p, 2404, new AddFriendRequest { info = BaseInfoOf(q) });
             return LoginReply(w, p);
         }
 
@@ -167,11 +170,19 @@ namespace StandIn
             return World.Ok();
         }
 
-        /// <summary>8888: the store stand-in confirms no order, so nothing is paid.</summary>
+        /// <summary>8888: a paid order ("GPA.&lt;RechargeConfig id&gt;.&lt;guid&gt;", as the store stand-in names it) gives its
+        /// pack's rewardGem, plus fristGive (which RechargeView shows) the first time that pack is bought; an order id
+        /// that names no pack, or one already granted, gives nothing.</summary>
         [Msg(8888)]
         static ProtoBuf.IExtensible PayInfo(Session s, PayInfo r)
         {
-            return new PayInfoRes { result = World.Err(8888, 1), add = 0 };
+            string[] order = (r.orderID ?? "").Split('.');
+            Row pack = order.Length == 3 && order[0] == "GPA" && int.TryParse(order[1], out int id) ? s.World.Cfg.Recharge.Get(id) : null;
+            if (pack == null || !s.P.Orders.Add(r.orderID)) return new PayInfoRes { result = World.Err(8888, pack == null ? 2 : 3), add = 0 };
+            bool first = !s.P.Orders.Any(o => o != r.orderID && o.Split('.')[1] == order[1]);
+            int add = pack.Int("rewardGem") + (first ? pack.Int("fristGive") : 0);
+            s.P.Add(100, add);
+            return new PayInfoRes { result = World.Ok(), add = add };
         }
 
         // ---- account binding ----

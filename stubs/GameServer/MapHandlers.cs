@@ -52,7 +52,7 @@ namespace StandIn
         [Msg(2531)]
         static ProtoBuf.IExtensible Leave(Session s, LeaveMap r) { return new LeaveMapRes { result = World.Ok() }; }
 
-        /// <summary>2502: an army (or, with none, a scout for the level's spyPrice gold) sets out for a castle (type 2) or a field (type 3).</summary>
+        /// <summary>2502: an army (or, with none, a scout for the level's spyPrice gold, at the speed SpyView shows) sets out for a castle (type 2) or a field (type 3).</summary>
         [Msg(2502)]
         static ProtoBuf.IExtensible Go(Session s, GoForBattle r)
         {
@@ -71,7 +71,7 @@ namespace StandIn
             if (res.result.no != 0) return res;
             foreach (BattleSoldier x in army) p.Soldiers[x.armyType] -= x.armyNum;
             Position to = q != null ? new Position { x = q.X, y = q.Y } : new Position { x = field.x, y = field.y };
-            float speed = army.Count == 0 ? w.Cfg.Army.Values.Max(c => c.Int("speed")) : army.Min(x => w.Cfg.Army[p.Tech[x.armyType]].Int("speed"));
+            float speed = army.Count == 0 ? 500 : army.Min(x => w.Cfg.Army[p.Tech[x.armyType]].Int("speed"));
             int need = MathUtil.BattleTime(p.X, p.Y, to.x, to.y, speed);
             AllianceState a = w.AllianceOf(p);
             March m = new March
@@ -173,7 +173,7 @@ namespace StandIn
                 Report(w, p, new WarReport
                 {
                     key = w.NewId("w"), fightResult = true, attacker = w.WarPlayerOf(p), defencer = w.WarPlayerOf(p), drawReward = 1, warTime = w.Now, type = 2,
-                    resource_type = property, resource_num = take, resource_level = field.level, carry_num = Carry(w, p, m.Army), is_read = false,
+                    resource_type = property, resource_num = take, resource_level = field.level, carry_num = m.Army.Sum(x => x.armyNum), is_read = false,
                 });
                 if (field.current <= 0)
                 {
@@ -182,6 +182,20 @@ namespace StandIn
                 }
             }
             Return(w, m, m.Info.need);
+        }
+
+        /// <summary>The raid a new lord starts after (Bob came with 5 warriors and won); the defender is given diamonds to claim.</summary>
+        public static WarReport Raid(World w, PlayerState raider, PlayerState p)
+        {
+            BattleSoldier raid = new BattleSoldier { armyType = (int)eArmyType.Warrior, armyID = raider.Tech[(int)eArmyType.Warrior], armyNum = 5 };
+            WarReport report = new WarReport
+            {
+                key = w.NewId("w"), fightResult = true, attacker = w.WarPlayerOf(raider), attackerBattle = Attack(w, raider, new[] { raid }), defencer = w.WarPlayerOf(p),
+                defencerBattle = 0, cost = new ResourceData(), add = new ResourceData(), drawReward = 0, warTime = w.Now, type = 1, is_read = false,
+            };
+            report.attackerArmy.AddRange(Status(new[] { raid }));
+            report.add.finance.Add(new FinanceInfo { type = 100, value = 50 });
+            return report;
         }
 
         /// <summary>What a scout saw: for the scout (is_spy) the target's resources, towers and arrows; for the scouted, who came.</summary>
@@ -213,8 +227,8 @@ namespace StandIn
         {
             PlayerState p = w.ByUid[m.Info.attacker];
             Position home = new Position { x = p.X, y = p.Y };
-            m.Info.start = m.Info.type == Battle ? m.Info.end : m.Info.start;
-            m.Info.end = home;
+            // The client reads a returning march as going from end (the target, or where it turned) to start (the castle).
+            m.Info.start = home;
             m.Info.type = Back;
             m.Info.need = need;
             m.End = w.Now + need;
@@ -296,7 +310,8 @@ namespace StandIn
         [Msg(2512)]
         static ProtoBuf.IExtensible Lord(Session s, QueryLordInfo r)
         {
-            return new QueryLordInfoRes { result = s.World.ByUid.ContainsKey(r.uid) ? World.Ok() : World.Err(2512, 2) };
+            if (!s.World.ByUid.TryGetValue(r.uid, out PlayerState lord)) return new QueryLordInfoRes { result = World.Err(2512, 2) };
+            return new QueryLordInfoRes { result = World.Ok(), level = lord.Level, exp = lord.Exp, nickname = lord.NameBytes };
         }
 
         [Msg(2513)]

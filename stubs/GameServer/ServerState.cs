@@ -50,7 +50,7 @@ namespace StandIn
     /// <summary>The config tables the server uses.</summary>
     class Cfg
     {
-        public readonly Table Building, Grid, Army, Exp, Task, Daily, Achievement, Item, Goods, Field;
+        public readonly Table Building, Grid, Army, Exp, Task, Daily, Achievement, Item, Goods, Field, Flag, Recharge;
         public readonly Dictionary<string, string> Param;
 
         public Cfg(string dir)
@@ -58,7 +58,7 @@ namespace StandIn
             Building = new Table(dir, "BuildingConfig"); Grid = new Table(dir, "GridConfig"); Army = new Table(dir, "ArmyConfig");
             Exp = new Table(dir, "PlayerExpConfig"); Task = new Table(dir, "TaskConfig"); Daily = new Table(dir, "DailyConfig");
             Achievement = new Table(dir, "AchievementConfig"); Item = new Table(dir, "ItemConfig"); Goods = new Table(dir, "GoodsConfig");
-            Field = new Table(dir, "MapFieldConfig");
+            Field = new Table(dir, "MapFieldConfig"); Flag = new Table(dir, "AllianceFlagConfig"); Recharge = new Table(dir, "RechargeConfig");
             Param = ReadParameters(dir);
         }
 
@@ -91,7 +91,7 @@ namespace StandIn
     {
         public long Uid;
         public string Openid, Account, Password, Name, Language = "EN", Gcm, AllianceId = "";
-        public int Level = 1, Exp, Icon, Mflag, X, Y, MsgLock, Score, PraiseDay, PraisedMe, WallValue, WallReady, Bolts, FreeWishes, WishDay;
+        public int Level = 1, Exp, Icon, Mflag, X, Y, MsgLock, Score, PraiseDay, PraisedMe, WallValue, WallReady, Bolts, FreeWishes, WishDay, PaidWishes, BurnFrom, BurnEnd;
         public bool Burning, Exiled;
         public Session Session;
         public Dictionary<int, int> Res = new Dictionary<int, int>();          // property id (100..104) -> amount
@@ -107,9 +107,10 @@ namespace StandIn
         public Dictionary<int, int> DailyCount = new Dictionary<int, int>();  // DailyConfig id -> times done today (DailyDay)
         public int DailyDay;
         public Dictionary<int, string> Binds = new Dictionary<int, string>();  // bound account type -> account
-        public Job Build, Train, Research;
+        public Job Build, Train, Research, AutoCure;
         public HashSet<int> ClaimedMain = new HashSet<int>(), ClaimedAchievement = new HashSet<int>(), ClaimedScore = new HashSet<int>();
         public HashSet<long> Praised = new HashSet<long>(), Friends = new HashSet<long>(), FriendAsks = new HashSet<long>();
+        public HashSet<string> Orders = new HashSet<string>();                 // the store orders granted (8888)
         public List<AllianceInvite> Invites = new List<AllianceInvite>();
         public List<WarReport> Reports = new List<WarReport>();
         public List<SpyInfo> Spies = new List<SpyInfo>();
@@ -121,7 +122,7 @@ namespace StandIn
 
     class AllianceState
     {
-        public string Id, Name, ShortName = "", Declaration = "", Language = "EN";
+        public string Id, Name, ShortName = "", Declaration = "", Language = "English";
         public int Flag, ApplyPower;
         public bool Public = true;
         public int InviteRefresh;
@@ -158,7 +159,34 @@ namespace StandIn
         int nextId = 1;
         public const int MapSize = 600;
 
-        public World(Cfg cfg) { Cfg = cfg; }
+        public World(Cfg cfg) { Cfg = cfg; AddOthers(); }
+
+        PlayerState bob;
+        public AllianceState Wolves { get { return wolves; } }
+        AllianceState wolves;
+
+        /// <summary>Other lords to find, befriend and rank against: Alice leads the open alliance "Dragon Riders",
+        /// Carol the closed "Iron Wolves" (it invites each new player, and each who leaves an alliance), Bob asks each
+        /// new player to be friends.</summary>
+        void AddOthers()
+        {
+            PlayerState alice = NewPlayer("npc-alice", Guid.NewGuid().ToString("N"));
+            alice.Name = "Alice";
+            alice.Level = 3;
+            AllianceState a = new AllianceState { Id = NewId("a"), Name = "Dragon Riders", ShortName = "DRG", Flag = 101 };
+            a.Members[alice.Uid] = 1;
+            alice.AllianceId = a.Id;
+            Alliances[a.Id] = a;
+            PlayerState carol = NewPlayer("npc-carol", Guid.NewGuid().ToString("N"));
+            carol.Name = "Carol";
+            wolves = new AllianceState { Id = NewId("a"), Name = "Iron Wolves", ShortName = "IRW", Flag = 103, Language = "French", Public = false };
+            wolves.Members[carol.Uid] = 1;
+            carol.AllianceId = wolves.Id;
+            Alliances[wolves.Id] = wolves;
+            bob = NewPlayer("npc-bob", Guid.NewGuid().ToString("N"));
+            bob.Name = "Bob";
+            bob.Level = 2;
+        }
 
         public int Now { get { return (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds(); } }
         public string NewId(string prefix) { return prefix + (nextId++); }
@@ -204,17 +232,33 @@ namespace StandIn
             p.Areas[9101] = 101;
             p.Areas[9201] = 201;
             p.Areas[9301] = 1501;
+            p.Areas[9105] = 701;
+            p.Areas[9104] = 1101;   // the wishing well, built in as the castle is
             p.Stored[9301] = 0;
             p.Since[9301] = Now;
             foreach (Row a in Cfg.Army.Values.Where(a => a.Int("level") == 1))
                 p.Tech[a.Int("armyType")] = a.Int("id");
             p.Soldiers[(int)eArmyType.Warrior] = 5;
-            p.WallValue = WallMax(p);
+            // A new lord starts as after a raid: some wounded in the hospital and the wall damaged and burning half an hour.
+            p.Hurt[(int)eArmyType.Warrior] = 4;
+            p.Hurt[(int)eArmyType.Knight] = 2;
+            p.WallValue = WallMax(p) - 300;
+            p.Burning = true;
+            p.BurnFrom = Now;
+            p.BurnEnd = Now + 1800;
+            At(p.BurnEnd, () => Push(p, 2510, new WallStatusPush { result = World.Ok(), status = BuildingHandlers.WallOf(this, p) }));
             p.Items[2001] = 2;
+            p.Items[2003] = 3;
+            p.Items[2004] = 2;
+            p.Items[2005] = 6;
+            if (bob != null) p.FriendAsks.Add(bob.Uid);
+            // The closed alliance invites each new lord.
+            if (wolves != null) p.Invites.Add(new AllianceInvite { aid = wolves.Id, aname = GameUtils.StringToBytes(wolves.Name), xt = Now });
             Accounts[account] = p;
             ByOpenid[p.Openid] = p;
             ByUid[p.Uid] = p;
             Place(p);
+            if (bob != null) p.Reports.Add(MapHandlers.Raid(this, bob, p));
             return p;
         }
 
@@ -331,7 +375,8 @@ namespace StandIn
             }
         }
 
-        /// <summary>Experience in; the level rises while the level row's exp is reached.</summary>
+        /// <summary>Experience in; the level rises while the level row's exp is reached, and each level left gives its
+        /// row's rewards.</summary>
         public void GainExp(PlayerState p, int exp)
         {
             p.Exp += exp;
@@ -340,6 +385,7 @@ namespace StandIn
             {
                 p.Exp -= row.Int("exp");
                 p.Level++;
+                Give(p, row.Lists("rewards"));
             }
         }
 

@@ -1,9 +1,12 @@
 // Stand-in for the Unity player: runs the game's frames at its target frame rate and plays typed
 // commands, one a line, from standard input:
 //   show              the views shown, as their active nodes with label texts, input values and sprite names
-//   click PATH        a tap on that UI object (NGUI's OnClick), PATH from the layer panel, e.g. Default/LoginView/Center/Btn_Login
+//   click PATH        a tap on that UI object (NGUI's OnClick), PATH from the layer panel, e.g. Default/MainUIView/Bottom/Btn_Task;
+//                     of shown rows with one name the first, or the n-th (from 0) as Name[n]
 //   tap PATH          a tap on a scene object, as the engine's touch reaches SceneController
-//   type PATH TEXT    types TEXT into the UIInput at PATH, then submits
+//   type PATH TEXT    types TEXT into the UIInput at PATH, then submits; PATH "GUI" types into the on-screen
+//                     GUI text field (the debug console) and ends the line with Enter
+//   key KEY           presses a key for one frame, e.g. key Return (toggles the debug console)
 //   wait N            runs N frames
 //   quit
 // It starts the server stand-in (stubs/GameServer) in the same process on the port of the game's setting, unless it
@@ -79,13 +82,16 @@ public static class Commands
                     output.Write(Show());
                     return 0;
                 case "click":
-                    Click(words[1]);
+                    Click(Rest(line));
                     return 0;
                 case "tap":
-                    Tap(words[1]);
+                    Tap(Rest(line));
                     return 0;
                 case "type":
                     Type(words[1], words.Length > 2 ? words[2] : string.Empty);
+                    return 0;
+                case "key":
+                    EngineHost.PressKey((KeyCode)Enum.Parse(typeof(KeyCode), words[1]));
                     return 0;
                 case "wait":
                     return int.Parse(words[1]);
@@ -135,11 +141,42 @@ public static class Commands
         }
     }
 
+    /// <summary>The line after its command word: a path may hold spaces ("Top/Scroll View/Grid").</summary>
+    private static string Rest(string line)
+    {
+        string trimmed = line.Trim();
+        return trimmed.Substring(trimmed.IndexOf(' ') + 1).Trim();
+    }
+
+    /// <summary>
+    /// The shown object at PATH under the UI root. Where several shown children share a name (the rows of a list),
+    /// the first is taken, or the n-th (from 0) when the name ends with [n], e.g. Grid/GoodsItem(Clone)[2].
+    /// </summary>
     public static GameObject FindUI(string path)
     {
-        Transform t = UIManager.UIRoot.transform.Find(path);
-        if (t == null || !t.gameObject.activeInHierarchy)
-            throw new ArgumentException("no shown object " + path);
+        Transform t = UIManager.UIRoot.transform;
+        foreach (string part in path.Split('/'))
+        {
+            string name = part;
+            int index = 0;
+            if (part.EndsWith("]") && part.LastIndexOf('[') > 0)
+            {
+                name = part.Substring(0, part.LastIndexOf('['));
+                index = int.Parse(part.Substring(name.Length + 1, part.Length - name.Length - 2));
+            }
+            Transform found = null;
+            foreach (Transform child in t)
+            {
+                if (child.name == name && child.gameObject.activeInHierarchy && index-- == 0)
+                {
+                    found = child;
+                    break;
+                }
+            }
+            if (found == null)
+                throw new ArgumentException("no shown object " + path);
+            t = found;
+        }
         return t.gameObject;
     }
 
@@ -150,6 +187,11 @@ public static class Commands
 
     public static void Type(string path, string text)
     {
+        if (path == "GUI")
+        {
+            EngineHost.TypeText(text + "\n");
+            return;
+        }
         UIInput input = FindUI(path).GetComponent<UIInput>();
         if (input == null)
             throw new ArgumentException("no input at " + path);

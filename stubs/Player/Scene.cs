@@ -1,5 +1,6 @@
 // Stand-in for the Unity player's part: what the engine does for the game's first scene, and no more.
-// It creates the main camera, the UI camera and the UI root with their tags, then the GameMain object.
+// It creates the main camera, the UI camera and the UI root with their tags, then the GameMain object, which
+// also carries the scene's debug console (DebugCommand).
 using UnityEngine;
 
 public static class Scene
@@ -21,6 +22,8 @@ public static class Scene
         uiCamera.AddComponent<Camera>();
         uiCamera.AddComponent<UICamera>();
 
-        return new GameObject("GameMain").AddComponent<GameMain>();
+        GameObject main = new GameObject("GameMain");
+        main.AddComponent<DebugCommand>();
+        return main.AddComponent<GameMain>();
     }
 }

@@ -41,8 +41,8 @@ namespace UnityEngine
                         Reply(Message, "GooglePurchaseFailed," + arg);
                     break;
                 case "GoogleConsume":
-                    // The purchase data is the product id; the json names the order.
-                    string orderId = Guid.NewGuid().ToString("N");
+                    // The purchase data is the product id; the json names the order, and the order its product.
+                    string orderId = "GPA." + arg + "." + Guid.NewGuid().ToString("N");
                     Reply(Message, "GoogleConsumeSuccess,{\"orderId\":\"" + orderId + "\"},token," + arg + ",receipt");
                     break;
             }

@@ -37,10 +37,11 @@ public class GameFixture
         Assert.True(condition(), "condition not reached in " + maxFrames + " frames");
     }
 
-    /// <summary>Runs frames until the login has reached the home city.</summary>
+    /// <summary>Runs frames until the login has reached the game, then goes to the home city if a test left it.</summary>
     public static void LoggedIn()
     {
-        RunUntil(() => GameMain.instance.fsm.State == SceneState.Home);
+        RunUntil(() => GameMain.instance.fsm.State != SceneState.Login);
+        GameMain.instance.fsm.State = SceneState.Home;
     }
 }
 

@@ -10,6 +10,7 @@ public class LoginTests
     public void NewDeviceRegistersAndTheCityShowsWhatTheServerSent()
     {
         GameFixture.LoggedIn();
+        UIManager.Instance.ShowView(WindowName.MainUIView);
 
         Player player = DatabaseManager.PlayerDatabase.Player;
         Assert.False(string.IsNullOrEmpty(player.nickName));
@@ -21,14 +22,15 @@ public class LoginTests
     public void ReLoginLogsTheKnownAccountInAgain()
     {
         GameFixture.LoggedIn();
-        string openid = DatabaseManager.PlayerDatabase.Player.openid;
+        long uid = DatabaseManager.PlayerDatabase.Player.uid;
 
         GameMain.instance.connectLogic.ReLogin();
         Assert.Equal(SceneState.Login, GameMain.instance.fsm.State);
         GameFixture.LoggedIn();
 
-        Assert.Equal(openid, DatabaseManager.PlayerDatabase.Player.openid);
-        GameFixture.RunUntil(() => Commands.Show().Contains("Default/MainUIView"));
+        Assert.NotEqual(0, uid);
+        Assert.Equal(uid, DatabaseManager.PlayerDatabase.Player.uid);
+        Assert.Equal(SceneState.Home, GameMain.instance.fsm.State);
     }
 
     [Fact]

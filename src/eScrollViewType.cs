@@ -1,0 +1,8 @@
+/// <summary>
+/// The direction ScrollViewUtil lays its rows out in.
+/// </summary>
+public enum eScrollViewType
+{
+    Vertical,
+    Horizontal,
+}

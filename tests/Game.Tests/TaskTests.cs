@@ -1,0 +1,63 @@
+using Xunit;
+
+/// <summary>Tasks: the HUD's task screen, claiming and going to a task, and the task rules.</summary>
+[Collection("Game")]
+public class TaskTests
+{
+    const string Item = "Default/TaskView/Top/QuestGroup/RecommendItem/";
+
+    [Fact]
+    public void ClaimTheMainTaskThenGoToTheNext()
+    {
+        HudTests.Ready();
+        HudTests.Click("Default/MainUIView/Bottom/Btn_Task", "Default/TaskView");
+        TaskData task = DatabaseManager.TaskDataBase.GetCurrentTask();
+        Assert.Equal(eTaskStatus.Complete, task.Status);
+        int gold = DatabaseManager.PlayerDatabase.Player.GetPropertyValue(eProperty.Gold);
+
+        Commands.Click(Item + "Btn_ReciveRecommend");
+        GameFixture.RunUntil(() => task.Status == eTaskStatus.Claimed);
+        Assert.Equal(gold + task.mainTaskCfg.reward["1"][2], DatabaseManager.PlayerDatabase.Player.GetPropertyValue(eProperty.Gold));
+        GameFixture.RunUntil(() => HudTests.Shows("Btn_Goto"));
+
+        // The next task (upgrade the castle) leads to the castle's building menu.
+        Commands.Click(Item + "Btn_Goto");
+        GameFixture.RunUntil(() => HudTests.Shows("Pupop/BuildingView"));
+        Assert.False(HudTests.Shows("Default/TaskView"));
+    }
+
+    [Fact]
+    public void DailyTaskPopupAndScoreChest()
+    {
+        HudTests.Ready();
+        HudTests.Click("Default/MainUIView/Bottom/Btn_Task", "Default/TaskView");
+        HudTests.Click("Default/TaskView/Top/DailyGroup/DailyScrollView/DailyGrid/0", "Pupop/TaskPopupView");
+        HudTests.Click("Default/TaskView/Bottom/DailyRewordGroup/IntegralProgress/widget1/Btn_20", "Pupop/DailyTaskAwardView");
+        DailyRewordTask chest = DatabaseManager.TaskDataBase.dailRewordTasks.Find(t => t.ID == 20);
+        bool ready = chest.Status == eTaskStatus.Complete;
+
+        Commands.Click("Pupop/DailyTaskAwardView/Center/Group/Btn_Award");
+        if (ready)
+            GameFixture.RunUntil(() => chest.Status == eTaskStatus.Claimed);
+        else
+            Assert.True(HudTests.Shows(string.Format(LanguageManager.Instance.GetLanguage("NeedScroe"), 20)));
+    }
+
+    [Fact]
+    public void TaskStatusAndSkipRules()
+    {
+        GameFixture.LoggedIn();
+        TaskData task = new TaskData();
+        task.ResetTask(eTaskType.Main, 2, eTaskStatus.Incomplete, 2, 2, 1);
+        Assert.Equal(eTaskStatus.Complete, task.Status);
+        task.ResetTask(eTaskType.Main, 2, eTaskStatus.Claimed, 0, 2, 1);
+        Assert.Equal(eTaskStatus.Claimed, task.Status);
+        task.ResetTask(eTaskType.Main, 2, eTaskStatus.Incomplete, 1, 2, 1);
+        Assert.Equal(eTaskStatus.Incomplete, task.Status);
+
+        TaskDataBase db = DatabaseManager.TaskDataBase;
+        Assert.Equal(eBuildingType.Laboratory, db.GetSkipBuildType(eTaskSkip.AccTechnology));
+        Assert.Equal(eBuildingType.Training, db.GetSkipBuildType(eTaskSkip.AccArmy));
+        Assert.Equal(eBuildingType.None, db.GetSkipBuildType(eTaskSkip.MapGold));
+    }
+}
