@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A march on the world map: it walks from its start to its target while fighting (Battle), back from
-/// the target while returning (Back), and stays at the target while collecting.
+/// A march on the world map: it walks from its start to its target on its way out (Battle), and back
+/// from the target to its start on its way home (Back).
 /// </summary>
 public class MapArmy : MonoBehaviour
 {
@@ -47,10 +47,6 @@ public class MapArmy : MonoBehaviour
         else if (battleData.type == BattleState.Back)
         {
             transform.position = Vector3.Lerp(battleData.endPos, battleData.startPos, t);
-        }
-        else
-        {
-            transform.position = battleData.endPos;
         }
     }
 }

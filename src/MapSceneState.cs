@@ -144,7 +144,8 @@ public class MapSceneState : IFSMState, IMessage
     }
 
     /// <summary>
-    /// Every march known gets its army on the map, and a line while it is on its way or coming back.
+    /// Every march on its way out or back gets its army and its line on the map; troops gathering at a
+    /// field are shown by the field.
     /// </summary>
     private void SetArmys()
     {
@@ -155,11 +156,12 @@ public class MapSceneState : IFSMState, IMessage
         for (int i = 0; i < battles.Count; i++)
         {
             BattleData battle = battles[i];
-            if (battle.type == BattleState.Battle || battle.type == BattleState.Back)
+            if (battle.type != BattleState.Battle && battle.type != BattleState.Back)
             {
-                mapLineLogic.SetLine(battle);
-                lines.Remove(battle.gfbID);
+                continue;
             }
+            mapLineLogic.SetLine(battle);
+            lines.Remove(battle.gfbID);
             if (armyDic.TryGetValue(battle.gfbID, out army))
             {
                 army.SetData(battle);

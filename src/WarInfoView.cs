@@ -38,6 +38,9 @@ public class WarInfoView : View, IMessage
             int index = i;
             UIEventListener.Get(tabObj).onClick = go => { tab = index; Refresh(); };
         }
+        // Alliance invitations count in the mail's red point (ePointType.Info), so the mail opens them too.
+        GetChild("Top/Tab_Invite/Label").GetComponent<UILabel>().text = LanguageManager.Instance.GetLanguage("ALLIANCE_INVITE_LETTER");
+        UIEventListener.Get(GetChild("Top/Tab_Invite")).onClick = go => UIManager.Instance.ShowView(WindowName.InfoAlliInviteView);
         UIEventListener.Get(GetChild("TopLeft/Btn_Back")).onClick = OnClickBack;
     }
 

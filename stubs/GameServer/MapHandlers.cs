@@ -11,7 +11,7 @@ namespace StandIn
 {
     static class MapHandlers
     {
-        const int Battle = 1, Back = 2;
+        const int Battle = 1, Back = 2, Collect = 3;
 
         public static GoForBattleInfo InfoNow(World w, March m)
         {
@@ -43,7 +43,7 @@ namespace StandIn
             Position a = r.start ?? new Position(), b = r.end ?? new Position();
             QueryMapInfoRes res = new QueryMapInfoRes { result = World.Ok() };
             res.map_users.AddRange(w.ByUid.Values.Where(q => !q.Exiled && In(q.X, a.x, b.x) && In(q.Y, a.y, b.y)).Select(q => w.MapUserOf(q)));
-            res.map_resources.AddRange(w.Fields.Where(f => In(f.x, a.x, b.x) && In(f.y, a.y, b.y)));
+            res.map_resources.AddRange(w.Fields.Where(f => In(f.x, a.x, b.x) && In(f.y, a.y, b.y)).Select(f => FieldNow(w, f)));
             res.gfbList.AddRange(w.Marches.Values.Where(m => m.Info.attacker == s.P.Uid || m.Info.defencer == s.P.Uid
                 || (In(m.Info.start.x, a.x, b.x) && In(m.Info.start.y, a.y, b.y)) || (In(m.Info.end.x, a.x, b.x) && In(m.Info.end.y, a.y, b.y))).Select(m => InfoNow(w, m)));
             return res;
@@ -164,24 +164,65 @@ namespace StandIn
                     w.Push(q, 2516, lost);
                 }
             }
-            else if (field != null)
+            else if (field != null && field.uid == 0)
             {
-                int property = field.type == 5 ? 100 : 100 + field.type, take = Math.Min(Carry(w, p, m.Army), field.current);
-                field.current -= take;
-                m.Loot[property] = take;
-                if (field.type <= 4) MiscHandlers.Did(w, p, eTaskSkip.MapGold + (field.type - 1));
-                Report(w, p, new WarReport
-                {
-                    key = w.NewId("w"), fightResult = true, attacker = w.WarPlayerOf(p), defencer = w.WarPlayerOf(p), drawReward = 1, warTime = w.Now, type = 2,
-                    resource_type = property, resource_num = take, resource_level = field.level, carry_num = m.Army.Sum(x => x.armyNum), is_read = false,
-                });
-                if (field.current <= 0)
-                {
-                    w.Fields.Remove(field);
-                    foreach (PlayerState o in w.ByUid.Values.ToList()) w.Push(o, 2560, new MapResourcePush { result = World.Ok(), type = 2, mresource = field });
-                }
+                // The troops stay and gather (state Collect) what they carry, at the level's speed per hour.
+                int walk = m.Info.need, take = Math.Min(Carry(w, p, m.Army), field.current);
+                Row level = w.Cfg.Exp.Get(p.Level) ?? w.Cfg.Exp.Values.First();
+                field.collectSpeed = Math.Max(1, level.Int(new[] { "goldSpeed", "woodSpeed", "stoneSpeed", "ironSpeed", "diamondSpeed" }[field.type - 1]));
+                field.uid = p.Uid;
+                field.gid = p.AllianceId;
+                field.nickname = p.NameBytes;
+                field.soldier.AddRange(m.Army.Select(x => new Soldier { soldier_id = x.armyType, soldier_num = x.armyNum }));
+                m.Info.type = Collect;
+                m.Info.need = Math.Max(1, (int)Math.Ceiling(take * 3600 / field.collectSpeed));
+                m.End = w.Now + m.Info.need;
+                m.Timer = w.At(m.End, () => Gathered(w, m, field, walk));
+                PushField(w, field, 1);
+                w.Push(p, 2521, new MarchInfoPush { result = World.Ok(), info = InfoNow(w, m) });
+                return;
             }
             Return(w, m, m.Info.need);
+        }
+
+        /// <summary>A field being gathered tells how long the gathering has gone on and how long it has left.</summary>
+        static MapResource FieldNow(World w, MapResource f)
+        {
+            March m = w.Marches.Values.FirstOrDefault(x => x.TargetMid == f.mid && x.Info.type == Collect);
+            f.has_collect_time = m == null ? 0 : w.Now - (m.End - m.Info.need);
+            f.endTime = m == null ? 0 : Math.Max(0, m.End - w.Now);
+            return f;
+        }
+
+        static void PushField(World w, MapResource field, int type)
+        {
+            foreach (PlayerState o in w.ByUid.Values.ToList()) w.Push(o, 2560, new MapResourcePush { result = World.Ok(), type = type, mresource = FieldNow(w, field) });
+        }
+
+        /// <summary>The gathering ends (in time, or called back): what was gathered goes home with a report; the field is free again.</summary>
+        static void Gathered(World w, March m, MapResource field, int walk)
+        {
+            PlayerState p = w.ByUid[m.Info.attacker];
+            int gone = m.Info.need - Math.Max(0, m.End - w.Now);
+            int property = field.type == 5 ? 100 : 100 + field.type;
+            int take = Math.Min(Math.Min(Carry(w, p, m.Army), field.current), (int)Math.Ceiling(gone * field.collectSpeed / 3600));
+            field.current -= take;
+            m.Loot[property] = take;
+            if (field.type <= 4) MiscHandlers.Did(w, p, eTaskSkip.MapGold + (field.type - 1));
+            Report(w, p, new WarReport
+            {
+                key = w.NewId("w"), fightResult = true, attacker = w.WarPlayerOf(p), defencer = w.WarPlayerOf(p), drawReward = 1, warTime = w.Now, type = 2,
+                resource_type = property, resource_num = take, resource_level = field.level, carry_num = m.Army.Sum(x => x.armyNum), is_read = false,
+            });
+            field.uid = 0;
+            field.gid = "";
+            field.nickname = null;
+            field.collectSpeed = 0;
+            field.soldier.Clear();
+            m.Info.type = Back;
+            if (field.current <= 0) w.Fields.Remove(field);
+            PushField(w, field, field.current <= 0 ? 2 : 1);
+            Return(w, m, walk);
         }
 
         /// <summary>The raid a new lord starts after (Bob came with 5 warriors and won); the defender is given diamonds to claim.</summary>
@@ -298,7 +339,15 @@ namespace StandIn
         static ProtoBuf.IExtensible CallBack(Session s, CallBackMarch r)
         {
             World w = s.World;
-            March m = Own(s, r.gfbID, Battle);
+            March m = Own(s, r.gfbID, Battle), gathering = Own(s, r.gfbID, Collect);
+            if (gathering != null)
+            {
+                // Troops called back from a field bring what they have gathered; the way home is the way out.
+                gathering.Timer.Cancelled = true;
+                Gathered(w, gathering, w.Fields.First(f => f.mid == gathering.TargetMid), MathUtil.BattleTime(gathering.Info.start.x, gathering.Info.start.y,
+                    gathering.Info.end.x, gathering.Info.end.y, gathering.Army.Min(x => w.Cfg.Army[s.P.Tech[x.armyType]].Int("speed"))));
+                return new CallBackMarchRes { result = World.Ok(), cost = new ResourceData(), info = InfoNow(w, gathering) };
+            }
             if (m == null) return new CallBackMarchRes { result = World.Err(2506, 2), cost = new ResourceData() };
             int gone = m.Info.need - Math.Max(0, m.End - w.Now);
             float part = m.Info.need > 0 ? gone / (float)m.Info.need : 1f;

@@ -3,7 +3,7 @@
 //   show              the views shown, as their active nodes with label texts, input values and sprite names
 //   click PATH        a tap on that UI object (NGUI's OnClick), PATH from the layer panel, e.g. Default/MainUIView/Bottom/Btn_Task;
 //                     of shown rows with one name the first, or the n-th (from 0) as Name[n]
-//   tap PATH          a tap on a scene object, as the engine's touch reaches SceneController
+//   tap PATH          a tap on a scene object, as the engine's touch reaches SceneController; or tap X,Y,Z, a world point
 //   type PATH TEXT    types TEXT into the UIInput at PATH, then submits; PATH "GUI" types into the on-screen
 //                     GUI text field (the debug console) and ends the line with Enter
 //   key KEY           presses a key for one frame, e.g. key Return (toggles the debug console)
@@ -201,11 +201,48 @@ public static class Commands
         input.Submit();
     }
 
+    /// <summary>
+    /// A tap on the scene object at PATH from a scene root (the first shown object of each name on the way), or on
+    /// a world point written "x,y,z" (an empty map cell).
+    /// </summary>
     public static void Tap(string path)
     {
-        GameObject go = GameObject.Find(path);
-        if (go == null)
-            throw new ArgumentException("no scene object " + path);
-        EngineHost.Click(GameMain.MainCamera.WorldToScreenPoint(go.transform.position));
+        string[] xyz = path.Split(',');
+        Vector3 point;
+        if (xyz.Length == 3)
+            point = new Vector3(float.Parse(xyz[0]), float.Parse(xyz[1]), float.Parse(xyz[2]));
+        else
+            point = FindScene(path).transform.position;
+        EngineHost.Click(GameMain.MainCamera.WorldToScreenPoint(point));
+    }
+
+    private static GameObject FindScene(string path)
+    {
+        string[] parts = path.Split('/');
+        Transform t = null;
+        foreach (GameObject go in EngineHost.AllGameObjects)
+        {
+            if (go.transform.parent == null && go.name == parts[0] && go.activeInHierarchy)
+            {
+                t = go.transform;
+                break;
+            }
+        }
+        for (int i = 1; t != null && i < parts.Length; i++)
+        {
+            Transform found = null;
+            foreach (Transform child in t)
+            {
+                if (child.name == parts[i] && child.gameObject.activeInHierarchy)
+                {
+                    found = child;
+                    break;
+                }
+            }
+            t = found;
+        }
+        if (t == null)
+            throw new ArgumentException("no shown scene object " + path);
+        return t.gameObject;
     }
 }

@@ -190,7 +190,9 @@ public class AllianceTests
     public void InvitationAcceptedJoinsTheAlliance()
     {
         NoAlliance();
-        UIManager.Instance.ShowView(WindowName.InfoAlliInviteView);
+        UIManager.Instance.ShowView(WindowName.MainUIView);
+        Commands.Click("Default/MainUIView/Bottom/Btn_Mail");
+        Commands.Click("Default/WarInfoView/Top/Tab_Invite");
         GameFixture.RunUntil(() => HudTests.Shows("Lab_Name \"Iron Wolves\""));
         Assert.Equal(1, DatabaseManager.TrackPointDatabase.GetPoint(ePointType.AllianceInvite));
         Commands.Click("Secondary/InfoAlliInviteView/Center/ScrollView/Grid/Invite1/Btn_Accept");

@@ -200,4 +200,64 @@ public class HomeCityTests
         Assert.Equal(eBuildingType.Sawmill, Db.GetBuilding(9333).Type);
         FinishForFree(9333);
     }
+
+    [Fact]
+    public void GetMoreOnALackingRowOpensTheFastShopAndClosingItRedrawsTheScreen()
+    {
+        Ready();
+        int plot = 9335;
+        while (Db.HasBuilding(plot))
+            plot--;
+        Client.Instance.ClientSender.Cmd("101", (100 - Me.GetPropertyValue(eProperty.Gold)).ToString(), "102", "1000");
+        GameFixture.RunUntil(() => Me.GetPropertyValue(eProperty.Gold) == 100);
+        const string rows = "Default/BuildingConstructionSecView/Bottom/Spr_Condition_bg/UIScrollView/UIGrid";
+
+        TapUntil(AreaPath(plot), "Default/ConstructionView");
+        Commands.Click("Default/ConstructionView/Bottom/Btn_Construction");
+        UICamera.Click(ItemShopTests.ShownIn(rows, "btn_go"));
+        Assert.Contains("Lab_Title \"" + LanguageManager.Instance.GetPropertyName(101) + "\"", Commands.Show());
+        UICamera.Click(ItemShopTests.ShownIn("Pupop/FastShopView/Center/UIScrollView/UIGrid", "Btn_Buy"));
+        GameFixture.RunUntil(() => Shows("TipAndWraning/DialogView"));
+        Commands.Click("TipAndWraning/DialogView/Center/Button0");
+        GameFixture.RunUntil(() => Me.GetPropertyValue(eProperty.Gold) > 100);
+        Commands.Click("Pupop/FastShopView/Center/Btn_Back");
+
+        Assert.Contains("Default/BuildingConstructionSecView", Commands.Show());
+        Assert.Null(ItemShopTests.ShownIn(rows, "btn_go"));
+    }
+
+    [Fact]
+    public void ASpeedUpItemFinishesABuildingUnderConstruction()
+    {
+        Ready();
+        if (DatabaseManager.ItemDatabase.GetItem(2001) == null)
+        {
+            Client.Instance.ClientSender.BuyGoods(1, 1);
+            GameFixture.RunUntil(() => DatabaseManager.ItemDatabase.GetItem(2001) != null);
+        }
+        int held = DatabaseManager.ItemDatabase.GetItem(2001).Number, plot = 9335;
+        while (Db.HasBuilding(plot))
+            plot--;
+        Db.ReqsBuildRef(BuildRequestCommand.Build, plot, Db.GetBuildingConfig(eBuildingType.GoldOre));
+        GameFixture.RunUntil(() => Db.HasBuilding(plot));
+        // Within freeTime a tap finishes the build for free; the ring shows above it.
+        DatabaseManager.PlayerDatabase.freeTime = 0;
+        try
+        {
+            TapUntil(AreaPath(plot), "Btn_SpeedUpProp");
+            Commands.Click("Pupop/BuildingView/Container/Btn_SpeedUpProp");
+            Commands.Type("Pupop/UseSpeedUpItemView/Center/Slider_Bar/Inp_Value", "5");
+            // One covers the time left.
+            Assert.Contains("Inp_Value [1]", Commands.Show());
+            Assert.Contains("Lab_ShowSpeedTiem \"00:05:00\"", Commands.Show());
+            Commands.Click("Pupop/UseSpeedUpItemView/Center/Btn_Use");
+            GameFixture.RunUntil(() => Db.buildQueue == null && Db.GetBuilding(plot).State == eBuildingState.Normal);
+        }
+        finally
+        {
+            DatabaseManager.PlayerDatabase.freeTime = 300;
+        }
+        ItemData left = DatabaseManager.ItemDatabase.GetItem(2001);
+        Assert.Equal(held - 1, left == null ? 0 : left.Number);
+    }
 }

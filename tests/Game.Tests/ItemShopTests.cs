@@ -30,7 +30,7 @@ public class ItemShopTests
     }
 
     /// <summary>The first shown child of parent that has a shown node at path (rows share one name).</summary>
-    static GameObject ShownIn(string parent, string path)
+    internal static GameObject ShownIn(string parent, string path)
     {
         foreach (Transform row in Commands.FindUI(parent).transform)
         {
@@ -130,6 +130,30 @@ public class ItemShopTests
 
         GameFixture.RunUntil(() => Commands.Show().Contains(LanguageManager.Instance.GetLanguage("GOOGLE_PAY_FAILED")));
         Assert.Equal(diamonds, Diamonds);
+        Commands.Click("Default/RechargeView/Top/BackBtn");
+    }
+
+    [Fact]
+    public void APaidRechargeGivesThePacksDiamondsWithItsFirstGiftOnce()
+    {
+        Home();
+        Commands.Click("Pupop/ResourceTitleView/Top/Btn_Diamond");
+        const string buy = "Default/RechargeView/Top/RechargeScroll/RechargeGrid/RechargeItem(Clone)/Btn_Buy";
+        RechargeConfig pack = UIEventListener.Get(Commands.FindUI(buy)).parameter as RechargeConfig;
+        int diamonds = Diamonds;
+        AndroidDevice.PurchasePaid = true;
+        try
+        {
+            Commands.Click(buy);
+            GameFixture.RunUntil(() => Diamonds == diamonds + pack.rewardGem + pack.fristGive);
+            Commands.Click(buy);
+            GameFixture.RunUntil(() => Diamonds == diamonds + 2 * pack.rewardGem + pack.fristGive);
+        }
+        finally
+        {
+            AndroidDevice.PurchasePaid = false;
+        }
+        Assert.Contains("Label_Diamond_Num \"" + MathUtil.SetDiamondNum(Diamonds) + "\"", Commands.Show());
         Commands.Click("Default/RechargeView/Top/BackBtn");
     }
 

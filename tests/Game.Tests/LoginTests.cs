@@ -34,6 +34,18 @@ public class LoginTests
     }
 
     [Fact]
+    public void AGameLoginTheServerRefusesShowsItsErrorText()
+    {
+        GameFixture.LoggedIn();
+        string text = LanguageManager.Instance.GetLanguage("2100201");
+
+        GameMain.instance.connectLogic.RegisterComplete("no-such-openid");
+
+        GameFixture.RunUntil(() => Commands.Show().Contains(text));
+        Assert.Equal(SceneState.Home, GameMain.instance.fsm.State);
+    }
+
+    [Fact]
     public void AFrameCarriesTheEncryptedMessageBehindItsHead()
     {
         Packet packet = new Packet(0, 0, 1001, new AccountLoginRequest { account = "device", password = "", type = 1 });

@@ -38,9 +38,15 @@ public class MapTests : IDisposable
         return new Vector3(wx, 0, wz);
     }
 
+    /// <summary>The shown grid of a cell (pooled grids keep the name of the cell they showed last).</summary>
     static GameObject Cell(int x, int y)
     {
-        return GameObject.Find("MapScene/Container/Grid_" + x + "_" + y);
+        GameObject container = GameObject.Find("MapScene/Container");
+        if (container != null)
+            foreach (Transform t in container.transform)
+                if (t.name == "Grid_" + x + "_" + y && t.gameObject.activeSelf)
+                    return t.gameObject;
+        return null;
     }
 
     /// <summary>On the map over the player's castle, its cells loaded and no march of the player's under way.</summary>
@@ -71,7 +77,7 @@ public class MapTests : IDisposable
     static void TapTile(MapData md, string view)
     {
         GameFixture.RunUntil(() => !GameMain.instance.SceneCtl.isChange);
-        Commands.Tap("MapScene/Container/Grid_" + md.posX + "_" + md.posY);
+        EngineHost.Click(GameMain.MainCamera.WorldToScreenPoint(Cell(md.posX, md.posY).transform.position));
         GameFixture.RunUntil(() => Shows(view));
     }
 
@@ -96,8 +102,7 @@ public class MapTests : IDisposable
 
         // A chat link's jump centres the castle's cell again.
         Message.instance.Send(MsgCMD.Jump, JumpType.MapPos, Me.posX.ToString(), Me.posY.ToString());
-        try { GameFixture.RunUntil(() => Cell(Me.posX, Me.posY) != null); } catch (Exception) {
-            Assert.Fail("DIAG me=" + Me.posX + "," + Me.posY + " point=" + GameMain.instance.SceneCtl.Point + " data=" + DatabaseManager.MapDatabase.GetMapData(Me.posX, Me.posY) + " state=" + GameMain.instance.fsm.State + " scenes=" + GameMain.MainCamera.GetComponents<SceneController>().Length + " cam=" + GameMain.MainCamera.transform.position + " exc=" + string.Join("|", EngineHost.Exceptions)); }
+        GameFixture.RunUntil(() => Cell(Me.posX, Me.posY) != null);
         Assert.Equal(World(Me.posX, Me.posY), GameMain.instance.SceneCtl.Point);
 
         Commands.Click("Default/MainUIView/Bottom/Btn_World");
@@ -114,7 +119,8 @@ public class MapTests : IDisposable
             x--;
 
         GameFixture.RunUntil(() => !GameMain.instance.SceneCtl.isChange);
-        EngineHost.Click(GameMain.MainCamera.WorldToScreenPoint(World(x, y)));
+        Vector3 empty = World(x, y);
+        Commands.Tap(empty.x + "," + empty.y + "," + empty.z);
         GameFixture.RunUntil(() => Shows("Secondary/MapMoveCityView"));
         Assert.Contains("Label \"X:" + x + " Y:" + y + "\"", Commands.Show());
         Commands.Click("Secondary/MapMoveCityView/Frame/Btn_Move");
@@ -162,7 +168,7 @@ public class MapTests : IDisposable
     }
 
     [Fact]
-    public void CollectFromAFieldSeeTheMarchAndRecallIt()
+    public void CollectFromAFieldWatchTheMarchAndCallTheTroopsBack()
     {
         OnMap();
         MapData field = Find(md => md.type == eMapType.Resource && md.mapRes.uid <= 0);
@@ -183,18 +189,24 @@ public class MapTests : IDisposable
         GameFixture.RunUntil(() => GameObject.Find(army) != null);
         Assert.NotNull(GameObject.Find("MapScene/Container/Line_" + Me.posX + "_" + Me.posY + "-" + field.posX + "_" + field.posY));
 
-        // Its details: the soldiers, asked of the server (2513).
+        // On its way: its details, the soldiers asked of the server (2513).
         Commands.Tap(army);
         GameFixture.RunUntil(() => Shows("Btn_Recall"));
         Commands.Click("Secondary/MapOperateView/Frame/Btn_Details");
         GameFixture.RunUntil(() => Shows("TroopsNum \"Troops: 1\""));
         Commands.Click("Pupop/BattleDetailsView/Center/Mask");
 
-        Commands.Tap(army);
-        GameFixture.RunUntil(() => Shows("Btn_Recall"));
-        Commands.Click("Secondary/MapOperateView/Frame/Btn_Recall");
+        // At the field the troops gather; the field shows them, and they are called back with what they have.
+        GameFixture.RunUntil(() => march.type == BattleState.Collect, 6000);
+        GameFixture.RunUntil(() => DatabaseManager.MapDatabase.GetMapData(field.posX, field.posY).mapRes.uid == Me.uid);
+        TapTile(DatabaseManager.MapDatabase.GetMapData(field.posX, field.posY), "Btn_CollectBack");
+        Commands.Click("Secondary/MapOperateView/Frame/Btn_CollectDetails");
+        Assert.Contains("Lab_Num \"1\"", Commands.Show());
+        Commands.Click("Pupop/MapResCollectView/Center/Mask");
+        TapTile(DatabaseManager.MapDatabase.GetMapData(field.posX, field.posY), "Btn_CollectBack");
+        Commands.Click("Secondary/MapOperateView/Frame/Btn_CollectBack");
         GameFixture.RunUntil(() => march.type == BattleState.Back);
-        GameFixture.RunUntil(() => Battles.GetQueues().Count == 0 && GameObject.Find(army) == null, 3000);
+        GameFixture.RunUntil(() => Battles.GetQueues().Count == 0 && GameObject.Find(army) == null, 6000);
     }
 
     [Fact]
@@ -218,7 +230,7 @@ public class MapTests : IDisposable
         // The attacker's castle position leads to the map, centred there.
         Vector2 bob = raid.AttackerList[0].CastlePos;
         Commands.Click(table + "WarInfoDetailView_PlayerInfo/PlayerInfo1/Lbl_PlayerCastlePos");
-        GameFixture.RunUntil(() => GameObject.Find("MapScene/Container/Grid_" + bob.x + "_" + bob.y) != null);
+        GameFixture.RunUntil(() => Cell((int)bob.x, (int)bob.y) != null);
         Assert.Equal(World((int)bob.x, (int)bob.y), GameMain.instance.SceneCtl.Point);
 
         Commands.Click("Default/MainUIView/Bottom/Btn_Mail");
