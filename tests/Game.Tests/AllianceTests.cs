@@ -173,7 +173,7 @@ public class AllianceTests
         HudTests.Click(Page + "Bottom/Mine/Btn_Invite", "Invite_");
         string row = Commands.Show().Split('\n').Select(l => l.Trim()).First(l => l.StartsWith("Invite_"));
         Commands.Click("Default/AllianceInviteView/Center/ScrollView/Grid/" + row + "/BtnInvite");
-        GameFixture.RunUntil(() => HudTests.Shows(Text("INVITE_USER_SUCCESS")) && !HudTests.Shows("BtnInvite"));
+        GameFixture.RunUntil(() => HudTests.Shows(Text("INVITE_USER_SUCCESS")) && !Row(Commands.Show(), row, "Invite_").Contains("BtnInvite"));
 
         HudTests.Click("Default/AllianceInviteView/Top/TitleInfo/Btn_Back", "Default/AllianceView");
         HudTests.Click(Page + "Bottom/Mine/Btn_Manage", "Default/AllianceManageView");

@@ -84,4 +84,26 @@ public class SettingsTests
         }
         finally { FacebookSignIn.SignedInUserId = null; }
     }
+
+    [Fact]
+    public void BoundAccountStartsANewGame()
+    {
+        OpenSettings();
+        HudTests.Click(Top + "Spr_bar5/Btn_Account", "Default/AccountDetailsSetting");
+        long uid = DatabaseManager.PlayerDatabase.Player.uid;
+        try
+        {
+            FacebookSignIn.SignedInUserId = "fb-g10";
+            Commands.Click(Detail);
+            GameFixture.RunUntil(() => DatabaseManager.PlayerDatabase.IsAccountBind());
+            HudTests.Click("Default/AccountDetailsSetting/Top/Spr_bar2/Btn_NewGame", Text("NEW_GAME_WARNING_OK"));
+            Commands.Click("TipAndWraning/DialogView/Center/Button0");
+            GameFixture.RunUntil(() => GameMain.instance.fsm.State == SceneState.Login || DatabaseManager.PlayerDatabase.Player.uid != uid);
+            HudTests.Ready();
+            Assert.NotEqual(uid, DatabaseManager.PlayerDatabase.Player.uid);
+            OpenSettings();
+            GameFixture.RunUntil(() => !DatabaseManager.PlayerDatabase.IsAccountBind());
+        }
+        finally { FacebookSignIn.SignedInUserId = null; }
+    }
 }
