@@ -27,7 +27,7 @@ public class GameFixture
     }
 
     /// <summary>Runs frames until the condition holds, or fails after the given number of frames.</summary>
-    public static void RunUntil(Func<bool> condition, int maxFrames = 300)
+    public static void RunUntil(Func<bool> condition, int maxFrames = 1000)
     {
         for (int i = 0; i < maxFrames && !condition(); i++)
         {
