@@ -67,14 +67,7 @@ public class LoadManager
     /// </summary>
     public void SetResGroup()
     {
-        resGroups.Clear();
-        string text = ResourceManager.instance.GetResource<string>("ResGroup");
-        string[] lines = text.Split(new char[] { '\r', '\n' }, System.StringSplitOptions.RemoveEmptyEntries);
-        for (int i = 1; i < lines.Length; i++)
-        {
-            string[] cells = lines[i].Split('|');
-            resGroups[cells[0]] = cells.Length > 1 ? cells[1].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries) : new string[0];
-        }
+        resGroups = ResourceManager.instance.GetLists("ResGroup");
     }
 
     /// <summary>
@@ -113,12 +106,10 @@ public class LoadManager
         if (vo.pathType != LoadPathType.Web && File.Exists(file))
         {
             vo.asset = File.ReadAllText(file);
-            vo.state = LoadState.Success;
         }
         else
         {
             Debug.LogError("load failed: " + file);
-            vo.state = LoadState.Fail;
         }
     }
 }

@@ -54,17 +54,20 @@ public class ResourceManager
     /// </summary>
     public void InitManifest()
     {
-        manifest.Clear();
-        foreach (string[] cells in Rows("UIManifest"))
-        {
-            manifest[cells[0]] = cells.Length > 1 ? cells[1].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries) : new string[0];
-        }
+        manifest = GetLists("UIManifest");
     }
 
-    public string[] GetDependencies(string bundle)
+    /// <summary>
+    /// A loaded list of named lists: a header line, then "name|id,id,..." rows (the manifest, the resource groups).
+    /// </summary>
+    public Dictionary<string, string[]> GetLists(string id)
     {
-        string[] deps;
-        return manifest.TryGetValue(bundle, out deps) ? deps : new string[0];
+        Dictionary<string, string[]> lists = new Dictionary<string, string[]>();
+        foreach (string[] cells in Rows(id))
+        {
+            lists[cells[0]] = cells.Length > 1 ? cells[1].Split(new char[] { ',' }, System.StringSplitOptions.RemoveEmptyEntries) : new string[0];
+        }
+        return lists;
     }
 
     public T GetResource<T>(string id) where T : class

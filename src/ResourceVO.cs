@@ -9,7 +9,6 @@ public class ResourceVO
     public string path;
     public string extension;
     public LoadPathType pathType;
-    public LoadState state = LoadState.Progress;
     /// <summary>The loaded content: the text of a .txt file.</summary>
     public object asset;
 
