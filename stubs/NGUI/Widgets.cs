@@ -96,6 +96,10 @@ public class UILabel : UIWidget
     public int fontSize = 20;
     public NGUIText.Alignment alignment = NGUIText.Alignment.Automatic;
 
+    float GlyphWidth(char c) { return c < 0x2E80 ? fontSize * 0.5f : fontSize; }
+    /// <summary>Whether a glyph of width cw goes on a new line after lineW of the current one.</summary>
+    bool Wraps(float lineW, float cw) { return width > 0 && lineW + cw > width && lineW > 0f; }
+
     /// <summary>Size of the printed text: glyphs are half the font size wide (a full size for wide characters),
     /// lines wrap at the widget's width, markup tags are not printed.</summary>
     public Vector2 printedSize
@@ -108,8 +112,8 @@ public class UILabel : UIWidget
             foreach (char c in Markup.Replace(text, ""))
             {
                 if (c == '\n') { lines++; lineW = 0f; continue; }
-                float cw = c < 0x2E80 ? fontSize * 0.5f : fontSize;
-                if (width > 0 && lineW + cw > width && lineW > 0f) { lines++; lineW = 0f; }
+                float cw = GlyphWidth(c);
+                if (Wraps(lineW, cw)) { lines++; lineW = 0f; }
                 lineW += cw;
                 if (lineW > maxW) maxW = lineW;
             }
@@ -140,8 +144,8 @@ public class UILabel : UIWidget
             }
             char c = text[i];
             if (c == '\n') { line++; lineW = 0f; continue; }
-            float cw = c < 0x2E80 ? fontSize * 0.5f : fontSize;
-            if (width > 0 && lineW + cw > width && lineW > 0f) { line++; lineW = 0f; }
+            float cw = GlyphWidth(c);
+            if (Wraps(lineW, cw)) { line++; lineW = 0f; }
             if (y >= line * fontSize && y <= (line + 1) * fontSize && x >= lineW && x <= lineW + cw) return url;
             lineW += cw;
         }

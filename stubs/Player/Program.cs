@@ -164,20 +164,22 @@ public static class Commands
                 name = part.Substring(0, part.LastIndexOf('['));
                 index = int.Parse(part.Substring(name.Length + 1, part.Length - name.Length - 2));
             }
-            Transform found = null;
-            foreach (Transform child in t)
-            {
-                if (child.name == name && child.gameObject.activeInHierarchy && index-- == 0)
-                {
-                    found = child;
-                    break;
-                }
-            }
-            if (found == null)
+            t = ShownChild(t, name, index);
+            if (t == null)
                 throw new ArgumentException("no shown object " + path);
-            t = found;
         }
         return t.gameObject;
+    }
+
+    /// <summary>The index-th (from 0) child of t with that name whose object is shown, or null.</summary>
+    private static Transform ShownChild(Transform t, string name, int index)
+    {
+        foreach (Transform child in t)
+        {
+            if (child.name == name && child.gameObject.activeInHierarchy && index-- == 0)
+                return child;
+        }
+        return null;
     }
 
     public static void Click(string path)
@@ -229,18 +231,7 @@ public static class Commands
             }
         }
         for (int i = 1; t != null && i < parts.Length; i++)
-        {
-            Transform found = null;
-            foreach (Transform child in t)
-            {
-                if (child.name == parts[i] && child.gameObject.activeInHierarchy)
-                {
-                    found = child;
-                    break;
-                }
-            }
-            t = found;
-        }
+            t = ShownChild(t, parts[i], 0);
         if (t == null)
             throw new ArgumentException("no shown scene object " + path);
         return t.gameObject;
