@@ -18,33 +18,17 @@ public class GoodsData : Inventory
     public eGoodsViewType viewType;
     public int lackNumber;//差额数量
     /// <summary>
+    /// The same good as GoodsData(config, price), whose price is not read.
+    /// </summary>
+    public GoodsData(GoodsConfig config) : this(config, 0)
+    {
+	}
+	
+    /// <summary>
     /// A good of the goods shop: the item's name and icon; Price is the item's own price, Expend what
     /// the shop asks, and the discount is how far Expend is under Price, in whole tenths.
     /// </summary>
-    public GoodsData(GoodsConfig config)
-    {
-        Id = config.id;
-        ShopType = (eShopType)config.shop;
-        Rank = config.rank;
-        ItemId = config.item;
-        GetItemCfg = ConfigManager.Instance.GetConfig<ItemConfig>(config.item);
-        Name = LanguageManager.Instance.GetLanguage(GetItemCfg.name.ToString());
-        Description = LanguageManager.Instance.GetLanguage(GetItemCfg.description.ToString());
-        Icon = ConfigManager.Instance.GetConfig<ArtsConfig>(GetItemCfg.icon).pathWithName;
-        if (GetItemCfg.price.Count > 0)
-        {
-            Price = GetItemCfg.price["1"][2];
-        }
-        if (config.expend.Count > 0)
-        {
-            Expend = config.expend["1"][2];
-        }
-        DiscountType = Expend < Price ? (eDiscountType)((Price - Expend) * 10 / Price) : eDiscountType.NoOffs;
-        IsUse = config.use != 0;
-        viewType = (eGoodsViewType)config.isView;
-	}
-	
-    public GoodsData(GoodsConfig config,int price) : this(config)
+    public GoodsData(GoodsConfig config,int price)
     {
         Id = config.id;
         // Enum.Parse on the numeric string accepts any number, even one with no named member.
@@ -62,5 +46,14 @@ public class GoodsData : Inventory
         // Any nonzero use value counts as true.
         IsUse = System.Convert.ToBoolean(config.use);//使用状态
 		viewType = (eGoodsViewType)System.Enum.Parse(typeof(eGoodsViewType), config.isView.ToString());//是否显示
+        GetItemCfg = ConfigManager.Instance.GetConfig<ItemConfig>(config.item);
+        Name = LanguageManager.Instance.GetLanguage(GetItemCfg.name.ToString());
+        Description = LanguageManager.Instance.GetLanguage(GetItemCfg.description.ToString());
+        Icon = ConfigManager.Instance.GetConfig<ArtsConfig>(GetItemCfg.icon).pathWithName;
+        if (GetItemCfg.price.Count > 0)
+        {
+            Price = GetItemCfg.price["1"][2];
+        }
+        DiscountType = Expend < Price ? (eDiscountType)((Price - Expend) * 10 / Price) : eDiscountType.NoOffs;
     }
 }

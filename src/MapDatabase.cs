@@ -114,11 +114,9 @@ public class MapDatabase
     /// The player's castle moved to the reply's position: its tile goes with it.
     public void MoveCity(MoveCityRes res)
     {
-        Player player = DatabaseManager.PlayerDatabase.Player;
-        MapData data = GetMapData(player.posX, player.posY);
-        if (data != null && data.type == eMapType.User && data.mapUser.uid == player.uid)
+        MapData data = TakeOwnCity();
+        if (data != null)
         {
-            mapDic.Remove(Key(player.posX, player.posY));
             data.posX = res.pos.x;
             data.posY = res.pos.y;
             mapDic[Key(data.posX, data.posY)] = data;
@@ -139,13 +137,22 @@ public class MapDatabase
     public void Exile()
     {
         isExile = true;
+        TakeOwnCity();
+        Message.instance.Send((int)GameCmd.NOTIFICATION_MAP_UPDATE);
+    }
+
+    /// Takes the player's castle tile off its cell and returns it, or null when the cell at the
+    /// player's position holds no castle of the player's.
+    private MapData TakeOwnCity()
+    {
         Player player = DatabaseManager.PlayerDatabase.Player;
         MapData data = GetMapData(player.posX, player.posY);
-        if (data != null && data.type == eMapType.User && data.mapUser.uid == player.uid)
+        if (data == null || data.type != eMapType.User || data.mapUser.uid != player.uid)
         {
-            mapDic.Remove(Key(player.posX, player.posY));
+            return null;
         }
-        Message.instance.Send((int)GameCmd.NOTIFICATION_MAP_UPDATE);
+        mapDic.Remove(Key(player.posX, player.posY));
+        return data;
     }
 
     /// Sprite of a resource kind: the icon of its map field.

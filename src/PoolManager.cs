@@ -43,7 +43,7 @@ public class PoolManager
     /// </summary>
     public GameObject GetAtPool(string bundle, string name, Transform parent = null)
     {
-        GameObject go = Pop(name);
+        GameObject go = Pop(namePools, name);
         if (go == null)
             go = Create(ResourceManager.instance.GetABResource(bundle, name), name);
         return Place(go, parent);
@@ -54,7 +54,7 @@ public class PoolManager
     /// </summary>
     public GameObject GetAtPool(string path, Transform parent)
     {
-        GameObject go = Pop(path);
+        GameObject go = Pop(namePools, path);
         if (go == null)
             go = Create(Resources.Load(path), path.Substring(path.LastIndexOf('/') + 1));
         return Place(go, parent);
@@ -64,13 +64,7 @@ public class PoolManager
     {
         if (go == null)
             return;
-        Stack<GameObject> pool;
-        if (!namePools.TryGetValue(name, out pool))
-        {
-            pool = new Stack<GameObject>();
-            namePools.Add(name, pool);
-        }
-        Park(go, pool);
+        Park(go, PoolOf(namePools, name));
     }
 
     /// <summary>
@@ -78,13 +72,7 @@ public class PoolManager
     /// </summary>
     public GameObject GetGo(GameObject template, Transform parent)
     {
-        GameObject go = null;
-        Stack<GameObject> pool;
-        if (templatePools.TryGetValue(template, out pool))
-        {
-            while (go == null && pool.Count > 0)
-                go = pool.Pop();
-        }
+        GameObject go = Pop(templatePools, template);
         if (go == null)
         {
             go = Create(template, template.name);
@@ -106,20 +94,25 @@ public class PoolManager
             go.SetActive(false);
             return;
         }
-        Stack<GameObject> pool;
-        if (!templatePools.TryGetValue(template, out pool))
-        {
-            pool = new Stack<GameObject>();
-            templatePools.Add(template, pool);
-        }
-        Park(go, pool);
+        Park(go, PoolOf(templatePools, template));
     }
 
-    private GameObject Pop(string name)
+    private static Stack<GameObject> PoolOf<TKey>(Dictionary<TKey, Stack<GameObject>> pools, TKey key)
+    {
+        Stack<GameObject> pool;
+        if (!pools.TryGetValue(key, out pool))
+        {
+            pool = new Stack<GameObject>();
+            pools.Add(key, pool);
+        }
+        return pool;
+    }
+
+    private static GameObject Pop<TKey>(Dictionary<TKey, Stack<GameObject>> pools, TKey key)
     {
         Stack<GameObject> pool;
         GameObject go = null;
-        if (namePools.TryGetValue(name, out pool))
+        if (pools.TryGetValue(key, out pool))
         {
             // Skips objects destroyed while they were out of the pool's hands.
             while (go == null && pool.Count > 0)
