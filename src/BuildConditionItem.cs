@@ -194,12 +194,7 @@ public class BuildConditionItem {
                     // The get-more button opens the fast shop of the lacking resource.
                     btn_go.SetActive(true);
                     btn_label.text = LanguageManager.Instance.GetLanguage("GETMORERES".ToString());
-                    UIEventListener.Get(btn_go).onClick = getMoreRes;
-                    // Remembered for getMoreRes, which runs later on click.
-                    lackProperty = costBid;
-                    needValue = costValue;
-                    expendConfig = config;
-                    expendBuilding = building;
+                    UIEventListener.Get(btn_go).onClick = go => getMoreRes(costBid, costValue, config, building);
                 }
             } else if (costType == (int)eBuildConsumeType.Item) {
                 /// 道具
@@ -207,15 +202,11 @@ public class BuildConditionItem {
         }
     }
 
-    private int lackProperty, needValue;
-    private BuildingConfig expendConfig;
-    private BuildingData expendBuilding;
-
     /// <summary>
     /// The fast shop of the resource (410 gold to 413 iron) with the amount needed; on closing it
     /// hands the level-up screen its building, or the construction screen its config.
     /// </summary>
-    private void getMoreRes(GameObject obj) {
+    private void getMoreRes(int lackProperty, int needValue, BuildingConfig expendConfig, BuildingData expendBuilding) {
         Debug.Log("打开快捷商店");
         UIManager.Instance.ShowView<FastShopView>("FastShopView");
         UIManager.Instance.SendNotification(FastShopViewCommand.OPEN_SHOP, (int)eShopType.FastShopGold + lackProperty - (int)eProperty.Gold,

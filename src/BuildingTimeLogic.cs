@@ -11,6 +11,10 @@ public class BuildingTimeLogic
     public BuildingData buildingData;
     private Transform parent;
     private GameObject timeBar;
+    // The bar's widgets, found once each time a bar is taken from the pool.
+    private UISlider barSlider;
+    private UILabel barTimeLab;
+    private UISprite barIconSpr;
     private bool isBuildTime;
 
     public BuildingTimeLogic(Transform parent)
@@ -22,17 +26,21 @@ public class BuildingTimeLogic
     /// A job lasts the config's time, the next level's for an upgrade and half of it for a
     /// demolition (as BuildingDatabase.GetThisBuildNeedDiamond prices it).
     /// </summary>
+    public static int JobTime(BuildingData building)
+    {
+        BuildingConfig config = building.config;
+        if (building.State == eBuildingState.Levelup)
+        {
+            config = DatabaseManager.BuildingDatabase.GetBuildingConfig(config.upgradeTo) ?? config;
+        }
+        return building.State == eBuildingState.Destroy ? config.time / 2 : config.time;
+    }
+
     public void CheckBuilding()
     {
         if (buildingData.State != eBuildingState.Normal)
         {
-            BuildingConfig config = buildingData.config;
-            if (buildingData.State == eBuildingState.Levelup)
-            {
-                config = DatabaseManager.BuildingDatabase.GetBuildingConfig(config.upgradeTo) ?? config;
-            }
-            int allTime = buildingData.State == eBuildingState.Destroy ? config.time / 2 : config.time;
-            Show(buildingData.lastTime - allTime, buildingData.lastTime, "Icon_TiSu");
+            Show(buildingData.lastTime - JobTime(buildingData), buildingData.lastTime, "Icon_TiSu");
             isBuildTime = true;
         }
         else if (isBuildTime)
@@ -85,13 +93,16 @@ public class BuildingTimeLogic
         if (timeBar == null)
         {
             timeBar = PoolManager.Instance.GetAtPool(BarPath, parent);
+            Transform t = timeBar.transform;
+            barSlider = t.FindChild("Slider").GetComponent<UISlider>();
+            barTimeLab = t.FindChild("Lbl_Time").GetComponent<UILabel>();
+            barIconSpr = t.FindChild("Spr_Icon").GetComponent<UISprite>();
         }
         int allTime = Mathf.Max(endTime - startTime, 1);
         int lastTime = Mathf.Max(endTime - DatabaseManager.SysTime, 0);
-        Transform t = timeBar.transform;
-        t.FindChild("Slider").GetComponent<UISlider>().value = 1 - (float)lastTime / allTime;
-        t.FindChild("Lbl_Time").GetComponent<UILabel>().text = TimerUtil.SecondsToFormatTime(lastTime);
-        t.FindChild("Spr_Icon").GetComponent<UISprite>().spriteName = icon;
+        barSlider.value = 1 - (float)lastTime / allTime;
+        barTimeLab.text = TimerUtil.SecondsToFormatTime(lastTime);
+        barIconSpr.spriteName = icon;
     }
 
     private void Hide()

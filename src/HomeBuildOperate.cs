@@ -113,9 +113,7 @@ public class HomeBuildOperate
                     database.ReqsBuildSpeedRef(buildingData);
                 break;
             case eBuildSelect.SpeedUpProp:
-                BuildingConfig config = buildingData.State == eBuildingState.Levelup ? database.GetBuildingConfig(buildingData.config.upgradeTo) : buildingData.config;
-                int allTime = buildingData.State == eBuildingState.Destroy ? config.time / 2 : config.time;
-                ShowSpeedUpItem(eSpeedUpType.Building, allTime, buildingData.lastTime);
+                ShowSpeedUpItem(eSpeedUpType.Building, BuildingTimeLogic.JobTime(buildingData), buildingData.lastTime);
                 break;
             case eBuildSelect.HarvestRes:
                 if (buildingData.ResCurrent > 0)
