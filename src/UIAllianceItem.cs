@@ -23,7 +23,7 @@ public class UIAllianceItem : MonoBehaviour
         transform.FindChild("Lab_Name").GetComponent<UILabel>().text = AllianceView.FullName(info);
         transform.FindChild("Lab_Leader").GetComponent<UILabel>().text = AllianceView.LeaderName(info);
         transform.FindChild("Lab_Member").GetComponent<UILabel>().text = info.member_info.Count.ToString();
-        transform.FindChild("Lab_Language").GetComponent<UILabel>().text = LanguageManager.Instance.GetLanguage(info.language.BytesToString());
+        transform.FindChild("Lab_Language").GetComponent<UILabel>().text = AllianceView.LanguageName(info.language.BytesToString());
         transform.FindChild("Applied").gameObject.SetActive(info.applied);
     }
 
