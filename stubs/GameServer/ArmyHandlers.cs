@@ -17,10 +17,10 @@ namespace StandIn
             return new TrainStatus { soldier_type = t?.Area ?? 0, num = t?.Num ?? 0, current = Owned(p), last = t?.Left(w) ?? 0, all = t == null ? 0 : t.End - t.Start };
         }
 
-        public static HospitalStatus HospitalOf(PlayerState p)
+        public static HospitalStatus HospitalOf(World w, PlayerState p)
         {
             Job cure = p.AutoCure;
-            HospitalStatus h = new HospitalStatus { autocure = new AutoCureInfo { soldier_id = cure?.Area ?? 0, last_time = cure == null ? 0 : Math.Max(0, cure.End - (int)DateTimeOffset.UtcNow.ToUnixTimeSeconds()) } };
+            HospitalStatus h = new HospitalStatus { autocure = new AutoCureInfo { soldier_id = cure?.Area ?? 0, last_time = cure?.Left(w) ?? 0 } };
             h.soldiers.AddRange(p.Hurt.Where(x => x.Value > 0).Select(x => new Soldier { soldier_id = x.Key, soldier_num = x.Value }));
             h.ctimes.AddRange(p.CureTimes.Select(x => new CureTimes { soldier_id = x.Key, times = x.Value }));
             h.autocures.AddRange(p.Cured.Where(x => x.Value > 0).Select(x => new Soldier { soldier_id = x.Key, soldier_num = x.Value }));
@@ -34,7 +34,23 @@ namespace StandIn
             return Math.Min((int)w.CastleCfg(p).Floats("parameter")[0] - Owned(p), tents);
         }
 
-        static void Gain(PlayerState p, Dictionary<int, int> d, int type, int num) { d[type] = (d.TryGetValue(type, out int n) ? n : 0) + num; }
+        /// <summary>The idle troops, as the replies and pushes list them.</summary>
+        public static IEnumerable<Soldier> SoldiersOf(PlayerState p) { return p.Soldiers.Select(x => new Soldier { soldier_id = x.Key, soldier_num = x.Value }); }
+
+        /// <summary>Push 2541: the idle troops, the arrows and the battle power now.</summary>
+        public static ArmyStatusPush ArmyStatusOf(World w, PlayerState p)
+        {
+            ArmyStatusPush army = new ArmyStatusPush { result = World.Ok(), bolt = new BoltStatus { current = p.Bolts, limit = w.BoltLimit(p) }, battle = w.Power(p) };
+            army.soldiers.AddRange(SoldiersOf(p));
+            return army;
+        }
+
+        /// <summary>The gold one soldier of that troop costs to train (its first trainCost entry; 0 without the troop).</summary>
+        public static int UnitGold(World w, PlayerState p, int type)
+        {
+            int[] unit = p.Tech.TryGetValue(type, out int aid) ? w.Cfg.Army[aid].Lists("trainCost").FirstOrDefault() : null;
+            return unit == null ? 0 : unit[2];
+        }
 
         /// <summary>1401: train_type 1 at once for diamonds, 2 timed for gold (oper 1: the missing gold bought with diamonds).
         /// The reply's cost holds the new totals (ArmyDatabase applies it as totals).</summary>
@@ -52,9 +68,7 @@ namespace StandIn
             if (r.train_type == 2 && p.Train != null) { res.result = World.Err(1401, 3); return res; }
             var cost = cfg.Lists("trainCost");
             int time = (int)Math.Ceiling(cfg.Int("trainTime") * count / ground.Floats("parameter")[0]);
-            if (r.oper == 1)
-                foreach (int[] c in cost.Where(c => c[0] == 1 && p.Get(c[1]) < c[2] * count))
-                    if (w.PayDiamonds(p, w.ResDiamonds(p, c[1], c[2] * count - p.Get(c[1])))) p.Add(c[1], c[2] * count - p.Get(c[1]));
+            if (r.oper == 1) w.BuyLack(p, cost, count);
             if (!(r.train_type == 1 ? w.PayDiamonds(p, w.Immediate(p, time, cost, count)) : w.Pay(p, cost, count)))
             {
                 p.Res = before;
@@ -65,8 +79,8 @@ namespace StandIn
             res.train_num = count;
             if (r.train_type == 1)
             {
-                Gain(p, p.Soldiers, r.soldier_type, count);
-                Gain(p, p.Trained, r.soldier_type, count);
+                World.Gain(p.Soldiers, r.soldier_type, count);
+                World.Gain(p.Trained, r.soldier_type, count);
             }
             else
             {
@@ -128,8 +142,8 @@ namespace StandIn
             Job job = p.Train;
             if (job == null || job.Left(w) > 0) return new RecvSoldierRes { result = World.Err(1404, 2), soldier = new Soldier() };
             p.Train = null;
-            Gain(p, p.Soldiers, job.Area, job.Num);
-            Gain(p, p.Trained, job.Area, job.Num);
+            World.Gain(p.Soldiers, job.Area, job.Num);
+            World.Gain(p.Trained, job.Area, job.Num);
             MiscHandlers.PushTasks(w, p);
             return new RecvSoldierRes { result = World.Ok(), soldier = new Soldier { soldier_id = job.Area, soldier_num = job.Num }, battle = w.Power(p) };
         }
@@ -144,9 +158,7 @@ namespace StandIn
             Row next = p.Tech.TryGetValue(r.armyType, out int aid) ? w.Cfg.Army.Get(w.Cfg.Army[aid].Int("upgradeTo")) : null;
             TechnologyUpRes res = new TechnologyUpRes { oper = r.oper, armyID = aid };
             // ctl 1 (both gold paths of the research screen, the one after BuyLackPropertyView too): what is missing is bought with diamonds.
-            if (next != null && r.oper == 2 && r.ctl == 1 && p.Research == null)
-                foreach (int[] c in next.Lists("upgradeCost").Where(c => c[0] == 1 && p.Get(c[1]) < c[2]))
-                    if (w.PayDiamonds(p, w.ResDiamonds(p, c[1], c[2] - p.Get(c[1])))) p.Add(c[1], c[2] - p.Get(c[1]));
+            if (next != null && r.oper == 2 && r.ctl == 1 && p.Research == null) w.BuyLack(p, next.Lists("upgradeCost"));
             if (next == null) res.result = World.Err(1501, 2);
             else if (r.oper == 2 && p.Research != null) res.result = World.Err(1501, 3);
             else if (!(r.oper == 1 ? w.PayDiamonds(p, w.Immediate(p, next.Int("upgradeTime"), next.Lists("upgradeCost"))) : w.Pay(p, next.Lists("upgradeCost"))))
@@ -224,7 +236,7 @@ namespace StandIn
         static ProtoBuf.IExtensible Hospital(Session s, HospitalReq r)
         {
             AutoCure(s.World, s.P);
-            return new HospitalRes { result = World.Ok(), hospital = HospitalOf(s.P) };
+            return new HospitalRes { result = World.Ok(), hospital = HospitalOf(s.World, s.P) };
         }
 
         /// <summary>A hospital heals by itself one wounded soldier at a time, in its troop's trainTime, the lowest troop
@@ -241,10 +253,10 @@ namespace StandIn
                 if (p.Hurt.TryGetValue(type, out int n) && n > 0)
                 {
                     p.Hurt[type] = n - 1;
-                    Gain(p, p.Cured, type, 1);
+                    World.Gain(p.Cured, type, 1);
                 }
                 AutoCure(w, p);
-                w.Push(p, 1905, new AutoCurePush { result = World.Ok(), status = HospitalOf(p) });
+                w.Push(p, 1905, new AutoCurePush { result = World.Ok(), status = HospitalOf(w, p) });
             };
             w.Schedule(job);
             p.AutoCure = job;
@@ -253,17 +265,16 @@ namespace StandIn
         /// <summary>Gold to heal num wounded: their train cost times num, times (5 + cures today, at most 30) / 10.</summary>
         static int CureGold(World w, PlayerState p, int type, int num)
         {
-            int[] unit = p.Tech.TryGetValue(type, out int aid) ? w.Cfg.Army[aid].Lists("trainCost").FirstOrDefault() : null;
-            return unit == null ? 0 : unit[2] * num * Math.Min(5 + (p.CureTimes.TryGetValue(type, out int t) ? t : 0), 30) / 10;
+            return UnitGold(w, p, type) * num * Math.Min(5 + (p.CureTimes.TryGetValue(type, out int t) ? t : 0), 30) / 10;
         }
 
         static bool Heal(World w, PlayerState p, int type, int num, bool diamonds)
         {
             int gold = CureGold(w, p, type, num);
-            if (!(diamonds ? w.PayDiamonds(p, w.ResDiamonds(p, 101, gold)) : w.Pay(p, new[] { new[] { 1, 101, gold } }))) return false;
+            if (!w.PayGold(p, gold, diamonds)) return false;
             p.Hurt[type] -= num;
-            Gain(p, p.Soldiers, type, num);
-            Gain(p, p.CureTimes, type, 1);
+            World.Gain(p.Soldiers, type, num);
+            World.Gain(p.CureTimes, type, 1);
             MiscHandlers.Did(w, p, eTaskSkip.Hospital);
             return true;
         }
@@ -276,7 +287,7 @@ namespace StandIn
             PlayerState p = s.P;
             Soldier sd = r.soldier ?? new Soldier();
             bool ok = sd.soldier_num > 0 && p.Hurt.TryGetValue(sd.soldier_id, out int hurt) && hurt >= sd.soldier_num && Heal(w, p, sd.soldier_id, sd.soldier_num, r.oper == 1);
-            return new CureSoldierRes { result = ok ? World.Ok() : World.Err(1902, 1), soldier = sd, cost = World.Totals(p), status = HospitalOf(p), battle = w.Power(p), oper = r.oper };
+            return new CureSoldierRes { result = ok ? World.Ok() : World.Err(1902, 1), soldier = sd, cost = World.Totals(p), status = HospitalOf(w, p), battle = w.Power(p), oper = r.oper };
         }
 
         [Msg(1903)]
@@ -291,12 +302,12 @@ namespace StandIn
                 if (!Heal(w, p, h.Key, h.Value, false))
                 {
                     p.Res = before;
-                    return new CureAllSoldierRes { result = World.Err(1903, 1), cost = World.Totals(p), status = HospitalOf(p), battle = w.Power(p) };
+                    return new CureAllSoldierRes { result = World.Err(1903, 1), cost = World.Totals(p), status = HospitalOf(w, p), battle = w.Power(p) };
                 }
                 res.soldiers.Add(new Soldier { soldier_id = h.Key, soldier_num = h.Value });
             }
             res.cost = World.Totals(p);
-            res.status = HospitalOf(p);
+            res.status = HospitalOf(w, p);
             res.battle = w.Power(p);
             return res;
         }
@@ -310,11 +321,11 @@ namespace StandIn
             DrawCureSoldierRes res = new DrawCureSoldierRes { result = World.Ok() };
             foreach (var c in p.Cured.Where(c => c.Value > 0).ToList())
             {
-                Gain(p, p.Soldiers, c.Key, c.Value);
+                World.Gain(p.Soldiers, c.Key, c.Value);
                 res.soldiers.Add(new Soldier { soldier_id = c.Key, soldier_num = c.Value });
             }
             p.Cured.Clear();
-            res.status = HospitalOf(p);
+            res.status = HospitalOf(w, p);
             res.battle = w.Power(p);
             return res;
         }

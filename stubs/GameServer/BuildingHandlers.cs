@@ -2,6 +2,7 @@
 // cancels; moving buildings; harvesting resource plots; items, shop, quick buy, wishes; arrows, fire and the wall)
 // and the build-complete push 1104 when a build's time ends.
 using System;
+using System.Collections.Generic;
 using System.Linq;
 using Dragon;
 
@@ -28,7 +29,7 @@ namespace StandIn
             // the building's expend) is bought with diamonds before the build.
             if (r.cost == (int)eBUildingReferrenceType.Building && next != null && (cmd == BuildRequestCommand.Build || cmd == BuildRequestCommand.LevelUp))
             {
-                System.Collections.Generic.List<int[]> lack = r.item != null ? new System.Collections.Generic.List<int[]> { new[] { r.item.item_id, r.item.item_num } }
+                List<int[]> lack = r.item != null ? new List<int[]> { new[] { r.item.item_id, r.item.item_num } }
                     : next.Lists("buildingExpend").Where(e => e[0] == 1 && p.Get(e[1]) < e[2]).Select(e => new[] { e[1], e[2] - p.Get(e[1]) }).ToList();
                 if (w.PayDiamonds(p, lack.Sum(l => w.ResDiamonds(p, l[0], l[1])))) foreach (int[] l in lack) p.Add(l[0], l[1]);
                 else err = 1;
@@ -165,9 +166,7 @@ namespace StandIn
             if (job.Type != 3 && job.Bid / 100 == (int)eBuildingType.Arsenal)
             {
                 // An arsenal built or raised holds more arrows: the army status push carries the new limit.
-                ArmyStatusPush army = new ArmyStatusPush { result = World.Ok(), bolt = new BoltStatus { current = p.Bolts, limit = w.BoltLimit(p) }, battle = w.Power(p) };
-                army.soldiers.AddRange(p.Soldiers.Select(x => new Soldier { soldier_id = x.Key, soldier_num = x.Value }));
-                w.Push(p, 2541, army);
+                w.Push(p, 2541, ArmyHandlers.ArmyStatusOf(w, p));
             }
             if (push)
                 w.Push(p, 1104, new CopmleteBuildPush
@@ -333,9 +332,8 @@ namespace StandIn
             PlayerState p = s.P;
             var before = World.Snap(p);
             int limit = w.BoltLimit(p), lack = limit - p.Bolts;
-            int[] unit = p.Tech.TryGetValue((int)eArmyType.ChariotFire, out int aid) ? w.Cfg.Army[aid].Lists("trainCost").FirstOrDefault() : null;
-            int gold = unit == null ? 0 : unit[2] * lack;
-            bool ok = lack > 0 && (r.oper == 1 || (r.oper == 2 ? w.PayDiamonds(p, w.ResDiamonds(p, 101, gold)) : w.Pay(p, new[] { new[] { 1, 101, gold } })));
+            int gold = ArmyHandlers.UnitGold(w, p, (int)eArmyType.ChariotFire) * lack;
+            bool ok = lack > 0 && (r.oper == 1 || w.PayGold(p, gold, r.oper == 2));
             if (!ok) return new AddBoltRes { result = World.Err(1801, lack > 0 ? 1 : 2), current = p.Bolts, limit = limit, oper = r.oper };
             p.Bolts = r.oper == 1 ? Math.Min(limit, p.Bolts + 100) : limit;
             MiscHandlers.Did(w, p, eTaskSkip.Arsenal);

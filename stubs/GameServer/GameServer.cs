@@ -19,7 +19,6 @@ public class GameServer
     public static string ConfigsPath = Path.Combine(AppContext.BaseDirectory, "Resources", "Configs");
 
     private TcpListener listener;
-    private Thread tick;
     private volatile bool running;
     private readonly List<StandIn.Session> sessions = new List<StandIn.Session>();
     internal StandIn.World World;
@@ -61,8 +60,7 @@ public class GameServer
         Port = ((IPEndPoint)listener.LocalEndpoint).Port;
         running = true;
         new Thread(Accept) { IsBackground = true, Name = "GameServer accept" }.Start();
-        tick = new Thread(() => { while (running) { Thread.Sleep(100); lock (World) World.Tick(); } }) { IsBackground = true, Name = "GameServer timers" };
-        tick.Start();
+        new Thread(() => { while (running) { Thread.Sleep(100); lock (World) World.Tick(); } }) { IsBackground = true, Name = "GameServer timers" }.Start();
     }
 
     public void Stop()

@@ -68,7 +68,7 @@ namespace StandIn
                 tech_status = new TechnologyStatus { armyID = p.Research?.Bid ?? 0, last = p.Research?.Left(w) ?? 0 },
                 train_status = ArmyHandlers.TrainStatusOf(w, p),
                 bolt_status = new BoltStatus { current = p.Bolts, limit = w.BoltLimit(p) },
-                hospital_status = ArmyHandlers.HospitalOf(p),
+                hospital_status = ArmyHandlers.HospitalOf(w, p),
                 task_score = p.Score,
                 pos = new Position { x = p.X, y = p.Y },
                 exile = p.Exiled ? 2 : 0,
@@ -97,7 +97,7 @@ namespace StandIn
                 res.free = new UpdateBuilding { areaID = p.Build.Area, bid = p.Build.Bid, lastTime = p.Build.Left(w), type = p.Build.Type };
             res.items.AddRange(p.Items.Where(i => i.Value > 0).Select(i => new Item { item_id = i.Key, item_num = i.Value }));
             res.tech.AddRange(p.Tech.Select(t => new TechInfo { armyID = t.Value, armyType = t.Key }));
-            res.soldiers.AddRange(p.Soldiers.Select(x => new Soldier { soldier_id = x.Key, soldier_num = x.Value }));
+            res.soldiers.AddRange(ArmyHandlers.SoldiersOf(p));
             res.main_task.AddRange(MiscHandlers.MainTasks(w, p));
             res.daily.AddRange(MiscHandlers.DailyTasks(w, p));
             res.daily_score_status.AddRange(MiscHandlers.ScoreTasks(p));

@@ -67,7 +67,7 @@ namespace StandIn
             if ((q == null && field == null) || q == p || (q != null && q.Exiled)) res.result = World.Err(2502, 2);
             else if (w.Marches.Values.Count(m => m.Info.attacker == p.Uid) >= limit) res.result = World.Err(2502, 3);
             else if (army.GroupBy(x => x.armyType).Any(g => !p.Soldiers.TryGetValue(g.Key, out int n) || n < g.Sum(x => x.armyNum))) res.result = World.Err(2502, 4);
-            else if (army.Count == 0 && !w.Pay(p, new[] { new[] { 1, 101, (w.Cfg.Exp.Get(p.Level) ?? w.Cfg.Exp.Values.First()).Int("spyPrice") } })) res.result = World.Err(2502, 1);
+            else if (army.Count == 0 && !w.Pay(p, new[] { new[] { 1, 101, w.LevelRow(p).Int("spyPrice") } })) res.result = World.Err(2502, 1);
             if (res.result.no != 0) return res;
             foreach (BattleSoldier x in army) p.Soldiers[x.armyType] -= x.armyNum;
             Position to = q != null ? new Position { x = q.X, y = q.Y } : new Position { x = field.x, y = field.y };
@@ -168,8 +168,7 @@ namespace StandIn
             {
                 // The troops stay and gather (state Collect) what they carry, at the level's speed per hour.
                 int walk = m.Info.need, take = Math.Min(Carry(w, p, m.Army), field.current);
-                Row level = w.Cfg.Exp.Get(p.Level) ?? w.Cfg.Exp.Values.First();
-                field.collectSpeed = Math.Max(1, level.Int(new[] { "goldSpeed", "woodSpeed", "stoneSpeed", "ironSpeed", "diamondSpeed" }[field.type - 1]));
+                field.collectSpeed = Math.Max(1, w.LevelRow(p).Int(new[] { "goldSpeed", "woodSpeed", "stoneSpeed", "ironSpeed", "diamondSpeed" }[field.type - 1]));
                 field.uid = p.Uid;
                 field.gid = p.AllianceId;
                 field.nickname = p.NameBytes;
@@ -184,6 +183,9 @@ namespace StandIn
             }
             Return(w, m, m.Info.need);
         }
+
+        /// <summary>The property a field gives: types 1-4 gold..iron (101-104), 5 diamonds (100).</summary>
+        static int PropertyOf(MapResource field) { return field.type == 5 ? 100 : 100 + field.type; }
 
         /// <summary>A field being gathered tells how long the gathering has gone on and how long it has left.</summary>
         static MapResource FieldNow(World w, MapResource f)
@@ -204,7 +206,7 @@ namespace StandIn
         {
             PlayerState p = w.ByUid[m.Info.attacker];
             int gone = m.Info.need - Math.Max(0, m.End - w.Now);
-            int property = field.type == 5 ? 100 : 100 + field.type;
+            int property = PropertyOf(field);
             int take = Math.Min(Math.Min(Carry(w, p, m.Army), field.current), (int)Math.Ceiling(gone * field.collectSpeed / 3600));
             field.current -= take;
             m.Loot[property] = take;
@@ -248,7 +250,7 @@ namespace StandIn
             if (other == null)
             {
                 spy.res_type = field.type;
-                spy.total.Add(new FinanceInfo { type = field.type == 5 ? 100 : 100 + field.type, value = field.current });
+                spy.total.Add(new FinanceInfo { type = PropertyOf(field), value = field.current });
                 return spy;
             }
             foreach (int type in new[] { 101, 102, 103, 104 })
@@ -282,13 +284,11 @@ namespace StandIn
         {
             PlayerState p = w.ByUid[m.Info.attacker];
             w.Marches.Remove(m.Info.gfbID);
-            foreach (BattleSoldier x in m.Army) p.Soldiers[x.armyType] = (p.Soldiers.TryGetValue(x.armyType, out int n) ? n : 0) + x.armyNum;
+            foreach (BattleSoldier x in m.Army) World.Gain(p.Soldiers, x.armyType, x.armyNum);
             foreach (var loot in m.Loot) p.Add(loot.Key, loot.Value);
             m.Info.type = 0;
             w.Push(p, 2521, new MarchInfoPush { result = World.Ok(), info = InfoNow(w, m) });
-            ArmyStatusPush back = new ArmyStatusPush { result = World.Ok(), bolt = new BoltStatus { current = p.Bolts, limit = w.BoltLimit(p) }, battle = w.Power(p) };
-            back.soldiers.AddRange(p.Soldiers.Select(x => new Soldier { soldier_id = x.Key, soldier_num = x.Value }));
-            w.Push(p, 2541, back);
+            w.Push(p, 2541, ArmyHandlers.ArmyStatusOf(w, p));
             if (m.Loot.Values.Any(v => v > 0))
             {
                 FinanceInfoPush push = new FinanceInfoPush();

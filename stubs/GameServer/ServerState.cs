@@ -162,8 +162,7 @@ namespace StandIn
         public World(Cfg cfg) { Cfg = cfg; AddOthers(); }
 
         PlayerState bob;
-        public AllianceState Wolves { get { return wolves; } }
-        AllianceState wolves;
+        public AllianceState Wolves { get; private set; }
 
         /// <summary>Other lords to find, befriend and rank against: Alice leads the open alliance "Dragon Riders",
         /// Carol the closed "Iron Wolves" (it invites each new player, and each who leaves an alliance), Bob asks each
@@ -179,10 +178,10 @@ namespace StandIn
             Alliances[a.Id] = a;
             PlayerState carol = NewPlayer("npc-carol", Guid.NewGuid().ToString("N"));
             carol.Name = "Carol";
-            wolves = new AllianceState { Id = NewId("a"), Name = "Iron Wolves", ShortName = "IRW", Flag = 103, Language = "French", Public = false };
-            wolves.Members[carol.Uid] = 1;
-            carol.AllianceId = wolves.Id;
-            Alliances[wolves.Id] = wolves;
+            Wolves = new AllianceState { Id = NewId("a"), Name = "Iron Wolves", ShortName = "IRW", Flag = 103, Language = "French", Public = false };
+            Wolves.Members[carol.Uid] = 1;
+            carol.AllianceId = Wolves.Id;
+            Alliances[Wolves.Id] = Wolves;
             bob = NewPlayer("npc-bob", Guid.NewGuid().ToString("N"));
             bob.Name = "Bob";
             bob.Level = 2;
@@ -253,7 +252,7 @@ namespace StandIn
             p.Items[2005] = 6;
             if (bob != null) p.FriendAsks.Add(bob.Uid);
             // The closed alliance invites each new lord.
-            if (wolves != null) p.Invites.Add(new AllianceInvite { aid = wolves.Id, aname = GameUtils.StringToBytes(wolves.Name), xt = Now });
+            if (Wolves != null) p.Invites.Add(new AllianceInvite { aid = Wolves.Id, aname = GameUtils.StringToBytes(Wolves.Name), xt = Now });
             Accounts[account] = p;
             ByOpenid[p.Openid] = p;
             ByUid[p.Uid] = p;
@@ -325,10 +324,13 @@ namespace StandIn
             return arsenal == null ? 0 : (int)arsenal.Floats("parameter")[0];
         }
 
+        /// <summary>The player's PlayerExpConfig row (the first row for a level past the table).</summary>
+        public Row LevelRow(PlayerState p) { return Cfg.Exp.Get(p.Level) ?? Cfg.Exp.Values.First(); }
+
         /// <summary>Seconds that one diamond buys, from the player's level row.</summary>
         public int Diamonds(PlayerState p, int seconds)
         {
-            int rate = Math.Max(1, (Cfg.Exp.Get(p.Level) ?? Cfg.Exp.Values.First()).Int("diamondSpeed"));
+            int rate = Math.Max(1, LevelRow(p).Int("diamondSpeed"));
             return seconds <= 0 ? 0 : (seconds + rate - 1) / rate;
         }
 
@@ -337,7 +339,7 @@ namespace StandIn
             if (count <= 0) return 0;
             if (property == 100) return count;
             string[] f = { "goldSpeed", "woodSpeed", "stoneSpeed", "ironSpeed" };
-            int rate = property >= 101 && property <= 104 ? Math.Max(1, (Cfg.Exp.Get(p.Level) ?? Cfg.Exp.Values.First()).Int(f[property - 101])) : 1;
+            int rate = property >= 101 && property <= 104 ? Math.Max(1, LevelRow(p).Int(f[property - 101])) : 1;
             return (count + rate - 1) / rate;
         }
 
@@ -360,6 +362,19 @@ namespace StandIn
             return Pay(p, new[] { new[] { 1, 100, diamonds } });
         }
 
+        /// <summary>Pays gold, or with inDiamonds its price in diamonds.</summary>
+        public bool PayGold(PlayerState p, int gold, bool inDiamonds)
+        {
+            return inDiamonds ? PayDiamonds(p, ResDiamonds(p, 101, gold)) : Pay(p, new[] { new[] { 1, 101, gold } });
+        }
+
+        /// <summary>Buys with diamonds what the player lacks of each kind-1 (property) entry of cost, times n, as far as the diamonds go.</summary>
+        public void BuyLack(PlayerState p, IEnumerable<int[]> cost, int n = 1)
+        {
+            foreach (int[] c in cost.Where(c => c[0] == 1 && p.Get(c[1]) < c[2] * n))
+                if (PayDiamonds(p, ResDiamonds(p, c[1], c[2] * n - p.Get(c[1])))) p.Add(c[1], c[2] * n - p.Get(c[1]));
+        }
+
         /// <summary>Diamond price of a job of time seconds done at once, its property costs included.</summary>
         public int Immediate(PlayerState p, int seconds, IEnumerable<int[]> cost, int n = 1)
         {
@@ -371,7 +386,7 @@ namespace StandIn
             foreach (int[] r in reward)
             {
                 if (r[0] == 1) p.Add(r[1], r[2]);
-                else p.Items[r[1]] = (p.Items.TryGetValue(r[1], out int n) ? n : 0) + r[2];
+                else Gain(p.Items, r[1], r[2]);
             }
         }
 
@@ -427,6 +442,9 @@ namespace StandIn
         public static Result Err(int no) { return new Result { no = no, msg = "error " + no }; }
         /// <summary>The error code of message id: 2, the id, then a two-digit case (as 2100101 for 1001).</summary>
         public static Result Err(short id, int n) { return Err(2000000 + id * 100 + n); }
+
+        /// <summary>Adds num to the count of key.</summary>
+        public static void Gain(Dictionary<int, int> d, int key, int num) { d[key] = (d.TryGetValue(key, out int n) ? n : 0) + num; }
 
         public static Dictionary<int, int> Snap(PlayerState p) { return new Dictionary<int, int>(p.Res); }
 
