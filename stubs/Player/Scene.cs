@@ -19,7 +19,8 @@ public static class Scene
         GameObject uiCamera = new GameObject("Camera");
         uiCamera.tag = "UICamera";
         uiCamera.transform.parent = uiRoot.transform;
-        uiCamera.AddComponent<Camera>();
+        // NGUI draws with an orthographic camera; UIManager then sizes it to the screen.
+        uiCamera.AddComponent<Camera>().orthographic = true;
         uiCamera.AddComponent<UICamera>();
 
         GameObject main = new GameObject("GameMain");
