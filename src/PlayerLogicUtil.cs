@@ -1,11 +1,9 @@
 using UnityEngine;
 using System;
-using GameDataModel;
-using ConfigDatabase;
 
 public enum ReconType
 {
-    CastleType = 1,
+    MainBase = 1,
     ResourceMineType = 2
 }
 

@@ -1,6 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 
+#if false // the copy in PlayerLogicUtil.cs is the one built
 public enum TechnologyState
 { 
     Normal,
@@ -9,6 +10,7 @@ public enum TechnologyState
     LockByLaboratory,
     Max,
 }
+#endif
 
 #if false // the fuller copy, the class in TechnologyItem.cs, is the one built
 public struct TechnologyItem

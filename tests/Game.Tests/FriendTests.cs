@@ -24,21 +24,18 @@ public class FriendTests
 
         Commands.Type(Friend + "Center/Inp_Search", "Alice");
         GameFixture.RunUntil(() => Commands.Show().Contains("Lab_FriName \"Alice\""));
-        if (!IsFriend("Alice"))
-            Commands.Click(Friend + "Center/RecommendFriendItem/Btn_AddFriend");
+        Assert.False(IsFriend("Alice"));
+        Commands.Click(Friend + "Center/RecommendFriendItem/Btn_AddFriend");
         GameFixture.RunUntil(() => IsFriend("Alice"));
         Assert.Contains("Lab_ShowFriendState \"" + LanguageManager.Instance.GetLanguage("FriendAdded") + "\"", Commands.Show());
 
         // The stand-in's Bob asks each new player; his request waits on the new friend list.
-        GameFixture.RunUntil(() => Db.GetNewFriendList().Count > 0 || IsFriend("Bob"));
-        if (!IsFriend("Bob"))
-        {
-            HudTests.Click(Friend + "Top/Btn_NewFriend", "Lab_FriName \"Bob\"");
-            Commands.Click("Default/NewFriendView/Center/ScrollView/Grid/NewFriendItem/Btn_Accept");
-            GameFixture.RunUntil(() => IsFriend("Bob"));
-            Assert.DoesNotContain("Btn_Accept", Commands.Show());
-            HudTests.Click("Default/NewFriendView/Top/Btn_Back", "Default/FriendView");
-        }
+        GameFixture.RunUntil(() => Db.GetNewFriendList().Count > 0);
+        HudTests.Click(Friend + "Top/Btn_NewFriend", "Lab_FriName \"Bob\"");
+        Commands.Click("Default/NewFriendView/Center/ScrollView/Grid/NewFriendItem/Btn_Accept");
+        GameFixture.RunUntil(() => IsFriend("Bob"));
+        Assert.DoesNotContain("Btn_Accept", Commands.Show());
+        HudTests.Click("Default/NewFriendView/Top/Btn_Back", "Default/FriendView");
         Assert.Contains("Lab_NewNum \"0\"", Commands.Show());
 
         // The seek filters the friends by a part of the name, in any case; an empty input shows none.

@@ -81,22 +81,37 @@ public class HomeCityTests
         Assert.Equal(eBuildingState.Normal, building.State);
     }
 
+    /// <summary>A level 2 castle at least, as every second level of the others asks.</summary>
+    static void CastleAtLevel2()
+    {
+        BuildingData castle = Db.CastleBuilding;
+        if (castle.Level == 1)
+        {
+            Db.ReqsBuildRef(BuildRequestCommand.LevelUpImmediate, castle.ID, Db.GetBuildingConfig(castle.config.upgradeTo));
+            GameFixture.RunUntil(() => castle.Level == 2);
+        }
+    }
+
     [Fact]
     public void UpgradeFromTheBuildingRing()
     {
         Ready();
-        // Every second level asks for a level 2 castle: the castle first, then the gold mine.
-        int area = Db.CastleBuilding.Level == 1 ? 9101 : 9301;
+        CastleAtLevel2();
+        int area = 9335;
+        while (Db.HasBuilding(area))
+            area--;
+        Db.ReqsBuildRef(BuildRequestCommand.Build, area, Db.GetBuildingConfig(eBuildingType.GoldOre));
+        GameFixture.RunUntil(() => Db.HasBuilding(area));
+        FinishForFree(area);
         BuildingData building = Db.GetBuilding(area);
-        int level = building.Level;
 
         TapUntil(AreaPath(area), "Pupop/BuildingView");
         Commands.Click("Pupop/BuildingView/Container/Btn_Upgrade");
-        Assert.Contains("title_lv \"Lv." + level + "\"", Commands.Show());
+        Assert.Contains("title_lv \"Lv.1\"", Commands.Show());
         Commands.Click("Default/BuildingLevelUpView/Bottom/Btn_LevelUp");
         GameFixture.RunUntil(() => building.State == eBuildingState.Levelup);
         FinishForFree(area);
-        GameFixture.RunUntil(() => building.Level == level + 1);
+        GameFixture.RunUntil(() => building.Level == 2);
     }
 
     [Fact]
@@ -138,14 +153,12 @@ public class HomeCityTests
         GameFixture.RunUntil(() => Me.GetPropertyValue(eProperty.Gold) > gold);
         GameFixture.RunUntil(() => Shows("TipAndWraning/ResourceHarvestTip"));
 
-        if (mine.resLastTime <= DatabaseManager.SysTime)
-        {
-            int diamonds = Me.GetPropertyValue(eProperty.Currency);
-            TapUntil(AreaPath(9301), "Pupop/BuildingView");
-            Commands.Click("Pupop/BuildingView/Container/Btn_IncreaseCurrency");
-            GameFixture.RunUntil(() => mine.resLastTime > DatabaseManager.SysTime);
-            Assert.Equal(diamonds - mine.Level * 2, Me.GetPropertyValue(eProperty.Currency));
-        }
+        Assert.True(mine.resLastTime <= DatabaseManager.SysTime);
+        int diamonds = Me.GetPropertyValue(eProperty.Currency);
+        TapUntil(AreaPath(9301), "Pupop/BuildingView");
+        Commands.Click("Pupop/BuildingView/Container/Btn_IncreaseCurrency");
+        GameFixture.RunUntil(() => mine.resLastTime > DatabaseManager.SysTime);
+        Assert.Equal(diamonds - mine.Level * 2, Me.GetPropertyValue(eProperty.Currency));
         TapUntil(AreaPath(9301), "Label_Increase");
     }
 
@@ -153,12 +166,8 @@ public class HomeCityTests
     public void SpeedUpALongUpgradeWithItemsOrDiamonds()
     {
         Ready();
+        CastleAtLevel2();
         BuildingData castle = Db.CastleBuilding;
-        if (castle.Level == 1)
-        {
-            Db.ReqsBuildRef(BuildRequestCommand.LevelUpImmediate, castle.ID, Db.GetBuildingConfig(castle.config.upgradeTo));
-            GameFixture.RunUntil(() => castle.Level == 2);
-        }
         Assert.Equal(2, castle.Level);
         Db.ReqsBuildRef(BuildRequestCommand.LevelUp, castle.ID, Db.GetBuildingConfig(castle.config.upgradeTo));
         GameFixture.RunUntil(() => castle.State == eBuildingState.Levelup);
@@ -183,6 +192,9 @@ public class HomeCityTests
     public void AnUnmetConditionShowsItsTipAndLackingResourcesAreOfferedForDiamonds()
     {
         Ready();
+        int plot = 9335;
+        while (Db.HasBuilding(plot))
+            plot--;
         int level = Db.CastleBuilding.Level;
         BuildConditionItem item = new BuildConditionItem(PoolManager.Instance.GetAtPool("View", "BuildConditionItem"));
         Assert.Null(item.SetPreviaBuild(BuildConditionType.PreviaBuild, (int)eBuildingType.Castle, level));
@@ -192,13 +204,13 @@ public class HomeCityTests
         BuildingConfig dear = new BuildingConfig { buildingType = (int)eBuildingType.Sawmill };
         dear.buildingExpend = new System.Collections.Generic.Dictionary<string, System.Collections.Generic.List<int>>
             { { "1", new System.Collections.Generic.List<int> { 1, (int)eProperty.Wood, Me.GetPropertyValue(eProperty.Wood) + 123 } } };
-        Db.ReqsBuildRef(BuildRequestCommand.Build, 9333, dear);
+        Db.ReqsBuildRef(BuildRequestCommand.Build, plot, dear);
         Assert.Contains("Lab_Num \"123\"", Commands.Show());
         // Paying sends the build again, the server buying what is missing for diamonds.
         Commands.Click("Pupop/BuyLackPropertyView/Center/Btn_Buy");
-        GameFixture.RunUntil(() => Db.HasBuilding(9333));
-        Assert.Equal(eBuildingType.Sawmill, Db.GetBuilding(9333).Type);
-        FinishForFree(9333);
+        GameFixture.RunUntil(() => Db.HasBuilding(plot));
+        Assert.Equal(eBuildingType.Sawmill, Db.GetBuilding(plot).Type);
+        FinishForFree(plot);
     }
 
     [Fact]

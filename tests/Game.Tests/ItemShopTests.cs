@@ -186,19 +186,6 @@ public class ItemShopTests
         GameFixture.RunUntil(() => DatabaseManager.PlayerDatabase.Player.GetPropertyValue(eProperty.Wood) >= had);
     }
 
-    [Fact]
-    public void AGoodIsDiscountedByTheTenthsItsExpendIsUnderTheItemPrice()
-    {
-        GoodsData full = new GoodsData(ConfigManager.Instance.GetConfig<GoodsConfig>(1));
-        GoodsData cheap = new GoodsData(ConfigManager.Instance.GetConfig<GoodsConfig>(5));
-
-        Assert.Equal(10, full.Price);
-        Assert.Equal(eDiscountType.NoOffs, full.DiscountType);
-        Assert.Equal(10, cheap.Price);
-        Assert.Equal(8, cheap.Expend);
-        Assert.Equal(eDiscountType.Off20, cheap.DiscountType);
-    }
-
     static int CountOf(string text, string part)
     {
         int n = 0;

@@ -30,17 +30,20 @@ public class TaskTests
     public void DailyTaskPopupAndScoreChest()
     {
         HudTests.Ready();
+        // Gold taken from a mine is a daily task worth the first chest's 20 points.
+        DailyRewordTask chest = DatabaseManager.TaskDataBase.dailRewordTasks.Find(t => t.ID == 20);
+        if (chest.Status != eTaskStatus.Complete)
+        {
+            BuildingData mine = DatabaseManager.BuildingDatabase.GetBuilding(9301);
+            GameFixture.RunUntil(() => mine.ResCurrent > 1, 4000);
+            DatabaseManager.BuildingDatabase.ReqsHarvest(mine);
+            GameFixture.RunUntil(() => chest.Status == eTaskStatus.Complete);
+        }
         HudTests.Click("Default/MainUIView/Bottom/Btn_Task", "Default/TaskView");
         HudTests.Click("Default/TaskView/Top/DailyGroup/DailyScrollView/DailyGrid/0", "Pupop/TaskPopupView");
         HudTests.Click("Default/TaskView/Bottom/DailyRewordGroup/IntegralProgress/widget1/Btn_20", "Pupop/DailyTaskAwardView");
-        DailyRewordTask chest = DatabaseManager.TaskDataBase.dailRewordTasks.Find(t => t.ID == 20);
-        bool ready = chest.Status == eTaskStatus.Complete;
-
         Commands.Click("Pupop/DailyTaskAwardView/Center/Group/Btn_Award");
-        if (ready)
-            GameFixture.RunUntil(() => chest.Status == eTaskStatus.Claimed);
-        else
-            Assert.True(HudTests.Shows(string.Format(LanguageManager.Instance.GetLanguage("NeedScroe"), 20)));
+        GameFixture.RunUntil(() => chest.Status == eTaskStatus.Claimed);
     }
 
     [Fact]

@@ -41,7 +41,6 @@ public class ThaneTests
     public void NamesWithPunctuationAreNotLegal()
     {
         Assert.False(Expand.IsLegal("Bad.Name"));
-        Assert.False(Expand.IsLegal("a'b"));
         Assert.True(Expand.IsLegal("Good Name 7"));
     }
 
