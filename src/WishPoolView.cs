@@ -13,7 +13,7 @@ public class WishPoolView : View
     private UILabel mLabPrice;
     private UILabel mLabResult;
 
-    // 剩余免费次数；在服务器第一次回复前，是祈愿池等级的每日次数
+    // 剩余免费次数；在服务器第一次回复前，是登录时祈愿池建筑数据里的次数 (resLimit)
     private int freeTimes = -1;
     // 今天花钻石许愿的次数和下一次的价格
     private int payTimes = 0;
@@ -53,7 +53,7 @@ public class WishPoolView : View
             mLabTitle.text = wish.Name + " Lv." + wish.Level;
             if (freeTimes < 0)
             {
-                freeTimes = (int)wish.config.parameter[0];
+                freeTimes = wish.resLimit;
             }
         }
         ShowCount();

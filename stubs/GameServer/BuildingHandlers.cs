@@ -313,8 +313,7 @@ namespace StandIn
             PlayerState p = s.P;
             var before = World.Snap(p);
             Row pool = w.BuildingOf(p, (int)eBuildingType.Wish);
-            int day = w.Now / 86400;
-            if (p.WishDay != day) { p.WishDay = day; p.FreeWishes = pool == null ? 0 : (int)pool.Floats("parameter")[0]; p.PaidWishes = 0; }
+            FreeWishes(w, p);
             if (pool == null || r.rtype < 101 || r.rtype > 104) return new SupplicationRes { result = World.Err(1601, 2) };
             if (p.FreeWishes > 0) p.FreeWishes--;
             else if (w.PayDiamonds(p, w.Cfg.IntParam("wishPrice"))) p.PaidWishes++;
@@ -322,6 +321,15 @@ namespace StandIn
             p.Add(r.rtype, 1000 * w.CastleCfg(p).Int("level"));
             MiscHandlers.Did(w, p, eTaskSkip.Wish);
             return new SupplicationRes { result = World.Ok(), free = p.FreeWishes, pay = new SuppTimes { times = p.PaidWishes, price = w.Cfg.IntParam("wishPrice") }, add = World.Gains(p, before), cost = World.Losses(p, before) };
+        }
+
+        /// <summary>The free wishes left today; on a new day, as many as the pool gives a day.</summary>
+        public static int FreeWishes(World w, PlayerState p)
+        {
+            Row pool = w.BuildingOf(p, (int)eBuildingType.Wish);
+            int day = w.Now / 86400;
+            if (p.WishDay != day) { p.WishDay = day; p.FreeWishes = pool == null ? 0 : (int)pool.Floats("parameter")[0]; p.PaidWishes = 0; }
+            return p.FreeWishes;
         }
 
         /// <summary>1801: arrows: oper 1 adds 100, otherwise fills up for gold (oper 2: the gold's price in diamonds).</summary>

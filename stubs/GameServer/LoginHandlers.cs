@@ -92,6 +92,8 @@ namespace StandIn
                 res.areas.Add(new CityArea { areaID = area.Key, buildingID = area.Value });
                 ResourceInfo info = w.PlotInfo(p, area.Key);
                 if (info != null) res.resources.Add(info);
+                // The wish pool's data: its limit is the free wishes left today.
+                if (area.Value / 100 == (int)eBuildingType.Wish) res.resources.Add(new ResourceInfo { areaID = area.Key, limit = BuildingHandlers.FreeWishes(w, p) });
             }
             if (p.Build != null)
                 res.free = new UpdateBuilding { areaID = p.Build.Area, bid = p.Build.Bid, lastTime = p.Build.Left(w), type = p.Build.Type };
