@@ -1,11 +1,11 @@
 // Stand-in for the Unity player: runs the game's frames at its target frame rate and plays typed
 // commands, one a line, from standard input:
-//   show              the views shown, as their active nodes with label texts, input values and sprite names
+//   show              the views shown, as their active nodes with label texts, input values and sprite names; the sounds playing
 //   click PATH        a tap on that UI object (NGUI's OnClick), PATH from the layer panel, e.g. Default/MainUIView/Bottom/Btn_Task;
 //                     of shown rows with one name the first, or the n-th (from 0) as Name[n]
 //   tap PATH          a tap on a scene object, as the engine's touch reaches SceneController; or tap X,Y,Z, a world point
 //   type PATH TEXT    types TEXT into the UIInput at PATH, then submits; PATH "GUI" types into the on-screen
-//                     GUI text field (the debug console) and ends the line with Enter
+//                     GUI text field (the debug console) in place of its text (Ctrl+A, Backspace) and ends the line with Enter
 //   key KEY           presses a key for one frame, e.g. key Return (toggles the debug console)
 //   wait N            runs N frames
 //   quit
@@ -118,6 +118,12 @@ public static class Commands
                     Write(sb, view, layer.name + "/", 0);
             }
         }
+        foreach (GameObject go in EngineHost.AllGameObjects)
+        {
+            AudioSource audio = go.GetComponent<AudioSource>();
+            if (audio != null && audio.isPlaying)
+                sb.Append("playing: ").AppendLine(go.name);
+        }
         return sb.ToString();
     }
 
@@ -191,7 +197,7 @@ public static class Commands
     {
         if (path == "GUI")
         {
-            EngineHost.TypeText(text + "\n");
+            EngineHost.TypeText("\u0001\b" + text + "\n");
             return;
         }
         UIInput input = FindUI(path).GetComponent<UIInput>();

@@ -73,7 +73,7 @@ namespace UnityEngine
 
         /// <summary>The key counts as pressed (GetKeyDown, GetKey and GetKeyUp all true) during the next frame.</summary>
         public static void PressKey(KeyCode key) { lock (Input.pendingKeys) Input.pendingKeys.Add(key); }
-        /// <summary>Types text into the GUI text area (Return is "\n"), one character each time the area is drawn.</summary>
+        /// <summary>Types text into the GUI text area (Return is "\n", Backspace "\b", Ctrl+A "\u0001"), one character each time the area is drawn.</summary>
         public static void TypeText(string text) { lock (GUI.typed) foreach (char c in text) GUI.typed.Enqueue(c); }
         /// <summary>A tap at a screen position: mouse button 0 goes down in the next frame and up in the one after.</summary>
         public static void Click(Vector3 screenPos) { Input.mousePosition = screenPos; Input.pendingClick = true; }
@@ -281,12 +281,28 @@ namespace UnityEngine
     }
 
     /// <summary>Immediate-mode GUI: nothing is drawn, no button is ever pressed; a text area takes the next character
-    /// the host typed (EngineHost.TypeText), one a call, as keystrokes reach the focused field.</summary>
+    /// the host typed (EngineHost.TypeText), one a call, as keystrokes reach the focused field: Ctrl+A ('\u0001')
+    /// selects all its text, Backspace ('\b') deletes the selection or the last character, another key replaces the
+    /// selection or is added.</summary>
     public class GUI
     {
         internal static readonly Queue<char> typed = new Queue<char>();
+        static bool selected;
         public static bool Button(Rect position, string text) => false;
-        public static string TextArea(Rect position, string text) { lock (typed) return typed.Count > 0 ? text + typed.Dequeue() : text; }
+        public static string TextArea(Rect position, string text)
+        {
+            lock (typed)
+            {
+                if (typed.Count == 0) return text;
+                char c = typed.Dequeue();
+                bool all = selected;
+                selected = c == '\u0001';
+                if (selected) return text;
+                if (all) text = string.Empty;
+                else if (c == '\b' && text.Length > 0) text = text.Remove(text.Length - 1);
+                return c == '\b' ? text : text + c;
+            }
+        }
         public static void Label(Rect position, string text) { }
     }
 

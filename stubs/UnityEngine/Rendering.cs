@@ -1,5 +1,5 @@
-// Stand-in for Unity's engine: cameras (screen/world mapping), colliders, renderers and particle systems.
-// Nothing is drawn, hit or simulated: these components keep the state the game sets and reads.
+// Stand-in for Unity's engine: cameras (screen/world mapping), colliders, renderers, particle systems and audio sources.
+// Nothing is drawn, hit, simulated or heard: these components keep the state the game sets and reads.
 using System;
 
 namespace UnityEngine
@@ -57,6 +57,16 @@ namespace UnityEngine
     {
         public Sprite sprite;
         public Color color = Color.white;
+    }
+
+    /// <summary>Keeps whether its clip plays; Play resumes a paused source, and without a clip plays nothing, as in Unity.</summary>
+    public class AudioSource : Behaviour
+    {
+        public AudioClip clip;
+        public bool loop;
+        public bool isPlaying { get; private set; }
+        public void Play() { isPlaying = clip != null; }
+        public void Pause() { isPlaying = false; }
     }
 
     /// <summary>State only: nothing is emitted. Play and Stop also reach the systems below, as in Unity.</summary>

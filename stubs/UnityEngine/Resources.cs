@@ -1,5 +1,5 @@
 // Stand-in for Unity's engine: Resources.Load from the folder EngineHost.ResourcesPath, the asset types
-// (TextAsset, Texture2D, Sprite, Material, ScriptableObject, AssetBundle) and the reader of prefab text files.
+// (TextAsset, Texture2D, Sprite, Material, AudioClip, ScriptableObject, AssetBundle) and the reader of prefab text files.
 //
 // Prefab file format (a ".prefab" file; one GameObject a line, two spaces of indent a level deeper):
 //     Name Component Component(field=value, field=value) ...
@@ -109,6 +109,11 @@ namespace UnityEngine
 
     public class Sprite : Object { }
     public class Material : Object { internal Material() { } }
+    /// <summary>Sound data, never heard here: AudioClip.Create makes a clip of silence.</summary>
+    public class AudioClip : Object
+    {
+        public static AudioClip Create(string name, int lengthSamples, int channels, int frequency, bool stream) => new AudioClip { name = name };
+    }
     public class ScriptableObject : Object { }
 
     /// <summary>No asset bundles are built here: a bundle has no assets.</summary>

@@ -28,6 +28,7 @@ public class SettingsTests
         Commands.Click(Top + "Spr_bar1/Btn_Music");
         Assert.Equal(!music, SoundManager.instance.IsMusic);
         Assert.Contains("Spr_Music <" + (music ? "off" : "on") + ">", Commands.Show());
+        Assert.Equal(!music, Commands.Show().Contains("playing: Music"));
         Commands.Click(Top + "Spr_bar1/Btn_Music");
         Assert.Equal(music, PlayerPrefs.GetInt("music") == 0);
 
