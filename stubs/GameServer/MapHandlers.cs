@@ -1,7 +1,8 @@
 // Stand-in for the game's server: the world map (castles and resource fields in view, moving and rebuilding the
 // castle), marches (out, arrival, way home, speed-ups and recall, with pushes 2521, 2503, 2509, 2541, 2516, 2536),
-// scout reports and war reports. An attack compares the two sides' attack; the winner takes a tenth of the loser's
-// resources, as much as the troops carry; gathering takes what the troops carry from a field.
+// scout reports and war reports. An attack compares the two sides' attack; each side loses troops by the other's share
+// of both attacks, half dead, half wounded (to its hospital); the winner takes a tenth (Share) of the loser's resources,
+// as much as the surviving troops carry; gathering takes what the troops carry from a field.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -11,7 +12,7 @@ namespace StandIn
 {
     static class MapHandlers
     {
-        const int Battle = 1, Back = 2, Collect = 3;
+        const int Battle = 1, Back = 2, Collect = 3, Share = 10;   // Share: the percent of the loser's resources the winner takes
 
         public static GoForBattleInfo InfoNow(World w, March m)
         {
@@ -101,10 +102,19 @@ namespace StandIn
         static int Attack(World w, PlayerState p, IEnumerable<BattleSoldier> army) { return army.Sum(x => w.Cfg.Army[p.Tech[x.armyType]].Int("atk") * x.armyNum); }
         static int Carry(World w, PlayerState p, IEnumerable<BattleSoldier> army) { return army.Sum(x => w.Cfg.Army[p.Tech[x.armyType]].Int("weight") * x.armyNum); }
 
-        static List<ArmyStatus> Status(IEnumerable<BattleSoldier> army)
+        /// <summary>A side's losses: of each troop the enemy's share of both attacks falls, half dead, the rest wounded (into hurt).</summary>
+        static List<ArmyStatus> Status(IEnumerable<BattleSoldier> army, int own = 0, int enemy = 0, Dictionary<int, int> hurt = null)
         {
-            return army.Select(x => new ArmyStatus { armyType = x.armyType, armyID = x.armyID, sendNum = x.armyNum, deadNum = 0, hurtNum = 0, liveNum = x.armyNum }).ToList();
+            return army.Select(x =>
+            {
+                int lost = enemy == 0 ? 0 : (int)Math.Round((double)x.armyNum * enemy / (own + enemy)), dead = lost / 2;
+                if (hurt != null) World.Gain(hurt, x.armyType, lost - dead);
+                return new ArmyStatus { armyType = x.armyType, armyID = x.armyID, sendNum = x.armyNum, deadNum = dead, hurtNum = lost - dead, liveNum = x.armyNum - lost };
+            }).ToList();
         }
+
+        /// <summary>The battle power a side lost (a report's attackerBattle/defencerBattle, shown as "Power: -n").</summary>
+        static int Lost(World w, IEnumerable<ArmyStatus> army) { return army.Sum(x => w.Cfg.Army[x.armyID].Int("atk") * (x.sendNum - x.liveNum)); }
 
         static void Report(World w, PlayerState p, WarReport report)
         {
@@ -135,20 +145,24 @@ namespace StandIn
             }
             else if (q != null && !q.Exiled)
             {
-                int att = Attack(w, p, m.Army);
                 List<BattleSoldier> defence = q.Soldiers.Where(x => x.Value > 0).Select(x => new BattleSoldier { armyType = x.Key, armyID = q.Tech[x.Key], armyNum = x.Value }).ToList();
-                bool won = att > Attack(w, q, defence);
-                int carry = Carry(w, p, m.Army);
+                int att = Attack(w, p, m.Army), def = Attack(w, q, defence);
+                bool won = att > def;
                 WarReport report = new WarReport
                 {
-                    key = w.NewId("w"), fightResult = won, attacker = w.WarPlayerOf(p), attackerBattle = att, defencer = w.WarPlayerOf(q), defencerBattle = Attack(w, q, defence),
-                    cost = new ResourceData(), add = new ResourceData(), drawReward = 0, warTime = w.Now, type = 1, is_read = false,
+                    key = w.NewId("w"), fightResult = won, attacker = w.WarPlayerOf(p), defencer = w.WarPlayerOf(q),
+                    cost = new ResourceData(), add = new ResourceData(), drawReward = 0, warTime = w.Now, type = 1, is_read = false, reward_rate = (uint)(won ? Share : 0),
                 };
-                report.attackerArmy.AddRange(Status(m.Army));
-                report.defencerArmy.AddRange(Status(defence));
+                report.attackerArmy.AddRange(Status(m.Army, att, def, m.Hurt));
+                report.defencerArmy.AddRange(Status(defence, def, att, q.Hurt));
+                report.attackerBattle = Lost(w, report.attackerArmy);
+                report.defencerBattle = Lost(w, report.defencerArmy);
+                foreach (ArmyStatus x in report.attackerArmy) m.Army.First(a => a.armyType == x.armyType).armyNum = x.liveNum;
+                foreach (ArmyStatus x in report.defencerArmy) q.Soldiers[x.armyType] = x.liveNum;
+                int carry = Carry(w, p, m.Army);
                 for (int type = 101; won && type <= 104; type++)
                 {
-                    int take = Math.Min(q.Get(type) / 10, carry);
+                    int take = Math.Min(q.Get(type) * Share / 100, carry);
                     carry -= take;
                     q.Add(type, -take);
                     m.Loot[type] = take;
@@ -157,6 +171,7 @@ namespace StandIn
                 }
                 Report(w, p, report);
                 Report(w, q, report);
+                w.Push(q, 2541, ArmyHandlers.ArmyStatusOf(w, q));
                 if (won)
                 {
                     FinanceInfoPush lost = new FinanceInfoPush();
@@ -245,7 +260,7 @@ namespace StandIn
         static SpyInfo Spy(World w, PlayerState owner, PlayerState other, MapResource field, bool isSpy)
         {
             if (other == null && field == null) return null;
-            SpyInfo spy = new SpyInfo { spy_id = w.NewId("s"), time = w.Now, is_spy = isSpy, success = true, type = other != null ? 1 : 2, nickname = other?.NameBytes, protect = 90 };
+            SpyInfo spy = new SpyInfo { spy_id = w.NewId("s"), time = w.Now, is_spy = isSpy, success = true, type = other != null ? 1 : 2, nickname = other?.NameBytes, protect = 100 - Share };
             if (!isSpy) return spy;
             if (other == null)
             {
@@ -256,7 +271,7 @@ namespace StandIn
             foreach (int type in new[] { 101, 102, 103, 104 })
             {
                 spy.total.Add(new FinanceInfo { type = type, value = other.Get(type) });
-                spy.loot.Add(new FinanceInfo { type = type, value = other.Get(type) / 10 });
+                spy.loot.Add(new FinanceInfo { type = type, value = other.Get(type) });   // the client shows the part past protect
             }
             spy.towers.AddRange(other.Areas.Values.Where(b => b / 100 == (int)eBuildingType.Tower));
             spy.bolt_level = w.LevelOf(other, (int)eBuildingType.Arsenal);
@@ -265,7 +280,7 @@ namespace StandIn
             return spy;
         }
 
-        /// <summary>The march turns home (need seconds); when home its troops and loot come back (pushes 2521, 2541, 2516).</summary>
+        /// <summary>The march turns home (need seconds); when home its troops, wounded and loot come back (pushes 2521, 2541, 2516).</summary>
         static void Return(World w, March m, int need)
         {
             PlayerState p = w.ByUid[m.Info.attacker];
@@ -285,6 +300,7 @@ namespace StandIn
             PlayerState p = w.ByUid[m.Info.attacker];
             w.Marches.Remove(m.Info.gfbID);
             foreach (BattleSoldier x in m.Army) World.Gain(p.Soldiers, x.armyType, x.armyNum);
+            foreach (var h in m.Hurt) World.Gain(p.Hurt, h.Key, h.Value);
             foreach (var loot in m.Loot) p.Add(loot.Key, loot.Value);
             m.Info.type = 0;
             w.Push(p, 2521, new MarchInfoPush { result = World.Ok(), info = InfoNow(w, m) });

@@ -141,7 +141,7 @@ namespace StandIn
         public List<BattleSoldier> Army = new List<BattleSoldier>();
         public string TargetMid;
         public int Kind, End;              // Kind: GoForBattle.type (2 a castle, 3 a resource field)
-        public Dictionary<int, int> Loot = new Dictionary<int, int>();
+        public Dictionary<int, int> Loot = new Dictionary<int, int>(), Hurt = new Dictionary<int, int>();
         public Timer Timer;
     }
 

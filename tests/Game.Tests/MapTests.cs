@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Dragon;
 using UnityEngine;
 using Xunit;
@@ -207,6 +208,37 @@ public class MapTests : IDisposable
         Commands.Click("Secondary/MapOperateView/Frame/Btn_CollectBack");
         GameFixture.RunUntil(() => march.type == BattleState.Back);
         GameFixture.RunUntil(() => Battles.GetQueues().Count == 0 && GameObject.Find(army) == null, 6000);
+    }
+
+    /// <summary>The wounded in the hospital and healed there, as the server's hospital reply tells them.</summary>
+    static int Wounded()
+    {
+        ArmyDatabase army = DatabaseManager.ArmyDatabase;
+        army.HaveCuredArmyDict[eArmyType.None] = 0;   // gone once the reply is read
+        Client.Instance.ClientSender.HospitalState(0);
+        GameFixture.RunUntil(() => !army.HaveCuredArmyDict.ContainsKey(eArmyType.None));
+        return army.HurtArmys.Values.Sum(a => a.Number) + army.HaveCuredArmyDict.Values.Sum();
+    }
+
+    [Fact]
+    public void AnAttackCostsBothSidesTroopsAndItsWoundedComeHomeToTheHospital()
+    {
+        OnMap();
+        MapData alice = Find(md => md.type == eMapType.User && md.mapUser.nickname == "Alice");
+        int wounded = Wounded();
+        TapTile(alice, "Secondary/MapOperateView");
+        Commands.Click("Secondary/MapOperateView/Frame/Btn_Attack");
+        Commands.Type("Pupop/BattleView/Center/Bg/Grid/Army0/Input", "1");
+        Commands.Click("Pupop/BattleView/Center/Bg/Btn_March");
+        GameFixture.RunUntil(() => Battles.GetQueues().Count == 1);
+        BattleData march = Battles.GetQueues()[0];
+        GameFixture.RunUntil(() => !Battles.GetBattleDatas().Contains(march), 6000);
+
+        // [sent, dead, wounded, alive] of each side.
+        WarInfoData report = DatabaseManager.WarInfoDatabase.ListWarInfo[0];
+        List<int> mine = report.AttackerList[0].ArmyStatus, hers = report.DefenderList[0].ArmyStatus;
+        Assert.True(mine[1] + mine[2] > 0 && hers[1] + hers[2] > 0);
+        Assert.Equal(wounded + mine[2], Wounded());
     }
 
     [Fact]
