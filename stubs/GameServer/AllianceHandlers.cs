@@ -11,7 +11,7 @@ namespace StandIn
     static class AllianceHandlers
     {
         public const int MemberLimit = 50;
-        const int HelpSeconds = 60;
+        const int HelpSeconds = 60, RenamePrice = 200;   // RenamePrice: the diamonds ModifyDeclarationView asks for a new name or short name
         const int Leader = 1, Assistant = 2, Member = 3;
 
         static AllianceInfo InfoOf(World w, AllianceState a, PlayerState viewer)
@@ -218,10 +218,12 @@ namespace StandIn
                 {
                     case eAllianceSettingType.NAME:
                         if (text.Length == 0 || w.Alliances.Values.Any(x => x != a && x.Name == text)) res.result = World.Err(23008);
+                        else if (!w.PayDiamonds(s.P, RenamePrice)) res.result = World.Err(2015, 1);
                         else a.Name = text;
                         break;
                     case eAllianceSettingType.SHORT_NAME:
                         if (text.Length == 0 || w.Alliances.Values.Any(x => x != a && x.ShortName == text)) res.result = World.Err(23019);
+                        else if (!w.PayDiamonds(s.P, RenamePrice)) res.result = World.Err(2015, 1);
                         else a.ShortName = text;
                         break;
                     case eAllianceSettingType.ICON:

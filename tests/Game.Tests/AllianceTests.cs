@@ -144,6 +144,27 @@ public class AllianceTests
     }
 
     [Fact]
+    public void RenameTheAllianceForThePriceTheViewAsksAndNotWithoutIt()
+    {
+        OwnAlliance();
+        HudTests.Diamonds(200);
+        int diamonds = Me.GetPropertyValue(eProperty.Currency);
+        HudTests.Click(Page + "Bottom/Mine/Btn_Manage", "Btn_Name");
+        HudTests.Click(Manage + "Center/Setting/Btn_Name", "Default/ModifyDeclarationView");
+        Commands.Type("Default/ModifyDeclarationView/Top/Input_Info", "Renamed");
+        Commands.Click("Default/ModifyDeclarationView/Top/Btn_Modify");
+        GameFixture.RunUntil(() => Me.allianceName == "Renamed");
+        Assert.Equal(diamonds - 200, Me.GetPropertyValue(eProperty.Currency));
+
+        // Short of the price the server refuses what the view would not send; the next reply finds the short name kept.
+        Client.Instance.ClientSender.Cmd("100", (199 - Me.GetPropertyValue(eProperty.Currency)).ToString());
+        Client.Instance.ClientSender.AllianceModifyShortName("QQQ");
+        Client.Instance.ClientSender.Cmd("100", "1");
+        GameFixture.RunUntil(() => Me.GetPropertyValue(eProperty.Currency) == 200);
+        Assert.NotEqual("QQQ", Db.MyAllianceData.info.short_name.BytesToString());
+    }
+
+    [Fact]
     public void MemberRightsFollowTheRank()
     {
         OwnAlliance();
