@@ -378,11 +378,5 @@ namespace StandIn
             p.WallReady = w.Now + w.Cfg.IntParam("wallRepairTime");
             return new ModifyWallRes { result = World.Ok(), status = WallOf(w, p) };
         }
-
-        [Msg(1101)]
-        static ProtoBuf.IExtensible OpenPayList(Session s, OpenPayList r)
-        {
-            return new OpenPayListRes { result = World.Ok() };
-        }
     }
 }

@@ -141,12 +141,15 @@ namespace StandIn
             return res;
         }
 
-        /// <summary>1004: the new head icon; oper 1 uses an item, 2 is free of items.</summary>
+        /// <summary>1004: the new head icon; oper 1 uses an item (the item table has none for it), 2 costs changeIconPrice
+        /// diamonds, the price ThaneChangeIconView shows.</summary>
         [Msg(1004)]
         static ProtoBuf.IExtensible ChangeIcon(Session s, ModifyIcon r)
         {
-            s.P.Icon = r.iconID;
-            return new ModifyIconRes { result = World.Ok(), iconID = r.iconID, oper = r.oper, cost = new ResourceData() };
+            var before = World.Snap(s.P);
+            Result result = r.oper != 2 ? World.Err(1004, 2) : !s.World.PayDiamonds(s.P, s.World.Cfg.IntParam("changeIconPrice")) ? World.Err(1004, 1) : World.Ok();
+            if (result.no == 0) s.P.Icon = r.iconID;
+            return new ModifyIconRes { result = result, iconID = r.iconID, oper = r.oper, cost = World.Losses(s.P, before) };
         }
 
         /// <summary>1000: debug command "property value [property value ...]" adds resources; the reply carries the new totals.</summary>
@@ -249,6 +252,8 @@ namespace StandIn
         [Msg(2707)]
         static ProtoBuf.IExtensible ClearTest(Session s, ClearTest r)
         {
+            s.P.Session = null;
+            s.P = null;
             return new ClearTestRes { result = World.Ok() };
         }
     }

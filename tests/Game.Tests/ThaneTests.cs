@@ -49,12 +49,16 @@ public class ThaneTests
     public void ChangeTheAvatar()
     {
         HudTests.Ready();
+        HudTests.Diamonds(100);
+        int diamonds = Me.GetPropertyValue(eProperty.Currency), price = int.Parse(LanguageManager.Instance.GetParameter("changeIconPrice"));
         HudTests.Click("Default/MainUIView/Top/PlayerInfo", "Secondary/ThaneDetailView");
         HudTests.Click("Secondary/ThaneDetailView/Top/Btn_ChangeIcon", "Pupop/ThaneChangeIconView");
         int icon = Me.icon == 14003 ? 14004 : 14003;
         HudTests.Click("Pupop/ThaneChangeIconView/Center/UIScrollView/UIGrid/" + icon, "Btn_ChangIcon");
+        Assert.Contains("Lab \"" + price + "\"", Commands.Show());
         Commands.Click("Pupop/ThaneChangeIconView/Center/Btn_ChangIcon");
         GameFixture.RunUntil(() => Me.icon == icon);
+        Assert.Equal(diamonds - price, Me.GetPropertyValue(eProperty.Currency));
         Assert.Contains("Spr_Icon <head_" + (icon - 14000) + ">", Commands.Show());
     }
 
