@@ -56,7 +56,6 @@ public class ThaneChangeIconView : View
         mBtnChangIcon = this.GetChild<UIButton>("Btn_ChangIcon");
         mChangeLab = mBtnChangIcon.transform.FindChild("Label");
         mChangeSpr = mBtnChangIcon.transform.FindChild("Wid_Show").gameObject;
-        mChangeSpr.transform.FindChild("Lab").GetComponent<UILabel>().text = LanguageManager.Instance.GetParameter("changeIconPrice");
         mBtnGray = this.GetChild<UIButton>("Btn_Gray").gameObject;
         mChangeGrayLab = mBtnGray.transform.FindChild("Label");
         mChangeGraySpr = mBtnGray.transform.FindChild("Wid_Show").gameObject;
