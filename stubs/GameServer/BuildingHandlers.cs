@@ -49,7 +49,7 @@ namespace StandIn
                             p.Areas[area] = bid;
                             if (w.IsResourcePlot(bid)) { p.Stored[area] = 0; p.Since[area] = w.Now; }
                             if (cmd == BuildRequestCommand.Build) res.free = Start(w, p, area, bid, 1, next.Int("time"));
-                            else MiscHandlers.PushTasks(w, p);
+                            else Finished(w, p, 1, bid);
                         }
                         break;
                     case BuildRequestCommand.LevelUp:
@@ -63,7 +63,7 @@ namespace StandIn
                         {
                             Upgrade(w, p, area, next.Int("id"));
                             bid = next.Int("id");
-                            MiscHandlers.PushTasks(w, p);
+                            Finished(w, p, 2, bid);
                         }
                         break;
                     case BuildRequestCommand.Destroy:
@@ -163,17 +163,21 @@ namespace StandIn
                 p.Stored.Remove(job.Area);
                 p.Since.Remove(job.Area);
             }
-            if (job.Type != 3 && job.Bid / 100 == (int)eBuildingType.Arsenal)
-            {
-                // An arsenal built or raised holds more arrows: the army status push carries the new limit.
-                w.Push(p, 2541, ArmyHandlers.ArmyStatusOf(w, p));
-            }
             if (push)
                 w.Push(p, 1104, new CopmleteBuildPush
                 {
                     result = World.Ok(), oper = job.Type, areaID = job.Area, bid = job.Type == 3 ? 0 : job.Bid,
                     resource = w.PlotInfo(p, job.Area), level = p.Level, exp = p.Exp, battle_balue = w.Power(p), current = World.Totals(p),
                 });
+            Finished(w, p, job.Type, job.Bid);
+        }
+
+        /// <summary>A build (type 1), upgrade (2) or demolition (3) is done, at its time or at once: a building built counts
+        /// for the achievements, an arsenal built or raised holds more arrows (the army status push carries the new limit).</summary>
+        static void Finished(World w, PlayerState p, int type, int bid)
+        {
+            if (type == 1) p.Built++;
+            if (type != 3 && bid / 100 == (int)eBuildingType.Arsenal) w.Push(p, 2541, ArmyHandlers.ArmyStatusOf(w, p));
             MiscHandlers.PushTasks(w, p);
         }
 

@@ -57,9 +57,12 @@ namespace StandIn
             return ScoreSteps.Select(v => new TaskScore { tid = v, status = p.ClaimedScore.Contains(v) ? 2 : p.Score >= v ? 1 : 0 });
         }
 
+        /// <summary>Each star of an achievement group, its level the count to reach: group 1 (Master Builder) counts the
+        /// buildings built, group 2 (Commander) the soldiers trained.</summary>
         public static IEnumerable<Task> Achievements(World w, PlayerState p)
         {
-            return w.Cfg.Achievement.Values.Select(a => TaskOf(a.Int("id"), 0, Math.Max(1, a.Int("starlv")), p.ClaimedAchievement.Contains(a.Int("id"))));
+            return w.Cfg.Achievement.Values.Select(a => TaskOf(a.Int("id"), a.Int("group") == 1 ? p.Built : a.Int("group") == 2 ? p.Trained.Values.Sum() : 0,
+                Math.Max(1, a.Int("starlv")), p.ClaimedAchievement.Contains(a.Int("id"))));
         }
 
         /// <summary>Push 2103: the tasks as they now stand.</summary>
@@ -68,6 +71,7 @@ namespace StandIn
             TaskStatus push = new TaskStatus { result = World.Ok() };
             push.main_task.AddRange(MainTasks(w, p));
             push.daily.AddRange(DailyTasks(w, p));
+            push.achieve.AddRange(Achievements(w, p));
             push.score = p.Score;
             w.Push(p, 2103, push);
         }

@@ -102,6 +102,7 @@ namespace StandIn
         public Dictionary<int, int> Soldiers = new Dictionary<int, int>();     // army type -> idle soldiers
         public Dictionary<int, int> Hurt = new Dictionary<int, int>(), Cured = new Dictionary<int, int>(), CureTimes = new Dictionary<int, int>();
         public Dictionary<int, int> Trained = new Dictionary<int, int>();      // army type -> soldiers trained so far (tasks)
+        public int Built;                                                      // buildings built so far (achievements)
         public Dictionary<int, int> Tech = new Dictionary<int, int>();         // army type -> army id in use
         public Dictionary<int, int> Items = new Dictionary<int, int>();
         public Dictionary<int, int> DailyCount = new Dictionary<int, int>();  // DailyConfig id -> times done today (DailyDay)

@@ -9,8 +9,8 @@
 //     sets values on it.
 //   - A component is any Component type found by its simple name in the loaded assemblies (Game, NGUI, UnityEngine).
 //   - field: a public or private instance field, or a settable property, of the component or its base types.
-//   - value: a number; true/false; "text" (\" \\ \n escapes); an enum member name (A|B for flags); (x,y[,z]) for a
-//     Vector2/3, (r,g,b[,a]) for a Color; null; [v, v, ...] for arrays and lists; or, for a GameObject, Transform or
+//   - value: a number; true/false; "text" (\" \\ \n escapes); an enum member name (A|B for flags); (x,y[,z[,w]]) for a
+//     Vector2/3/4, (r,g,b[,a]) for a Color; null; [v, v, ...] for arrays and lists; or, for a GameObject, Transform or
 //     component field, a slash path to an object of the same file from the root's children ("Center/Btn_Back"; "."
 //     is the root): the object, its Transform, or its component of the field's type.
 using System;
@@ -281,13 +281,14 @@ namespace UnityEngine
             if (t.IsEnum) return Enum.Parse(t, s.Replace('|', ','), true);
             if (t == typeof(bool)) return bool.Parse(s);
             if (t.IsPrimitive || t == typeof(decimal)) return Convert.ChangeType(double.Parse(s, NumberStyles.Float, CultureInfo.InvariantCulture), t, CultureInfo.InvariantCulture);
-            if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Color))
+            if (t == typeof(Vector2) || t == typeof(Vector3) || t == typeof(Vector4) || t == typeof(Color))
             {
                 if (s.Length < 2 || s[0] != '(' || s[s.Length - 1] != ')') throw new FormatException("expected (x,y,...)");
                 float[] v = s.Substring(1, s.Length - 2).Split(',').Select(F).ToArray();
                 float At(int i, float d) => i < v.Length ? v[i] : d;
                 if (t == typeof(Vector2)) return new Vector2(At(0, 0), At(1, 0));
                 if (t == typeof(Vector3)) return new Vector3(At(0, 0), At(1, 0), At(2, 0));
+                if (t == typeof(Vector4)) return new Vector4(At(0, 0), At(1, 0), At(2, 0), At(3, 0));
                 return new Color(At(0, 0), At(1, 0), At(2, 0), At(3, 1));
             }
             if (t.IsArray || (t.IsGenericType && t.GetGenericTypeDefinition() == typeof(List<>)))

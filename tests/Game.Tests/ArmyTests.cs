@@ -41,23 +41,17 @@ public class ArmyTests
         GameFixture.RunUntil(() => Up(view));
     }
 
-    /// <summary>The plot of a building of the type, built (and finished for free) on a free plot when there is none.</summary>
+    /// <summary>The plot of a building of the type, built at once for diamonds on a free plot when there is none.</summary>
     static int Built(eBuildingType type)
     {
         HudTests.Ready();
         BuildingData b = Db.GetSuperLevelBuilding(type);
         if (b == null)
         {
-            if (Db.buildQueue != null)
-            {
-                Db.ReqsBuildFree(Db.GetBuilding(Db.buildQueue.areaID));
-                GameFixture.RunUntil(() => Db.buildQueue == null);
-            }
+            HudTests.Diamonds(100);
             int area = new[] { 9102, 9103, 9202, 9203, 9204, 9205 }.First(a => !Db.HasBuilding(a));
-            Db.ReqsBuildRef(BuildRequestCommand.Build, area, Db.GetBuildingConfig(type));
+            Db.ReqsBuildRef(BuildRequestCommand.BuildImmediate, area, Db.GetBuildingConfig(type));
             GameFixture.RunUntil(() => Db.HasBuilding(area));
-            Db.ReqsBuildFree(Db.GetBuilding(area));
-            GameFixture.RunUntil(() => Db.GetBuilding(area).State == eBuildingState.Normal);
             b = Db.GetBuilding(area);
         }
         return b.ID;

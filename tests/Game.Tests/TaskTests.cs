@@ -1,3 +1,5 @@
+using System.Linq;
+using UnityEngine;
 using Xunit;
 
 /// <summary>Tasks: the HUD's task screen, claiming and going to a task, and the task rules.</summary>
@@ -31,6 +33,8 @@ public class TaskTests
     {
         HudTests.Ready();
         HudTests.Click("Default/MainUIView/Bottom/Btn_Task", "Default/TaskView");
+        // The screen opens on the achievements when one is ready to claim and no quest is.
+        Commands.Click("Default/TaskView/Bottom/Toggle_Quest");
         HudTests.Click("Default/TaskView/Top/DailyGroup/DailyScrollView/DailyGrid/0", "Pupop/TaskPopupView");
         HudTests.Click("Default/TaskView/Bottom/DailyRewordGroup/IntegralProgress/widget1/Btn_20", "Pupop/DailyTaskAwardView");
         DailyRewordTask chest = DatabaseManager.TaskDataBase.dailRewordTasks.Find(t => t.ID == 20);
@@ -41,6 +45,31 @@ public class TaskTests
             GameFixture.RunUntil(() => chest.Status == eTaskStatus.Claimed);
         else
             Assert.True(HudTests.Shows(string.Format(LanguageManager.Instance.GetLanguage("NeedScroe"), 20)));
+    }
+
+    [Fact]
+    public void ABuildingBuiltReachesAnAchievementStarAndItsClaimGivesItsDiamonds()
+    {
+        HudTests.Ready();
+        HudTests.Diamonds(100);
+        BuildingDatabase db = DatabaseManager.BuildingDatabase;
+        int area = new[] { 9335, 9334, 9333, 9332 }.First(a => !db.HasBuilding(a));
+        db.ReqsBuildRef(BuildRequestCommand.BuildImmediate, area, db.GetBuildingConfig(eBuildingType.Sawmill));
+        GameFixture.RunUntil(() => db.HasBuilding(area));
+        HudTests.Ready();
+
+        // Both groups are listed, each at its first star not claimed.
+        HudTests.Click("Default/MainUIView/Bottom/Btn_Task", "Default/TaskView");
+        HudTests.Click("Default/TaskView/Bottom/Toggle_Achievement", "Label_AchievementName \"Commander\"");
+        TaskData star = DatabaseManager.TaskDataBase.GetAchievementList().Find(t => t.achievementCfg.group == 1);
+        GameFixture.RunUntil(() => star.Status == eTaskStatus.Complete && HudTests.Shows("Label_AchievementName \"" + star.Name + "\""));
+        Transform list = Commands.FindUI("Default/TaskView/Top/AchievementScrollView").transform;
+        Transform item = list.Cast<Transform>().First(t => t.gameObject.activeSelf && t.Find("Label_AchievementName").GetComponent<UILabel>().text == star.Name);
+        int diamonds = DatabaseManager.PlayerDatabase.Player.GetPropertyValue(eProperty.Currency);
+
+        UICamera.Click(item.Find("Widget_IsReward/Btn_Receive").gameObject);
+        GameFixture.RunUntil(() => star.Status == eTaskStatus.Claimed);
+        Assert.Equal(diamonds + star.achievementCfg.reward, DatabaseManager.PlayerDatabase.Player.GetPropertyValue(eProperty.Currency));
     }
 
     [Fact]
