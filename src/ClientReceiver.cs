@@ -411,6 +411,8 @@ public class ClientReceiver
         AccTrainingRes packet = UnitySocket.Deserialize<AccTrainingRes>(data);
         if (packet != null && packet.result.no == 0)
         {
+            // A speed-up by items sends the count of the item left.
+            DatabaseManager.ItemDatabase.SetItem(packet.item);
             DatabaseManager.ArmyDatabase.AccTrainingRes(packet);
         }
     }
@@ -585,6 +587,7 @@ public class ClientReceiver
                 DatabaseManager.PlayerDatabase.SetResourceData(packet.cost, false);
                 DatabaseManager.PlayerDatabase.SetLevelExp(packet.level, packet.exp);
                 DatabaseManager.PlayerDatabase.SetBattle(packet.battle);
+                DatabaseManager.ItemDatabase.SetItem(packet.item);
                 // Acceleration goes through a separate database call from a normal upgrade, but is
                 // fed the same fields.
                 DatabaseManager.TechnologyDatabase.AccelerateTechnology(packet.armyID, packet.oper, packet.last_time);

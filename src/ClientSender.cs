@@ -558,10 +558,11 @@ public class ClientSender
         _client.Send(p);
     }
 
-    public void TechnologyAccUpgrade(int accType, int itemNum)
+    public void TechnologyAccUpgrade(int accType, Dragon.Item item)
     {
         Dragon.AccTechnologyUp proto = new Dragon.AccTechnologyUp();
         proto.oper = accType;
+        proto.item = item;
         Packet p = new Packet(0, (short)eClientServerServiceType.NONE,
                               (short)eClientServerMessageType.ACC_TECHNOLOGYUP_REQUEST, proto);
         Debug.Log("Send TechnologyAccUpgrade");

@@ -231,7 +231,7 @@ public class HomeBuildLogic : IMessage {
 			if (buildingData.IsFree) {
 				DatabaseManager.BuildingDatabase.ReqsBuildFree(buildingData);
 			} else if (buildingData.Type == eBuildingType.Laboratory && DatabaseManager.TechnologyDatabase.IsFree()) {//免费科研
-				Client.Instance.ClientSender.TechnologyAccUpgrade(1,0);
+				Client.Instance.ClientSender.TechnologyAccUpgrade(1,null);
 			} else if (buildingData.buildingID > 0 && buildingData.IsHarvest) {//资源
 				DatabaseManager.BuildingDatabase.ReqsHarvest(buildingData);
 			} else {

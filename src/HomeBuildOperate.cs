@@ -153,7 +153,7 @@ public class HomeBuildOperate
                     if (isTraining)
                         sender.AccTrainSoldier(2, null);
                     else
-                        sender.TechnologyAccUpgrade(2, 0);
+                        sender.TechnologyAccUpgrade(2, null);
                 }
                 break;
             case eBuildSelect.ItemAccTrain:

@@ -122,6 +122,13 @@ public class TechnologyDatabase
     /// <param name="armyID"></param>
 	public void AccelerateTechnology(int armyID, int operType, int duration)
     {
+        // Time still left (an item's speed-up) moves the laboratory's end; none finishes it.
+        if (duration > 0 && DatabaseManager.BuildingDatabase.laboratoryTime != null)
+        {
+            endTimer = DatabaseManager.SysTime + duration;
+            DatabaseManager.BuildingDatabase.laboratoryTime.endTime = endTimer;
+            return;
+        }
         SuccessUpgradeTech(armyID);
     }
 

@@ -150,8 +150,8 @@ public class UseSpeedUpItemView : View
     }
 
     /// <summary>
-    /// Uses the chosen count on the building's job (the build request's item commands); the reply
-    /// (1102) sets the building's new time and the items left.
+    /// Uses the chosen count on the building's job (the build request's item commands), the
+    /// training (1402, acc_type 1) or the research (1502); the reply sets the new time and the items left.
     /// </summary>
     private void ConfirmUseAccItem() 
     { 
@@ -165,6 +165,10 @@ public class UseSpeedUpItemView : View
             Client.Instance.ClientSender.BuildReferrenceSend((int)type,
                 DatabaseManager.BuildingDatabase.GetBuildingConfig(mTableId).buildingType, mId, item);
         }
+        else if (speedUpType == eSpeedUpType.Training)
+            Client.Instance.ClientSender.AccTrainSoldier(1, item);
+        else
+            Client.Instance.ClientSender.TechnologyAccUpgrade(1, item);
         UIManager.Instance.HideView<UseSpeedUpItemView>("UseSpeedUpItemView");
     }
 

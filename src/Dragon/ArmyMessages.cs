@@ -234,6 +234,9 @@ namespace Dragon
     private int _battle;
     [pb::ProtoMember(4, IsRequired = true, Name=@"battle", DataFormat = pb::DataFormat.TwosComplement)]
     public int battle { get { return _battle; } set { _battle = value; } }
+    private Item _item;
+    [pb::ProtoMember(5, IsRequired = false, Name=@"item", DataFormat = pb::DataFormat.Default)]
+    public Item item { get { return _item; } set { _item = value; } }
 
     #region pb::IExtensible Members
     pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
@@ -395,7 +398,7 @@ namespace Dragon
   }
 
   /// <summary>
-  /// Speeds up the technology upgrade.
+  /// Speeds up the technology upgrade, with gems or an item.
   /// </summary>
   [global::System.Serializable, pb::ProtoContract(Name=@"AccTechnologyUp")]
   public class AccTechnologyUp : pbc::IExtensible
@@ -403,6 +406,9 @@ namespace Dragon
     private int _oper;
     [pb::ProtoMember(1, IsRequired = true, Name=@"oper", DataFormat = pb::DataFormat.TwosComplement)]
     public int oper { get { return _oper; } set { _oper = value; } }
+    private Item _item;
+    [pb::ProtoMember(2, IsRequired = false, Name=@"item", DataFormat = pb::DataFormat.Default)]
+    public Item item { get { return _item; } set { _item = value; } }
 
     #region pb::IExtensible Members
     pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)
@@ -444,6 +450,9 @@ namespace Dragon
     private int _battle;
     [pb::ProtoMember(9, IsRequired = true, Name=@"battle", DataFormat = pb::DataFormat.TwosComplement)]
     public int battle { get { return _battle; } set { _battle = value; } }
+    private Item _item;
+    [pb::ProtoMember(10, IsRequired = false, Name=@"item", DataFormat = pb::DataFormat.Default)]
+    public Item item { get { return _item; } set { _item = value; } }
 
     #region pb::IExtensible Members
     pb::IExtension pb::IExtensible.GetExtensionObject(bool createIfMissing)

@@ -96,7 +96,7 @@ namespace StandIn
             return res;
         }
 
-        /// <summary>1402: speeds the training: acc_type 1 by an item's seconds, otherwise finished for diamonds.</summary>
+        /// <summary>1402: speeds the training: acc_type 1 by the items' seconds, otherwise finished for diamonds.</summary>
         [Msg(1402)]
         static ProtoBuf.IExtensible Accelerate(Session s, AccTraining r)
         {
@@ -104,19 +104,17 @@ namespace StandIn
             PlayerState p = s.P;
             Job job = p.Train;
             if (job == null || job.Left(w) == 0) return new AccTrainingRes { result = World.Err(1402, 2), cost = World.Totals(p) };
-            Row item = r.item == null ? null : w.Cfg.Item.Get(r.item.item_id);
+            Item left = null;
             if (r.acc_type == 1)
             {
-                if (item == null || !p.Items.TryGetValue(item.Int("id"), out int have) || have < 1) return new AccTrainingRes { result = World.Err(1402, 1), cost = World.Totals(p) };
-                p.Items[item.Int("id")] = have - 1;
-                job.End -= item.Int("parameter1");
+                if ((left = w.SpeedUp(p, r.item, job)) == null) return new AccTrainingRes { result = World.Err(1402, 1), cost = World.Totals(p) };
             }
             else if (!w.PayDiamonds(p, w.Diamonds(p, job.Left(w)))) return new AccTrainingRes { result = World.Err(1402, 1), cost = World.Totals(p) };
             else job.End = w.Now;
             job.Timer.Cancelled = true;
             if (job.Left(w) > 0) w.Schedule(job);
             MiscHandlers.Did(w, p, eTaskSkip.AccArmy);
-            return new AccTrainingRes { result = World.Ok(), last_time = job.Left(w), cost = World.Totals(p), battle = w.Power(p) };
+            return new AccTrainingRes { result = World.Ok(), last_time = job.Left(w), cost = World.Totals(p), battle = w.Power(p), item = left };
         }
 
         /// <summary>1403: stops the training and gives its gold back.</summary>
@@ -191,7 +189,8 @@ namespace StandIn
             w.GainExp(p, w.Cfg.Army[armyID].Int("exp"));
         }
 
-        /// <summary>1502: finishes the running research: free within the last 300 seconds, otherwise for diamonds.</summary>
+        /// <summary>1502: speeds the running research by the items' seconds, or finishes it: free within the last 300 seconds,
+        /// otherwise for diamonds.</summary>
         [Msg(1502)]
         static ProtoBuf.IExtensible AccelerateResearch(Session s, AccTechnologyUp r)
         {
@@ -201,7 +200,9 @@ namespace StandIn
             Job job = p.Research;
             AccTechnologyUpRes res = new AccTechnologyUpRes { oper = r.oper, armyID = job?.Bid ?? 0 };
             if (job == null) res.result = World.Err(1502, 2);
-            else if (job.Left(w) > 300 && !w.PayDiamonds(p, w.Diamonds(p, job.Left(w)))) res.result = World.Err(1502, 1);
+            else if (r.item != null && (res.item = w.SpeedUp(p, r.item, job)) == null) res.result = World.Err(1502, 1);
+            else if (r.item != null && job.Left(w) > 0) { res.result = World.Ok(); res.last_time = job.Left(w); }
+            else if (r.item == null && job.Left(w) > 300 && !w.PayDiamonds(p, w.Diamonds(p, job.Left(w)))) res.result = World.Err(1502, 1);
             else
             {
                 res.result = World.Ok();

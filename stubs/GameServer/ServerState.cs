@@ -381,6 +381,18 @@ namespace StandIn
             return Diamonds(p, seconds) + cost.Where(c => c[0] == 1).Sum(c => ResDiamonds(p, c[1], c[2] * n));
         }
 
+        /// <summary>Uses speed-up items (ItemConfig type 1) on a job, parameter1 seconds each; the count left, or null if not held.</summary>
+        public Item SpeedUp(PlayerState p, Item use, Job job)
+        {
+            Row item = use == null ? null : Cfg.Item.Get(use.item_id);
+            int num = Math.Max(1, use?.item_num ?? 0);
+            if (item == null || item.Int("type") != 1 || !p.Items.TryGetValue(use.item_id, out int have) || have < num) return null;
+            p.Items[use.item_id] = have - num;
+            job.End -= item.Int("parameter1") * num;
+            Schedule(job);
+            return new Item { item_id = use.item_id, item_num = have - num };
+        }
+
         public void Give(PlayerState p, IEnumerable<int[]> reward)
         {
             foreach (int[] r in reward)

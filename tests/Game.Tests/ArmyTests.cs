@@ -196,6 +196,39 @@ public class ArmyTests
         Assert.Null(Db.laboratoryTime);
     }
 
+    static int Held() { ItemData d = DatabaseManager.ItemDatabase.GetItem(2001); return d == null ? 0 : d.Number; }
+
+    /// <summary>The ring's item speed-up: a five-minute item ends a short training, another shortens a research.</summary>
+    [Fact]
+    public void ItemsFromTheRingSpeedUpTrainingAndResearch()
+    {
+        int lab = Built(eBuildingType.Laboratory);
+        HudTests.Diamonds(100);
+        Gold(10000);
+        Room();
+        int held = Held();
+        Client.Instance.ClientSender.BuyGoods(1, 2);
+        GameFixture.RunUntil(() => Held() == held + 2);
+
+        Client.Instance.ClientSender.TrainSoldier(2, eArmyType.Warrior);
+        GameFixture.RunUntil(() => Army.IsTraining);
+        Open(9201, "Btn_ItemAccTrain", "Pupop/UseSpeedUpItemView");
+        Commands.Click("Pupop/UseSpeedUpItemView/Center/Btn_Use");
+        GameFixture.RunUntil(() => Db.isTrainingPao && Held() == held + 1);
+        Tap(9201);
+        GameFixture.RunUntil(() => !Db.isTrainingPao);
+
+        Client.Instance.ClientSender.TechnologyUpgrade(2, (int)eArmyType.ChariotFire, 0);
+        GameFixture.RunUntil(() => Db.laboratoryTime != null);
+        Open(lab, "Btn_ItemAccTrain", "Pupop/UseSpeedUpItemView");
+        Commands.Click("Pupop/UseSpeedUpItemView/Center/Btn_Use");
+        // Research takes the next level's 600 seconds: 300 are left.
+        GameFixture.RunUntil(() => Held() == held && Db.laboratoryTime.endTime - DatabaseManager.SysTime <= 300);
+        Assert.Equal(1, Army.CurrentArmyCfg[eArmyType.ChariotFire].level);
+        Client.Instance.ClientSender.TechnologyCancel();
+        GameFixture.RunUntil(() => Db.laboratoryTime == null);
+    }
+
     [Fact]
     public void RepairTheWallOnceAWhileAndPutOutTheFire()
     {
