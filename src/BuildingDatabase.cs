@@ -380,6 +380,7 @@ public class BuildingDatabase
             case BuildRequestCommand.LevelUp:
                 Message.instance.Send(MessageTypeClient.SetHero, bData);//刷新编队界面英雄小头像显示正在运送的状态
                 Message.instance.Send(MessageTypeClient.BuildingLevelUp);
+                Message.instance.Send(MsgCMD.RefreshLevelUpView, bData);//刷新升级界面
                 BuildStartCountDown(bData);
                 break;
             case BuildRequestCommand.LevelUpImmediate://立即升级
@@ -387,6 +388,7 @@ public class BuildingDatabase
                 Message.instance.Send(MessageTypeClient.SetHero, bData);//刷新编队界面英雄小头像显示正在运送的状态
                 Message.instance.Send(MessageTypeClient.RefreshCityBackground, bData);
                 Message.instance.Send(MessageTypeClient.RefreshZOrder, bData.ID);
+                Message.instance.Send(MsgCMD.RefreshLevelUpView, bData);//刷新升级界面
                 BuildingCompleteTip(eBuildingState.Levelup, bData);
                 break;
             case BuildRequestCommand.LevelUpSpeed:

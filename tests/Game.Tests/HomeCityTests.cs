@@ -260,4 +260,28 @@ public class HomeCityTests
         ItemData left = DatabaseManager.ItemDatabase.GetItem(2001);
         Assert.Equal(held - 1, left == null ? 0 : left.Number);
     }
+
+    [Fact]
+    public void UpgradeNowShowsTheNewLevelInTheOpenUpgradeView()
+    {
+        Ready();
+        BuildingData castle = Db.CastleBuilding;
+        if (castle.Level == 1)
+        {
+            Db.ReqsBuildRef(BuildRequestCommand.LevelUpImmediate, castle.ID, Db.GetBuildingConfig(castle.config.upgradeTo));
+            GameFixture.RunUntil(() => castle.Level == 2);
+        }
+        int plot = 9302;   // from the low end: other tests build from 9335 down
+        while (Db.HasBuilding(plot))
+            plot++;
+        Db.ReqsBuildRef(BuildRequestCommand.Build, plot, Db.GetBuildingConfig(eBuildingType.GoldOre));
+        GameFixture.RunUntil(() => Db.HasBuilding(plot));
+        FinishForFree(plot);
+
+        TapUntil(AreaPath(plot), "Pupop/BuildingView");
+        Commands.Click("Pupop/BuildingView/Container/Btn_Upgrade");
+        Commands.Click("Default/BuildingLevelUpView/Bottom/Btn_LevelUpQuick");
+        GameFixture.RunUntil(() => Shows("title_lv \"Lv.2\""));
+        Assert.Contains("Label_NextLevel \"" + LanguageManager.Instance.GetLanguage("NEXT_LEVEL") + "  3\"", Commands.Show());
+    }
 }
