@@ -8,8 +8,13 @@ using Dragon;
 /// </summary>
 public class ChatDatabase
 {
-    /// The channel the server keeps as the player's chat lock.
-    public ChatType LockType = ChatType.World;
+    private ChatType lockType = ChatType.World;
+    /// The channel the server keeps as the player's chat lock (the login reply's msg_lock); the chat view shows it.
+    public ChatType LockType
+    {
+        get { return lockType; }
+        set { lockType = nowType = value; }
+    }
     /// The channel the chat view shows.
     public ChatType nowType = ChatType.World;
     /// Height of the soft keyboard, reported by the native side on Android.
@@ -40,6 +45,7 @@ public class ChatDatabase
         if (LockType != type)
         {
             Client.Instance.ClientSender.SetMsgLock(type);
+            LockType = type;
         }
     }
 

@@ -40,6 +40,7 @@ namespace StandIn
             p.Invites.Clear();
             a.Members[p.Uid] = Member;
             p.AllianceId = a.Id;
+            p.MsgLock = (int)ChatType.Alliance;   // a new alliance locks chat to its channel, leaving sets it back to world
             News(w, a, new AllianceNewsInfo { new_type = 8, b_uid = p.Uid, b_name = p.NameBytes });
             MiscHandlers.Did(w, p, eTaskSkip.Alliance);
         }
@@ -52,6 +53,7 @@ namespace StandIn
             a.Members.Remove(p.Uid);
             a.Helps.RemoveAll(h => h.uid == p.Uid);
             p.AllianceId = "";
+            p.MsgLock = (int)ChatType.World;
             if (w.Wolves != null && w.Wolves != a && !p.Invites.Any(i => i.aid == w.Wolves.Id))
                 p.Invites.Add(new AllianceInvite { aid = w.Wolves.Id, aname = GameUtils.StringToBytes(w.Wolves.Name), xt = w.Now });
             if (a.Members.Count == 0) w.Alliances.Remove(a.Id);

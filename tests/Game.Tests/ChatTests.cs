@@ -18,8 +18,8 @@ public class ChatTests
         Assert.Contains("Msg \"" + text + "\"", Commands.Show());
     }
 
-    [Fact]
-    public void LinesOfBothChannelsShowAndACoordinateJumpsToTheMap()
+    /// <summary>The home city, in an alliance (the stand-in's open one joined if none), the chat opened.</summary>
+    static Player OpenChat()
     {
         HudTests.Ready();
         Player me = DatabaseManager.PlayerDatabase.Player;
@@ -33,6 +33,13 @@ public class ChatTests
             HudTests.Ready();
         }
         HudTests.Click("Default/MainUIView/Bottom/Btn_Chat", "Default/ChatView");
+        return me;
+    }
+
+    [Fact]
+    public void LinesOfBothChannelsShowAndACoordinateJumpsToTheMap()
+    {
+        Player me = OpenChat();
 
         Commands.Click(Chat + "Top/Btn_World");
         GameFixture.RunUntil(() => Db.LockType == ChatType.World);
@@ -56,7 +63,24 @@ public class ChatTests
         Transform link = Commands.FindUI(Chat + "Top/ChatScroll").GetComponentsInChildren<UILabel>()
             .First(l => l.name == "Msg" && l.text.Contains("MapPos")).transform;
         UICamera.Click(link.gameObject);
-        GameFixture.RunUntil(() => GameMain.instance.fsm.State == SceneState.Map);
+        // On the map, the city left (destroyed at the end of a frame) before the next test goes home.
+        GameFixture.RunUntil(() => GameMain.instance.fsm.State == SceneState.Map && GameObject.Find("ScenePos") == null);
         HudTests.Ready();
+    }
+
+    [Fact]
+    public void TheChosenChannelOpensAgainAfterLoggingIn()
+    {
+        Player me = OpenChat();
+        Commands.Click(Chat + "Top/Btn_World");
+        Commands.Click(Chat + "Top/Btn_Alliance");
+        // The line's reply comes after the lock's (2808).
+        Send(ChatType.Alliance, "locked");
+        Db.nowType = ChatType.World;   // as the game starts
+
+        GameMain.instance.connectLogic.ReLogin();
+        GameFixture.LoggedIn();
+        HudTests.Ready();
+        HudTests.Click("Default/MainUIView/Bottom/Btn_Chat", "Title \"" + me.allianceName + "\"");
     }
 }
