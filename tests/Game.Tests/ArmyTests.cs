@@ -198,7 +198,7 @@ public class ArmyTests
     {
         int lab = Built(eBuildingType.Laboratory);
         HudTests.Diamonds(100);
-        Gold(10000);
+        Gold(20000);
         Room();
         int held = Held();
         Client.Instance.ClientSender.BuyGoods(1, 2);

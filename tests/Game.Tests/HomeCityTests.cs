@@ -277,15 +277,10 @@ public class HomeCityTests
     public void UpgradeNowShowsTheNewLevelInTheOpenUpgradeView()
     {
         Ready();
-        BuildingData castle = Db.CastleBuilding;
-        if (castle.Level == 1)
-        {
-            Db.ReqsBuildRef(BuildRequestCommand.LevelUpImmediate, castle.ID, Db.GetBuildingConfig(castle.config.upgradeTo));
-            GameFixture.RunUntil(() => castle.Level == 2);
-        }
-        int plot = 9302;   // from the low end: other tests build from 9335 down
+        CastleAtLevel2();
+        int plot = 9335;
         while (Db.HasBuilding(plot))
-            plot++;
+            plot--;
         Db.ReqsBuildRef(BuildRequestCommand.Build, plot, Db.GetBuildingConfig(eBuildingType.GoldOre));
         GameFixture.RunUntil(() => Db.HasBuilding(plot));
         FinishForFree(plot);
