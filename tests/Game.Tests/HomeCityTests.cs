@@ -58,13 +58,30 @@ public class HomeCityTests
         return area > 9300 ? "ResPos/GridPosRes" + area : area > 9200 ? "FeaPos/GridPosFea" + area : "Built_inPos/GridPosBuilt_in" + area;
     }
 
+    /// <summary>The highest resource plot with no building.</summary>
+    static int EmptyPlot()
+    {
+        int plot = 9335;
+        while (Db.HasBuilding(plot))
+            plot--;
+        return plot;
+    }
+
+    /// <summary>A level 1 gold mine, built and finished on an empty plot.</summary>
+    static int NewGoldMine()
+    {
+        int plot = EmptyPlot();
+        Db.ReqsBuildRef(BuildRequestCommand.Build, plot, Db.GetBuildingConfig(eBuildingType.GoldOre));
+        GameFixture.RunUntil(() => Db.HasBuilding(plot));
+        FinishForFree(plot);
+        return plot;
+    }
+
     [Fact]
     public void BuildOnAnEmptyPlot()
     {
         Ready();
-        int plot = 9335;
-        while (Db.HasBuilding(plot))
-            plot--;
+        int plot = EmptyPlot();
         int gold = Me.GetPropertyValue(eProperty.Gold);
 
         TapUntil(AreaPath(plot), "Default/ConstructionView");
@@ -97,12 +114,7 @@ public class HomeCityTests
     {
         Ready();
         CastleAtLevel2();
-        int area = 9335;
-        while (Db.HasBuilding(area))
-            area--;
-        Db.ReqsBuildRef(BuildRequestCommand.Build, area, Db.GetBuildingConfig(eBuildingType.GoldOre));
-        GameFixture.RunUntil(() => Db.HasBuilding(area));
-        FinishForFree(area);
+        int area = NewGoldMine();
         BuildingData building = Db.GetBuilding(area);
 
         TapUntil(AreaPath(area), "Pupop/BuildingView");
@@ -192,9 +204,7 @@ public class HomeCityTests
     public void AnUnmetConditionShowsItsTipAndLackingResourcesAreOfferedForDiamonds()
     {
         Ready();
-        int plot = 9335;
-        while (Db.HasBuilding(plot))
-            plot--;
+        int plot = EmptyPlot();
         int level = Db.CastleBuilding.Level;
         BuildConditionItem item = new BuildConditionItem(PoolManager.Instance.GetAtPool("View", "BuildConditionItem"));
         Assert.Null(item.SetPreviaBuild(BuildConditionType.PreviaBuild, (int)eBuildingType.Castle, level));
@@ -217,9 +227,7 @@ public class HomeCityTests
     public void GetMoreOnALackingRowOpensTheFastShopAndClosingItRedrawsTheScreen()
     {
         Ready();
-        int plot = 9335;
-        while (Db.HasBuilding(plot))
-            plot--;
+        int plot = EmptyPlot();
         Client.Instance.ClientSender.Cmd("101", (100 - Me.GetPropertyValue(eProperty.Gold)).ToString(), "102", "1000");
         GameFixture.RunUntil(() => Me.GetPropertyValue(eProperty.Gold) == 100);
         const string rows = "Default/BuildingConstructionSecView/Bottom/Spr_Condition_bg/UIScrollView/UIGrid";
@@ -247,9 +255,7 @@ public class HomeCityTests
             Client.Instance.ClientSender.BuyGoods(1, 1);
             GameFixture.RunUntil(() => DatabaseManager.ItemDatabase.GetItem(2001) != null);
         }
-        int held = DatabaseManager.ItemDatabase.GetItem(2001).Number, plot = 9335;
-        while (Db.HasBuilding(plot))
-            plot--;
+        int held = DatabaseManager.ItemDatabase.GetItem(2001).Number, plot = EmptyPlot();
         Db.ReqsBuildRef(BuildRequestCommand.Build, plot, Db.GetBuildingConfig(eBuildingType.GoldOre));
         GameFixture.RunUntil(() => Db.HasBuilding(plot));
         // Within freeTime a tap finishes the build for free; the ring shows above it.
@@ -278,12 +284,7 @@ public class HomeCityTests
     {
         Ready();
         CastleAtLevel2();
-        int plot = 9335;
-        while (Db.HasBuilding(plot))
-            plot--;
-        Db.ReqsBuildRef(BuildRequestCommand.Build, plot, Db.GetBuildingConfig(eBuildingType.GoldOre));
-        GameFixture.RunUntil(() => Db.HasBuilding(plot));
-        FinishForFree(plot);
+        int plot = NewGoldMine();
 
         TapUntil(AreaPath(plot), "Pupop/BuildingView");
         Commands.Click("Pupop/BuildingView/Container/Btn_Upgrade");
