@@ -88,17 +88,9 @@ namespace StandIn
                     case BuildRequestCommand.LevelUpItem:
                     case BuildRequestCommand.DestroyItem:
                         Row item = r.item == null ? null : w.Cfg.Item.Get(r.item.item_id);
-                        int num = Math.Max(1, r.item?.item_num ?? 0);
                         if (job == null || item == null || item.Int("type") != 1) err = 2;   // type 1: speed-up items
-                        else if (!p.Items.TryGetValue(item.Int("id"), out int have) || have < num) err = 1;
-                        else
-                        {
-                            p.Items[item.Int("id")] = have - num;
-                            res.item = ItemNow(p, item.Int("id"));
-                            job.End -= item.Int("parameter1") * num;
-                            w.Schedule(job);
-                            res.free = new UpdateBuilding { areaID = area, bid = job.Bid, lastTime = job.Left(w), type = job.Type };
-                        }
+                        else if ((res.item = w.SpeedUp(p, r.item, job)) == null) err = 1;
+                        else res.free = new UpdateBuilding { areaID = area, bid = job.Bid, lastTime = job.Left(w), type = job.Type };
                         break;
                     case BuildRequestCommand.CancleBuild:
                     case BuildRequestCommand.CancleLevelUp:
