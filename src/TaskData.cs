@@ -67,7 +67,7 @@ public class TaskData : Inventory
     }
 
     /// <summary>
-    /// A daily task can only be closed here, never opened; the castle counts as always present.
+    /// A daily task can only be closed here, never opened; the castle, and a skip without a building, count as always present.
     /// </summary>
     private void SetDailyIsOpen(eTaskSkip skip)
     {
@@ -76,7 +76,7 @@ public class TaskData : Inventory
             return;
         }
         eBuildingType buildingType = DatabaseManager.TaskDataBase.GetSkipBuildType(skip);
-        if (buildingType != eBuildingType.Castle && !DatabaseManager.BuildingDatabase.HasBuilding(buildingType))
+        if (buildingType != eBuildingType.Castle && buildingType != eBuildingType.None && !DatabaseManager.BuildingDatabase.HasBuilding(buildingType))
         {
             IsOpen = false;
         }

@@ -51,6 +51,19 @@ public class TaskTests
     }
 
     [Fact]
+    public void TheAllianceDailyTaskIsOpenAndItsGoReachesTheAllianceScreen()
+    {
+        HudTests.Ready();
+        // Joining an alliance needs no building, so its row is open from the start.
+        int row = DatabaseManager.TaskDataBase.GetTaskList(eTaskType.Daily).FindIndex(t => t.dailyCfg.skip == (int)eTaskSkip.Alliance);
+        HudTests.Click("Default/MainUIView/Bottom/Btn_Task", "Default/TaskView");
+        Commands.Click("Default/TaskView/Bottom/Toggle_Quest");
+        HudTests.Click("Default/TaskView/Top/DailyGroup/DailyScrollView/DailyGrid/" + row, "Pupop/TaskPopupView");
+        Commands.Click("Pupop/TaskPopupView/Center/Spr_Bg/Btn_Goto");
+        GameFixture.RunUntil(() => HudTests.Shows("Default/JoinAllianceView") || HudTests.Shows("Default/AllianceView"));
+    }
+
+    [Fact]
     public void ABuildingBuiltReachesAnAchievementStarAndItsClaimGivesItsDiamonds()
     {
         HudTests.Ready();
