@@ -59,7 +59,7 @@ public class HomeCityTests
     }
 
     /// <summary>The highest resource plot with no building.</summary>
-    static int EmptyPlot()
+    internal static int EmptyPlot()
     {
         int plot = 9335;
         while (Db.HasBuilding(plot))

@@ -69,7 +69,7 @@ public class TaskTests
         HudTests.Ready();
         HudTests.Diamonds(100);
         BuildingDatabase db = DatabaseManager.BuildingDatabase;
-        int area = new[] { 9335, 9334, 9333, 9332 }.First(a => !db.HasBuilding(a));
+        int area = HomeCityTests.EmptyPlot();
         db.ReqsBuildRef(BuildRequestCommand.BuildImmediate, area, db.GetBuildingConfig(eBuildingType.Sawmill));
         GameFixture.RunUntil(() => db.HasBuilding(area));
         HudTests.Ready();
