@@ -223,13 +223,13 @@ namespace StandIn
             return new AccountUnBindRes { result = World.Ok() };
         }
 
-        /// <summary>2705: the player bound to that account, to switch to.</summary>
+        /// <summary>2705: the player bound to that account, to switch to; the openid answered is that account, which 1001 knows.</summary>
         [Msg(2705)]
         static ProtoBuf.IExtensible Switch(Session s, SwitchAccount r)
         {
             PlayerState q = s.World.ByUid.Values.FirstOrDefault(x => x.Binds.TryGetValue(r.type, out string acc) && acc == r.openid);
             if (q == null) return new SwitchAccountRes { result = World.Err(2270501), type = r.type };
-            return new SwitchAccountRes { result = World.Ok(), type = r.type, openid = q.Openid, nickname = q.NameBytes, level = q.Level };
+            return new SwitchAccountRes { result = World.Ok(), type = r.type, openid = r.openid, nickname = q.NameBytes, level = q.Level };
         }
 
         /// <summary>2702: a new game for the device account; the old player stays with its bound accounts.</summary>

@@ -87,7 +87,7 @@ public class SettingsTests
     }
 
     [Fact]
-    public void BoundAccountStartsANewGame()
+    public void BoundAccountStartsANewGameThenSwitchesBackToIt()
     {
         OpenSettings();
         HudTests.Click(Top + "Spr_bar5/Btn_Account", "Default/AccountDetailsSetting");
@@ -104,6 +104,12 @@ public class SettingsTests
             Assert.NotEqual(uid, DatabaseManager.PlayerDatabase.Player.uid);
             OpenSettings();
             GameFixture.RunUntil(() => !DatabaseManager.PlayerDatabase.IsAccountBind());
+            HudTests.Click(Top + "Spr_bar5/Btn_Account", "Default/AccountDetailsSetting");
+            HudTests.Click("Default/AccountDetailsSetting/Top/Btn_SwichAccount", Text("SWICH_ACCOUNT_UNBINGD_WARNING"));
+            Commands.Click("TipAndWraning/DialogView/Center/Button0");
+            GameFixture.RunUntil(() => HudTests.Shows("TipAndWraning/FindBindAccountView"));
+            Commands.Click("TipAndWraning/FindBindAccountView/Center/Button0");
+            GameFixture.RunUntil(() => DatabaseManager.PlayerDatabase.Player.uid == uid);
         }
         finally { FacebookSignIn.SignedInUserId = null; }
     }
