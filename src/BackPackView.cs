@@ -79,7 +79,7 @@ public class BackPackView : View
         // refresh for this switch.
         UpdataBackPack();
         mScrollView.ResetPosition();
-        IsUpdata = true;
+        IsUpdata = !mToggles[0].value;
         mToggles[0].value = true;
         base.Enable();
     }
