@@ -82,12 +82,15 @@ public class BattleDetailsView : View, IMessage
     {
         int i, l;
         int total = 0;
-        // Fills up to five army slots and hides the rest; more than five entries would run past
-        // the slot array.
+        // Fills up to five army slots and hides the rest; entries beyond five only add to the
+        // total.
         for (l = armys.Count, i = 0; i < l; i++)
         {
             total += armys[i].armyNum;
-            SetArmyItem(armyObjs[i], armys[i]);
+            if (i < armyObjs.Length)
+            {
+                SetArmyItem(armyObjs[i], armys[i]);
+            }
         }
         armyNumLab.text = string.Format(LanguageManager.Instance.GetLanguage("BattleDetailsArmyNum"), total);
         for (; i < 5; i++)
