@@ -81,9 +81,10 @@ public class BuildingInfoView : View, IMessage
         {
             // A null payload keeps the previous table and does not redraw; Dispose still reads
             // mbuildingData, so at least one non-null message must arrive before Dormancy.
-            mbuildingData = (BuildingData)data[0];
-            if (mbuildingData != null)
+            BuildingData building = (BuildingData)data[0];
+            if (building != null)
             {
+                mbuildingData = building;
                 ShowInfo();
             }
 
