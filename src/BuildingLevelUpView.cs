@@ -341,6 +341,7 @@ public class BuildingLevelUpView : View, IMessage
             AddCondition(data, BuildConditionType.BuildQueue, 0);
 
         //  2.前置建筑
+        isCanLevelUp = true;
         if (data.condition != null)
         {
             // Set true before the loop; any prerequisite that returns a tip sets it false, so one
