@@ -613,7 +613,7 @@ public class ClientSender
         Dragon.NameRequest proto = new Dragon.NameRequest();
         proto.nickname = GameUtils.StringToBytes(name);
         proto.isfirst = nameChanged ? (int)EItemUseType.ITEM_NO : (int)EItemUseType.ITEM_YES;
-        proto.useItem = (int)EItemUseType.ITEM_YES;
+        proto.useItem = isHaveItem ? (int)EItemUseType.ITEM_YES : (int)EItemUseType.ITEM_NO;
         proto.ready = isInputComplete ? (int)EItemUseType.ITEM_NO : (int)EItemUseType.ITEM_YES;
         Debug.Log(proto.useItem);
         Packet p = new Packet(0, (short)eClientServerServiceType.NONE,
