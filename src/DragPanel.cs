@@ -591,12 +591,15 @@ public class DragPanel : MonoBehaviour
             if (i == 0)
             {
                 dictDisplay.Add(showItemList[middleItemIndex], listConfig[middleIndex]);
-                leftIndex--;
-                SetConfigIndex(ref leftIndex);
-                leftItemIndex--;
-                rightIndex++;
-                SetConfigIndex(ref rightIndex);
-                rightItemIndex++;
+                if (i < itemCount - 1)
+                {
+                    leftIndex--;
+                    SetConfigIndex(ref leftIndex);
+                    leftItemIndex--;
+                    rightIndex++;
+                    SetConfigIndex(ref rightIndex);
+                    rightItemIndex++;
+                }
             }
             else
             {
@@ -615,6 +618,14 @@ public class DragPanel : MonoBehaviour
                 }
             }
 
+        }
+
+        // With an even count the rightmost slot lies one step beyond the last pair.
+        if (showItemList.Count % 2 == 0)
+        {
+            rightIndex++;
+            SetConfigIndex(ref rightIndex);
+            dictDisplay.Add(showItemList[showItemList.Count - 1], listConfig[rightIndex]);
         }
 
         leftFlankIndex = leftIndex;
