@@ -2,6 +2,7 @@ using MiniJSON;
 using UnityEngine;
 using System;
 using System.Collections.Generic;
+using System.Globalization;
 using System.Reflection;
 
 /// <summary>
@@ -137,15 +138,13 @@ public class FieldInfoItem
             case eConfigDataType.Unknown:
                 break;
             case eConfigDataType.INT:
-                // int.Parse and float.Parse use the current culture. A cell such as "1.5"
-                // therefore depends on the decimal separator of the machine that loads the table.
                 value = int.Parse(obj.ToString());
                 break;
             case eConfigDataType.STR:
                 value = obj.ToString();
                 break;
             case eConfigDataType.FLOAT:
-                value = float.Parse(obj.ToString());
+                value = float.Parse(obj.ToString(), CultureInfo.InvariantCulture);
                 break;
             case eConfigDataType.LIST_INT:
                 {
@@ -200,7 +199,7 @@ public class FieldInfoItem
                     {
                         // An empty item, as in "[1,,2]" or a trailing comma, makes float.Parse
                         // throw.
-                        _list.Add(float.Parse(vt));
+                        _list.Add(float.Parse(vt, CultureInfo.InvariantCulture));
                     }
                     value = _list;
                 }
@@ -212,18 +211,18 @@ public class FieldInfoItem
                     _value = _value.Replace("]", string.Empty);
                     if (_value.Equals(string.Empty))
                         return;
-                    // The list text is cut at every comma before each item is examined. Each item
-                    // is then split on commas again, and only items that yield exactly two parts
-                    // become a one-entry dictionary. Items with any other part count are dropped
-                    // without an error.
-                    var valueArr = _value.Split(',');
+                    // The list text is cut at every closing brace before each item is examined.
+                    // Each item loses its braces and leading separator, is split on commas, and
+                    // only items that yield exactly two parts become a one-entry dictionary. Items
+                    // with any other part count are dropped without an error.
+                    var valueArr = _value.Split('}');
 
                     List<Dictionary<int, int>> _list = new List<Dictionary<int, int>>();
                     foreach (var vt in valueArr)
                     {
                         var _vt = vt.Replace("{", string.Empty);
                         _vt = _vt.Replace("}", string.Empty);
-                        var arr = vt.Split(',');
+                        var arr = _vt.TrimStart(' ', ',').Split(',');
                         if (arr.Length == 2)
                         {
                             Dictionary<int, int> _dict = new Dictionary<int, int>();
@@ -241,14 +240,14 @@ public class FieldInfoItem
                     _value = _value.Replace("]", string.Empty);
                     if (_value.Equals(string.Empty))
                         return;
-                    var valueArr = _value.Split(',');
+                    var valueArr = _value.Split('}');
 
                     List<Dictionary<int, string>> _list = new List<Dictionary<int, string>>();
                     foreach (var vt in valueArr)
                     {
                         var _vt = vt.Replace("{", string.Empty);
                         _vt = _vt.Replace("}", string.Empty);
-                        var arr = vt.Split(',');
+                        var arr = _vt.TrimStart(' ', ',').Split(',');
                         if (arr.Length == 2)
                         {
                             Dictionary<int, string> _dict = new Dictionary<int, string>();
@@ -266,18 +265,18 @@ public class FieldInfoItem
                     _value = _value.Replace("]", string.Empty);
                     if (_value.Equals(string.Empty))
                         return;
-                    var valueArr = _value.Split(',');
+                    var valueArr = _value.Split('}');
 
                     List<Dictionary<int, float>> _list = new List<Dictionary<int, float>>();
                     foreach (var vt in valueArr)
                     {
                         var _vt = vt.Replace("{", string.Empty);
                         _vt = _vt.Replace("}", string.Empty);
-                        var arr = vt.Split(',');
+                        var arr = _vt.TrimStart(' ', ',').Split(',');
                         if (arr.Length == 2)
                         {
                             Dictionary<int, float> _dict = new Dictionary<int, float>();
-                            _dict.Add(int.Parse(arr[0].ToString()), float.Parse(arr[1].ToString()));
+                            _dict.Add(int.Parse(arr[0].ToString()), float.Parse(arr[1].ToString(), CultureInfo.InvariantCulture));
                             _list.Add(_dict);
                         }
                     }
@@ -291,14 +290,14 @@ public class FieldInfoItem
                     _value = _value.Replace("]", string.Empty);
                     if (_value.Equals(string.Empty))
                         return;
-                    var valueArr = _value.Split(',');
+                    var valueArr = _value.Split('}');
 
                     List<Dictionary<string, string>> _list = new List<Dictionary<string, string>>();
                     foreach (var vt in valueArr)
                     {
                         var _vt = vt.Replace("{", string.Empty);
                         _vt = _vt.Replace("}", string.Empty);
-                        var arr = vt.Split(',');
+                        var arr = _vt.TrimStart(' ', ',').Split(',');
                         if (arr.Length == 2)
                         {
                             Dictionary<string, string> _dict = new Dictionary<string, string>();
@@ -316,14 +315,14 @@ public class FieldInfoItem
                     _value = _value.Replace("]", string.Empty);
                     if (_value.Equals(string.Empty))
                         return;
-                    var valueArr = _value.Split(',');
+                    var valueArr = _value.Split('}');
 
                     List<Dictionary<string, int>> _list = new List<Dictionary<string, int>>();
                     foreach (var vt in valueArr)
                     {
                         var _vt = vt.Replace("{", string.Empty);
                         _vt = _vt.Replace("}", string.Empty);
-                        var arr = vt.Split(',');
+                        var arr = _vt.TrimStart(' ', ',').Split(',');
                         if (arr.Length == 2)
                         {
                             Dictionary<string, int> _dict = new Dictionary<string, int>();
@@ -341,18 +340,18 @@ public class FieldInfoItem
                     _value = _value.Replace("]", string.Empty);
                     if (_value.Equals(string.Empty))
                         return;
-                    var valueArr = _value.Split(',');
+                    var valueArr = _value.Split('}');
 
                     List<Dictionary<string, float>> _list = new List<Dictionary<string, float>>();
                     foreach (var vt in valueArr)
                     {
                         var _vt = vt.Replace("{", string.Empty);
                         _vt = _vt.Replace("}", string.Empty);
-                        var arr = vt.Split(',');
+                        var arr = _vt.TrimStart(' ', ',').Split(',');
                         if (arr.Length == 2)
                         {
                             Dictionary<string, float> _dict = new Dictionary<string, float>();
-                            _dict.Add(arr[0].ToString(), float.Parse(arr[1].ToString()));
+                            _dict.Add(arr[0].ToString(), float.Parse(arr[1].ToString(), CultureInfo.InvariantCulture));
                             _list.Add(_dict);
                         }
                     }
@@ -366,18 +365,18 @@ public class FieldInfoItem
                     _value = _value.Replace("]", string.Empty);
                     if (_value.Equals(string.Empty))
                         return;
-                    var valueArr = _value.Split(',');
+                    var valueArr = _value.Split('}');
 
                     List<Dictionary<float, float>> _list = new List<Dictionary<float, float>>();
                     foreach (var vt in valueArr)
                     {
                         var _vt = vt.Replace("{", string.Empty);
                         _vt = _vt.Replace("}", string.Empty);
-                        var arr = vt.Split(',');
+                        var arr = _vt.TrimStart(' ', ',').Split(',');
                         if (arr.Length == 2)
                         {
                             Dictionary<float, float> _dict = new Dictionary<float, float>();
-                            _dict.Add(float.Parse(arr[0].ToString()), float.Parse(arr[1].ToString()));
+                            _dict.Add(float.Parse(arr[0].ToString(), CultureInfo.InvariantCulture), float.Parse(arr[1].ToString(), CultureInfo.InvariantCulture));
                             _list.Add(_dict);
                         }
                     }
@@ -391,18 +390,18 @@ public class FieldInfoItem
                     _value = _value.Replace("]", string.Empty);
                     if (_value.Equals(string.Empty))
                         return;
-                    var valueArr = _value.Split(',');
+                    var valueArr = _value.Split('}');
 
                     List<Dictionary<float, int>> _list = new List<Dictionary<float, int>>();
                     foreach (var vt in valueArr)
                     {
                         var _vt = vt.Replace("{", string.Empty);
                         _vt = _vt.Replace("}", string.Empty);
-                        var arr = vt.Split(',');
+                        var arr = _vt.TrimStart(' ', ',').Split(',');
                         if (arr.Length == 2)
                         {
                             Dictionary<float, int> _dict = new Dictionary<float, int>();
-                            _dict.Add(float.Parse(arr[0].ToString()), int.Parse(arr[1].ToString()));
+                            _dict.Add(float.Parse(arr[0].ToString(), CultureInfo.InvariantCulture), int.Parse(arr[1].ToString()));
                             _list.Add(_dict);
                         }
                     }
@@ -418,18 +417,18 @@ public class FieldInfoItem
                     _value = _value.Replace("]", string.Empty);
                     if (_value.Equals(string.Empty))
                         return;
-                    var valueArr = _value.Split(',');
+                    var valueArr = _value.Split('}');
 
                     List<Dictionary<float, string>> _list = new List<Dictionary<float, string>>();
                     foreach (var vt in valueArr)
                     {
                         var _vt = vt.Replace("{", string.Empty);
                         _vt = _vt.Replace("}", string.Empty);
-                        var arr = vt.Split(',');
+                        var arr = _vt.TrimStart(' ', ',').Split(',');
                         if (arr.Length == 2)
                         {
                             Dictionary<float, string> _dict = new Dictionary<float, string>();
-                            _dict.Add(float.Parse(arr[0].ToString()), arr[1].ToString());
+                            _dict.Add(float.Parse(arr[0].ToString(), CultureInfo.InvariantCulture), arr[1].ToString());
                             _list.Add(_dict);
                         }
                     }
@@ -665,7 +664,7 @@ public class FieldInfoItem
                         {
                             // Float keys collide if their text differs but their value does not.
                             // "1" and "1.0" both become 1f, and the second Add throws.
-                            _dict.Add(float.Parse(arr[0].ToString()), float.Parse(arr[1].ToString()));
+                            _dict.Add(float.Parse(arr[0].ToString(), CultureInfo.InvariantCulture), float.Parse(arr[1].ToString(), CultureInfo.InvariantCulture));
                         }
                     }
                     value = _dict;
@@ -687,7 +686,7 @@ public class FieldInfoItem
                         var arr = _vb.Split(':');
                         if (arr.Length == 2)
                         {
-                            _dict.Add(float.Parse(arr[0].ToString()), int.Parse(arr[1].ToString()));
+                            _dict.Add(float.Parse(arr[0].ToString(), CultureInfo.InvariantCulture), int.Parse(arr[1].ToString()));
                         }
                     }
                     value = _dict;
@@ -711,7 +710,7 @@ public class FieldInfoItem
                         {
                             // The value text is kept exactly as written, including any quotes or
                             // spaces around it.
-                            _dict.Add(float.Parse(arr[0].ToString()), arr[1].ToString());
+                            _dict.Add(float.Parse(arr[0].ToString(), CultureInfo.InvariantCulture), arr[1].ToString());
                         }
                     }
                     value = _dict;
@@ -733,7 +732,7 @@ public class FieldInfoItem
                         }
                         // The key text is parsed with float.Parse, so "0.5" and "0.50" name the
                         // same key. If both appear, Add throws.
-                        _dict.Add(float.Parse(d.Key), _newList);
+                        _dict.Add(float.Parse(d.Key, CultureInfo.InvariantCulture), _newList);
                     }
                     value = _dict;
                 }
@@ -752,7 +751,7 @@ public class FieldInfoItem
                         {
                             _newList.Add(vt.ToString());
                         }
-                        _dict.Add(float.Parse(d.Key), _newList);
+                        _dict.Add(float.Parse(d.Key, CultureInfo.InvariantCulture), _newList);
                     }
                     value = _dict;
                 }
@@ -771,7 +770,7 @@ public class FieldInfoItem
                         {
                             _newList.Add(float.Parse(vt.ToString()));
                         }
-                        _dict.Add(float.Parse(d.Key), _newList);
+                        _dict.Add(float.Parse(d.Key, CultureInfo.InvariantCulture), _newList);
                     }
                     value = _dict;
                 }
