@@ -18,7 +18,7 @@ public class GoodsData : Inventory
     public eGoodsViewType viewType;
     public int lackNumber;//差额数量
     /// <summary>
-    /// The same good as GoodsData(config, price), whose price is not read.
+    /// The same good as GoodsData(config, price) with price 0.
     /// </summary>
     public GoodsData(GoodsConfig config) : this(config, 0)
     {
@@ -34,6 +34,7 @@ public class GoodsData : Inventory
         // Enum.Parse on the numeric string accepts any number, even one with no named member.
         ShopType = (eShopType)System.Enum.Parse(typeof(eShopType), config.shop.ToString());
         Rank = config.rank;
+        Price = price;
         
         // Expend is the third value of entry "1" and is only read when expend has entries;
         // otherwise it stays 0.
