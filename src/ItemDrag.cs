@@ -63,6 +63,8 @@ public class ItemDrag : MonoBehaviour
     public void Init(DragItemType type, float offsetX, ScrollController scrollCtl, GameObject button, Callback callback)
     {
         this.type = type;
+        if (!dictCommonTween.ContainsKey(type))
+            dictCommonTween[type] = null;
         this.offsetX = offsetX;
         this.scrollCtl = scrollCtl;
         this.button = button;
