@@ -60,10 +60,14 @@ public class MapGridLogic
 				mapData = mapDatabase.GetMapData(i,j);
 				if(mapData!=null){	//视野范围内地块需要显示
 					removeGridKeys.Remove(gridKey);
+					// Only user castles pick a floor-specific prefab. Every other tile type
+					// uses "MapGrid0".
+					int floor = mapData.type==eMapType.User?mapData.mapUser.floor:0;
+					if(gridDic.TryGetValue(gridKey,out mapGrid) && mapGrid.type!="MapGrid"+floor){
+						gridDic.Remove(gridKey);
+						AddToPool(mapGrid);
+					}
 					if(!gridDic.TryGetValue(gridKey,out mapGrid)){
-						// Only user castles pick a floor-specific prefab. Every other tile type
-						// uses "MapGrid0".
-						int floor = mapData.type==eMapType.User?mapData.mapUser.floor:0;
 						mapGrid = GetAtPool("MapGrid"+floor);
 						mapGrid.name = "Grid_"+gridKey;
 						gridDic.Add(gridKey,mapGrid);
@@ -97,8 +101,13 @@ public class MapGridLogic
 					AddToPool(mapGrid);
 				}
 			}else{
+				int floor = mapData.type==eMapType.User?mapData.mapUser.floor:0;
+				if(mapGrid!=null && mapGrid.type!="MapGrid"+floor){
+					gridDic.Remove(gridKey);
+					AddToPool(mapGrid);
+					mapGrid = null;
+				}
 				if(mapGrid==null){
-					int floor = mapData.type==eMapType.User?mapData.mapUser.floor:0;
 					mapGrid = GetAtPool("MapGrid"+floor);
 					mapGrid.name = "Grid_"+gridKey;
 					gridDic.Add(gridKey,mapGrid);
@@ -137,7 +146,7 @@ public class MapGridLogic
 			foreach(var stack in gridPool.Values){
 				mapGrids = stack.ToArray();
 				for(int i=0,l=mapGrids.Length;i<l;i++){
-					GameObject.Destroy(mapGrids[i]);
+					GameObject.Destroy(mapGrids[i].gameObject);
 				}
 			}
 			gridPool.Clear();
@@ -148,7 +157,7 @@ public class MapGridLogic
 			foreach(var pair in gridDic){
 				mapGrid = pair.Value;
 				mapGrid.Clear();
-				GameObject.Destroy(mapGrid);
+				GameObject.Destroy(mapGrid.gameObject);
 			}
 			gridDic.Clear();
 			gridDic = null;
