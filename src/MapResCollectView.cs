@@ -121,6 +121,11 @@ public class MapResCollectView : View, IMessage
 
         mLabCollect.text = MathUtil.SetDiamondNum(resData.Colloect);
 
+        for (int i = 0; i < itemList.Count; i++)
+        {
+            itemList[i].Dispose();
+        }
+        itemList.Clear();
         List<Dragon.Soldier> list = resData.armys;
         for (int i = 0; i < list.Count; i++)
         {
