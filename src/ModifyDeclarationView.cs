@@ -182,6 +182,11 @@ public class ModifyDeclarationView : View
 
     private void OnClickModifyName(GameObject go)
     {
+        if (!IsNameLegal(_InputDeclaration.value))
+        {
+            return;
+        }
+
         // Names cost a fixed 200 diamonds here, checked before the request is sent.
         int currency = DatabaseManager.PlayerDatabase.Player.GetPropertyValue(eProperty.Currency);
         if (!MathUtil.CheckUpDiamond(200))
@@ -198,6 +203,11 @@ public class ModifyDeclarationView : View
 
     private void OnClickModifyShortName(GameObject go)
     {
+        if (!IsShortNameLegal(_InputDeclaration.value))
+        {
+            return;
+        }
+
         int currency = DatabaseManager.PlayerDatabase.Player.GetPropertyValue(eProperty.Currency);
         if (!MathUtil.CheckUpDiamond(200))
         {
