@@ -359,6 +359,7 @@ public class SceneController : MonoBehaviour
             if (touch1.phase == TouchPhase.Began)
             {
                 isDown = true;
+                oTouch0 = touch.position;
                 oTouch1 = touch1.position;
             }
             if (touch.phase == TouchPhase.Ended && touch1.phase == TouchPhase.Ended)
