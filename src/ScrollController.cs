@@ -316,7 +316,7 @@ public class ScrollController : UIScrollView
         }
         else
         {
-            if (data.position + data.height > rect.y)
+            if (data.position - data.height > rect.y)
             {
                 return -1;
             }
@@ -558,7 +558,7 @@ public class ScrollController : UIScrollView
         // Binary search finds the first item touching the left edge, so the scan covers only
         // visible items.
         firstIndex = GetHorizontalIndex(rect.x);
-        lastIndex = 0;
+        lastIndex = Mathf.Max(leng - 1, 0);
         for (int i = firstIndex; i < leng; i++)
         {
             data = datas[i];
@@ -586,9 +586,9 @@ public class ScrollController : UIScrollView
             }
             else
             {
-                // The scan stops at the first item past the edge; lastIndex is the one before it,
-                // or the final index at the end of the list.
-                lastIndex = i >= (leng - 1) ? i : i - 1;
+                // The scan stops at the first item past the edge; lastIndex is the one before it.
+                // If no item lies past the edge, lastIndex stays the final index.
+                lastIndex = i - 1;
                 break;
             }
         }
@@ -657,7 +657,7 @@ public class ScrollController : UIScrollView
         float rightSize = rect.y - rect.height;//右侧位置
         int leng = datas.Count;
         firstIndex = GetVerticalIndex(rect.y);
-        lastIndex = 0;
+        lastIndex = Mathf.Max(leng - 1, 0);
         for (int i = firstIndex; i < leng; i++)
         {
             data = datas[i];
@@ -684,7 +684,7 @@ public class ScrollController : UIScrollView
             }
             else
             {
-                lastIndex = i >= (leng - 1) ? i : i - 1;
+                lastIndex = i - 1;
                 break;
             }
         }
