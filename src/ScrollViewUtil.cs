@@ -109,6 +109,9 @@ public class ScrollViewUtil : MonoBehaviour {
 	}
 
 	void Update() {
+		if (!Debug.isDebugBuild || this._ScrollView == null) {
+			return;
+		}
 		if (Input.GetKeyUp(KeyCode.Alpha3)) {
 			ToTargetItem(3);
 		}
@@ -231,10 +234,9 @@ public class ScrollViewUtil : MonoBehaviour {
 		float panelH = _PanelAreaY;
 		int count = 0;
 
-		// Only as many views are instantiated as fit fully inside the panel height; an item that
-		// would overflow stops the loop, so a panel shorter than the first item gets no views at
-		// all.
-		while (poolH <= panelH && count < _PrefabTypeList.Count) {
+		// Views are instantiated until their summed height exceeds the panel height by two items,
+		// so a view is out of sight before it is wrapped.
+		while (count < _PrefabTypeList.Count) {
 
 			ePrefabItemType type = _PrefabTypeList[count];
 			// A type beyond the configured kinds falls back to the last kind here, while ItemType
@@ -242,7 +244,7 @@ public class ScrollViewUtil : MonoBehaviour {
 			GameObject item = this._TemplateKinds[Mathf.Clamp((int)type,0, _PrefabKind-1)];
 			float h = ItemHeight(item) + _Padding;
 
-			if (poolH + h > panelH) {
+			if (poolH >= panelH + h * 2) {
 				break;
 			}
 
@@ -392,7 +394,7 @@ public class ScrollViewUtil : MonoBehaviour {
 					// When the wrapped index falls outside the data range the view stays put, and
 					// found = false turns on restrictWithinPanel so the list springs back at its
 					// ends.
-					if (_MinIndex == _MaxIndex || (_MinIndex <= realIdx && realIdx <= _MaxIndex)) {
+					if (_MinIndex <= realIdx && realIdx <= _MaxIndex) {
 						this.RefreshItem(realIdx, child, pos);
 					} else {
 						found = false;
@@ -406,7 +408,7 @@ public class ScrollViewUtil : MonoBehaviour {
 
 					int realIdx = Mathf.RoundToInt(pos.y / h);
 
-					if (_MinIndex == _MaxIndex || (_MinIndex <= realIdx && realIdx <= _MaxIndex)) {
+					if (_MinIndex <= realIdx && realIdx <= _MaxIndex) {
 						this.RefreshItem(realIdx, child, pos);
 					} else {
 						found = false;
@@ -519,7 +521,7 @@ public class ScrollViewUtil : MonoBehaviour {
 		
 		Stack<GameObject> stack;
 		// A pool is created only by Pool, so a type whose stack exists but is empty logs an error
-		// and the callback never runs; the caller then keeps the old view.
+		// and a new view is instantiated instead.
 		if (this._GameObjectsPool.TryGetValue(type, out stack)) {
 			// 从栈中获取以前弹出来且未被删除的游戏对象
 			if (stack.Count > 0) {
@@ -528,6 +530,7 @@ public class ScrollViewUtil : MonoBehaviour {
 			} else {
 				Debug.LogError("stacks error!");
 				Debug.Log("_GameObjectsPool " + this._GameObjectsPool.Count);
+				CallbackNewGo(type, callback);
 			}
 		} else {
 

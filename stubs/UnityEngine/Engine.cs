@@ -195,6 +195,8 @@ namespace UnityEngine
         public static void LogFormat(string format, params object[] args) => Log(string.Format(format, args));
         public static void LogErrorFormat(string format, params object[] args) => LogError(string.Format(format, args));
         public static void LogException(Exception e) => Write(LogType.Exception, e.GetType().Name + ": " + e.Message, e.StackTrace ?? "", e.ToString());
+        /// <summary>The Player stands in for a release build, so false.</summary>
+        public static bool isDebugBuild => false;
     }
 
     /// <summary>Kept in PlayerPrefs.txt under Application.persistentDataPath: a line per key, "type TAB key TAB value".</summary>
