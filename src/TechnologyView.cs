@@ -402,7 +402,7 @@ public class TechnologyView : View,IMessage
 
         string tip = string.Empty;
 
-        if (nextCfg.armyType == (int)eArmyType.EvilArcher)
+        if (nextCfg.armyType == (int)eArmyType.EvilArcher && !DatabaseManager.BuildingDatabase.HasBuilding(eBuildingType.Arsenal))
         {
             tip = string.Format(LanguageManager.Instance.GetLanguage("NotFindThisBuild"), arsenalName);
             itemInfo.TechStatus = TechnologyState.LockByArsenal;

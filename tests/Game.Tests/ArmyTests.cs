@@ -167,6 +167,7 @@ public class ArmyTests
     public void ResearchAtOnceForDiamondsAndInTimeForGold()
     {
         int lab = Built(eBuildingType.Laboratory);
+        Built(eBuildingType.Arsenal);
         HudTests.Diamonds(2000);
         Gold(10000);
 
@@ -179,6 +180,8 @@ public class ArmyTests
         // The new level comes back (SetInfoRecvData); at its top level the list shows the row as Max.
         GameFixture.RunUntil(() => Army.CurrentArmyCfg[eArmyType.Warrior].level == 2 && Up(Tech));
         Assert.Equal("[FF434A][-]", OpenRow("army_magician").Find("Tip").GetComponent<UILabel>().text.Replace("Needs Training Ground level 2", ""));
+        // With an Arsenal built the evil archer waits for nothing but the training ground.
+        Assert.Equal("[FF434A][-]", OpenRow("army_evilarcher").Find("Tip").GetComponent<UILabel>().text.Replace("Needs Training Ground level 2", ""));
         Assert.Equal("Max level", warrior.Find("Tip").GetComponent<UILabel>().text);
 
         // The Knight for gold: a running research, finished for diamonds from the laboratory's ring.
