@@ -81,8 +81,8 @@ public class UIAllianceFriendItem : MonoBehaviour
             }
         }
         mLabFriName.text = mFriendData.Name;
-        // The add button is hidden for any state other than None but never shown again, so a
-        // reused item keeps it hidden.
+        // The add button is hidden for any state other than None and shown again for None, so a
+        // reused item is reset.
         if (mFriendData.FriendState != eFriendState.None)
         {
             mBtnAddFriend.gameObject.SetActive(false);
@@ -96,6 +96,11 @@ public class UIAllianceFriendItem : MonoBehaviour
             {
                 mLabFriendState.text = "等待验证";
             }
+        }
+        else
+        {
+            mBtnAddFriend.gameObject.SetActive(true);
+            mLabFriendState.text = "";
         }
         switch (mFriendData.AllianceStatus)
         {
