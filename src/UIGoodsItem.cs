@@ -65,6 +65,7 @@ public class UIGoodsItem : MonoBehaviour {
         }
         else
         {
+            mLab_Discount.gameObject.SetActive(true);
             mLab_Discount.text = data.DiscountType.ToString();
         }
     }
