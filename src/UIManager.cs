@@ -161,7 +161,11 @@ public class UIManager
             HideOtherView(lastView);
             string tempView = lastView;
             // lastView is overwritten by ShowView, so the target is kept in tempView first.
-            ShowView(lastView);
+            LuaView luaView;
+            if (luaViewDic.TryGetValue(tempView, out luaView))
+                Show(tempView, luaView.Layer, luaView.Data);
+            else
+                ShowView(lastView);
             View temp;
             if (viewDic.TryGetValue(tempView, out temp))
             {
