@@ -60,7 +60,7 @@ public class WarInfoDatabase
             for (int i = 0; i < requestList.Count; i++)
             {
                 warInfoData = GetWarInfoData(requestList[i]);
-                listWarInfo.Add(warInfoData);
+                listWarInfo.Insert(0, warInfoData);
                 // Dictionary.Add throws on a duplicate key, so two reports with the same key in
                 // one full push stop the load partway through.
                 dictWarInfo.Add(warInfoData.Id, warInfoData);
@@ -91,17 +91,16 @@ public class WarInfoDatabase
         if (dictWarInfo.ContainsKey(id) == true)
         {
             dictWarInfo.Remove(id);
-            // The list is rebuilt from the dictionary values, and its order then follows
-            // Dictionary enumeration rather than the warTime order set above.
-            listWarInfo = new List<WarInfoData>(dictWarInfo.Values);
+            // The list is rebuilt without the removed report, keeping the warTime order set above.
+            listWarInfo = listWarInfo.FindAll(w => w.Id != id);
         }
 
         Message.instance.Send(MsgCMD.RequestWarInfo);
     }
 
     /// <summary>
-    /// Only the dictionary entry is replaced; listWarInfo still holds the old WarInfoData object
-    /// until the next rebuild. Reports with unknown ids are ignored.
+    /// The dictionary entry and the matching listWarInfo entry are replaced. Reports with unknown
+    /// ids are ignored.
     /// </summary>
     public void DrawWarReport(Dragon.WarReport report)
     {
@@ -111,6 +110,11 @@ public class WarInfoDatabase
         if (dictWarInfo.ContainsKey(dictKey) == true)
         {
             dictWarInfo[dictKey] = data;
+            int listIndex = listWarInfo.FindIndex(w => w.Id == dictKey);
+            if (listIndex >= 0)
+            {
+                listWarInfo[listIndex] = data;
+            }
         }
 
         Message.instance.Send(MsgCMD.RequestWarInfo);

@@ -343,8 +343,8 @@ public class MapTests : IDisposable
         defence.add.finance.Add(new FinanceInfo { type = 100, value = 30 });
 
         db.RequestWarInfo(new List<WarReport> { attack, defence }, 0);
-        Assert.Equal("d", db.ListWarInfo[0].Id);
-        WarInfoData a = db.ListWarInfo[1], d = db.ListWarInfo[0];
+        Assert.Equal("a", db.ListWarInfo[0].Id);
+        WarInfoData a = db.ListWarInfo[0], d = db.ListWarInfo[1];
         Assert.True(a.IsAttacker);
         Assert.False(a.IsWinner);
         Assert.False(a.IsResistReward);
