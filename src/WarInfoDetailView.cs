@@ -370,6 +370,7 @@ public class WarInfoDetailView : View, IMessage
 			go.SetActive(false);
 			return;
 		}
+		go.SetActive(true);
 
 		string allianceName = playerInfo.AllianceName;
 		string nikeName = playerInfo.NikeName;
