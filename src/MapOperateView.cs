@@ -52,85 +52,85 @@ public class MapOperateView : View, IMessage
         // Kept off until SetPosition supplies a target or position, so the panel does not track a
         // stale point.
         this.followPos.enabled = false;
-        Transform transform = base.mUIPrefab.transform.FindChild("Frame");
-        this.targetObj = transform.FindChild("Target").gameObject;
-        this.targetLab = transform.FindChild("Target/Label").GetComponent<UILabel>();
-        this.positionObj = transform.FindChild("Position").gameObject;
-        this.positionLab = transform.FindChild("Position/Label").GetComponent<UILabel>();
-        this.resourceObj = transform.FindChild("Resource").gameObject;
-        this.resourceIcon = transform.FindChild("Resource/ResIcon").GetComponent<UISprite>();
-        this.resourceLab = transform.FindChild("Resource/ResLab").GetComponent<UILabel>();
-        this.resourcePosLab = transform.FindChild("Resource/PosLab").GetComponent<UILabel>();
-        GameObject gameObject = transform.FindChild("Btn_Cancel").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.Close, gameObject);
-        gameObject = transform.FindChild("Btn_LordDetails").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.LordDetails, gameObject);
-        UILabel component = transform.FindChild("Btn_LordDetails/Label").GetComponent<UILabel>();
-        component.text = LanguageManager.Instance.GetLanguage("DEAILS");
-        gameObject = transform.FindChild("Btn_Explain").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.Explain, gameObject);
-        component = transform.FindChild("Btn_Explain/Label").GetComponent<UILabel>();
-        component.text = LanguageManager.Instance.GetLanguage("MapOperateExplain");
-        gameObject = transform.FindChild("Btn_Details").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.Details, gameObject);
-        component = transform.FindChild("Btn_Details/Label").GetComponent<UILabel>();
-        component.text = LanguageManager.Instance.GetLanguage("MapOperateDetails");
-        gameObject = transform.FindChild("Btn_Recall").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.Recall, gameObject);
-        component = transform.FindChild("Btn_Recall/Label").GetComponent<UILabel>();
-        component.text = LanguageManager.Instance.GetLanguage("MapOperateRecall");
-        gameObject = transform.FindChild("Btn_Investigation").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.Investigation, gameObject);
-        component = transform.FindChild("Btn_Investigation/Label").GetComponent<UILabel>();
-        component.text = LanguageManager.Instance.GetLanguage("MapOperateInvestigation");
-        gameObject = transform.FindChild("Btn_Attack").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.Attack, gameObject);
-        component = transform.FindChild("Btn_Attack/Label").GetComponent<UILabel>();
-        component.text = LanguageManager.Instance.GetLanguage("MapOperateAttack");
-        gameObject = transform.FindChild("Btn_Acc").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.Acc, gameObject);
-        component = transform.FindChild("Btn_Acc/Label").GetComponent<UILabel>();
-        component.text = LanguageManager.Instance.GetLanguage("SPEEDUP");
-        gameObject = transform.FindChild("Btn_Collect").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.Collect, gameObject);
-        component = transform.FindChild("Btn_Collect/Label").GetComponent<UILabel>();
-        component.text = LanguageManager.Instance.GetLanguage("MapOperateCollect");
-        gameObject = transform.FindChild("Btn_CollectDetails").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.CollectDetails, gameObject);
-        component = transform.FindChild("Btn_CollectDetails/Label").GetComponent<UILabel>();
-        component.text = LanguageManager.Instance.GetLanguage("DEAILS");
-        gameObject = transform.FindChild("Btn_Capture").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.Capture, gameObject);
-        component = transform.FindChild("Btn_Capture/Label").GetComponent<UILabel>();
-        component.text = LanguageManager.Instance.GetLanguage("MapOperateCapture");
-        gameObject = transform.FindChild("Btn_CollectBack").gameObject;
-        UIEventListener.Get(gameObject).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
-        gameObject.SetActive(false);
-        this.buttonDic.Add(eMapOperate.CollectBack, gameObject);
-        component = transform.FindChild("Btn_CollectBack/Label").GetComponent<UILabel>();
-        component.text = LanguageManager.Instance.GetLanguage("MapBattleQueueCollectBack");
+        Transform frame = base.mUIPrefab.transform.FindChild("Frame");
+        this.targetObj = frame.FindChild("Target").gameObject;
+        this.targetLab = frame.FindChild("Target/Label").GetComponent<UILabel>();
+        this.positionObj = frame.FindChild("Position").gameObject;
+        this.positionLab = frame.FindChild("Position/Label").GetComponent<UILabel>();
+        this.resourceObj = frame.FindChild("Resource").gameObject;
+        this.resourceIcon = frame.FindChild("Resource/ResIcon").GetComponent<UISprite>();
+        this.resourceLab = frame.FindChild("Resource/ResLab").GetComponent<UILabel>();
+        this.resourcePosLab = frame.FindChild("Resource/PosLab").GetComponent<UILabel>();
+        GameObject button = frame.FindChild("Btn_Cancel").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.Close, button);
+        button = frame.FindChild("Btn_LordDetails").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.LordDetails, button);
+        UILabel label = frame.FindChild("Btn_LordDetails/Label").GetComponent<UILabel>();
+        label.text = LanguageManager.Instance.GetLanguage("DEAILS");
+        button = frame.FindChild("Btn_Explain").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.Explain, button);
+        label = frame.FindChild("Btn_Explain/Label").GetComponent<UILabel>();
+        label.text = LanguageManager.Instance.GetLanguage("MapOperateExplain");
+        button = frame.FindChild("Btn_Details").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.Details, button);
+        label = frame.FindChild("Btn_Details/Label").GetComponent<UILabel>();
+        label.text = LanguageManager.Instance.GetLanguage("MapOperateDetails");
+        button = frame.FindChild("Btn_Recall").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.Recall, button);
+        label = frame.FindChild("Btn_Recall/Label").GetComponent<UILabel>();
+        label.text = LanguageManager.Instance.GetLanguage("MapOperateRecall");
+        button = frame.FindChild("Btn_Investigation").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.Investigation, button);
+        label = frame.FindChild("Btn_Investigation/Label").GetComponent<UILabel>();
+        label.text = LanguageManager.Instance.GetLanguage("MapOperateInvestigation");
+        button = frame.FindChild("Btn_Attack").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.Attack, button);
+        label = frame.FindChild("Btn_Attack/Label").GetComponent<UILabel>();
+        label.text = LanguageManager.Instance.GetLanguage("MapOperateAttack");
+        button = frame.FindChild("Btn_Acc").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.Acc, button);
+        label = frame.FindChild("Btn_Acc/Label").GetComponent<UILabel>();
+        label.text = LanguageManager.Instance.GetLanguage("SPEEDUP");
+        button = frame.FindChild("Btn_Collect").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.Collect, button);
+        label = frame.FindChild("Btn_Collect/Label").GetComponent<UILabel>();
+        label.text = LanguageManager.Instance.GetLanguage("MapOperateCollect");
+        button = frame.FindChild("Btn_CollectDetails").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.CollectDetails, button);
+        label = frame.FindChild("Btn_CollectDetails/Label").GetComponent<UILabel>();
+        label.text = LanguageManager.Instance.GetLanguage("DEAILS");
+        button = frame.FindChild("Btn_Capture").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.Capture, button);
+        label = frame.FindChild("Btn_Capture/Label").GetComponent<UILabel>();
+        label.text = LanguageManager.Instance.GetLanguage("MapOperateCapture");
+        button = frame.FindChild("Btn_CollectBack").gameObject;
+        UIEventListener.Get(button).onClick = new UIEventListener.VoidDelegate(this.OnClickBtn);
+        button.SetActive(false);
+        this.buttonDic.Add(eMapOperate.CollectBack, button);
+        label = frame.FindChild("Btn_CollectBack/Label").GetComponent<UILabel>();
+        label.text = LanguageManager.Instance.GetLanguage("MapBattleQueueCollectBack");
     }
     protected override void Enable()
     {
@@ -152,8 +152,7 @@ public class MapOperateView : View, IMessage
         {
             while (enumerator.MoveNext())
             {
-                GameObject current = enumerator.Current;
-                current.SetActive(false);
+                enumerator.Current.SetActive(false);
             }
         }
         // Clears the follow target so a hidden panel does not keep a reference to a destroyed army
@@ -194,19 +193,19 @@ public class MapOperateView : View, IMessage
         if (battleData != null)
         {
             // Coordinates stay 0,0 when the army is in neither the Battle nor the Back state.
-            int num = 0;
-            int num2 = 0;
+            int x = 0;
+            int y = 0;
             if (battleData.type == BattleState.Battle)
             {
-                num = battleData.endX;
-                num2 = battleData.endY;
+                x = battleData.endX;
+                y = battleData.endY;
             }
             else if (battleData.type == BattleState.Back)
             {
-                num = battleData.startX;
-                num2 = battleData.startY;
+                x = battleData.startX;
+                y = battleData.startY;
             }
-            this.targetLab.text = string.Format("{0}\n" + LanguageManager.Instance.GetLanguage("MapOperateAttack") + "\nTo X:{1} Y:{2}", battleData.nickname, num, num2);
+            this.targetLab.text = string.Format("{0}\n" + LanguageManager.Instance.GetLanguage("MapOperateAttack") + "\nTo X:{1} Y:{2}", battleData.nickname, x, y);
             this.targetObj.SetActive(true);
         }
         this.positionObj.SetActive(false);
@@ -216,31 +215,30 @@ public class MapOperateView : View, IMessage
         {
             while (enumerator.MoveNext())
             {
-                GameObject current = enumerator.Current;
-                current.SetActive(false);
+                enumerator.Current.SetActive(false);
             }
         }
-        int num3 = list.Count;
+        int count = list.Count;
         Vector3[] array;
         // With an odd count, position3 has only three slots, so a list of 5 or more would index
         // past its end.
-        if (num3 % 2 != 0)
+        if (count % 2 != 0)
         {
             array = this.position3;
         }
         else
         {
             array = this.position4;
-            num3 = ((num3 >= array.Length) ? array.Length : num3);
+            count = ((count >= array.Length) ? array.Length : count);
         }
-        for (int i = 0; i < num3; i++)
+        for (int i = 0; i < count; i++)
         {
-            GameObject gameObject;
+            GameObject button;
             // Keys with no registered button are skipped, but they still use up their slot index.
-            if (this.buttonDic.TryGetValue(list[i], out gameObject))
+            if (this.buttonDic.TryGetValue(list[i], out button))
             {
-                gameObject.transform.localPosition = array[i];
-                gameObject.gameObject.SetActive(true);
+                button.transform.localPosition = array[i];
+                button.SetActive(true);
             }
         }
         // Passing the army's transform lets FollowPosition keep the panel beside the army as it
@@ -268,7 +266,7 @@ public class MapOperateView : View, IMessage
             {
                 // The interval is one tick per collected unit. For example, a collectSpeed of 0.5
                 // gives a 2-second interval. A collectSpeed of 0 makes the interval infinite.
-                this.timeId = TimerManager.instance.Add(new TimerCallBack(this.SetResource), 1f / (float)mapData.mapRes.collectSpeed, 2147483647, true);
+                this.timeId = TimerManager.instance.Add(new TimerCallBack(this.SetResource), 1f / mapData.mapRes.collectSpeed, int.MaxValue, true);
             }
             this.resourcePosLab.text = "X:" + mapData.posX + " Y:" + mapData.posY;
             this.resourceObj.SetActive(true);
@@ -279,28 +277,27 @@ public class MapOperateView : View, IMessage
         {
             while (enumerator.MoveNext())
             {
-                GameObject current = enumerator.Current;
-                current.SetActive(false);
+                enumerator.Current.SetActive(false);
             }
         }
-        int num = list.Count;
+        int count = list.Count;
         Vector3[] array;
-        if (num % 2 != 0)
+        if (count % 2 != 0)
         {
             array = this.position3;
         }
         else
         {
             array = this.position4;
-            num = ((num >= array.Length) ? array.Length : num);
+            count = ((count >= array.Length) ? array.Length : count);
         }
-        for (int i = 0; i < num; i++)
+        for (int i = 0; i < count; i++)
         {
-            GameObject gameObject;
-            if (this.buttonDic.TryGetValue(list[i], out gameObject))
+            GameObject button;
+            if (this.buttonDic.TryGetValue(list[i], out button))
             {
-                gameObject.transform.localPosition = array[i];
-                gameObject.gameObject.SetActive(true);
+                button.transform.localPosition = array[i];
+                button.SetActive(true);
             }
         }
         this.SetPosition(null, position);
@@ -311,7 +308,7 @@ public class MapOperateView : View, IMessage
         // tile was selected.
         if (this.mapData != null && this.mapData.type == eMapType.Resource)
         {
-            this.resourceLab.text = MathUtil.SetDiamondNum(this.mapData.mapRes.Current).ToString();
+            this.resourceLab.text = MathUtil.SetDiamondNum(this.mapData.mapRes.Current);
         }
     }
     /// <summary>
@@ -320,10 +317,10 @@ public class MapOperateView : View, IMessage
     /// </summary>
     private void SetPosition(Transform target, Vector3 position)
     {
-        Vector3 position2 = GameMain.MainCamera.WorldToScreenPoint(position);
-        position2 = UIManager.UICamera.ScreenToWorldPoint(position2);
-        position2.z = 0f;
-        base.mUIPrefab.transform.position = position2;
+        Vector3 uiPosition = GameMain.MainCamera.WorldToScreenPoint(position);
+        uiPosition = UIManager.UICamera.ScreenToWorldPoint(uiPosition);
+        uiPosition.z = 0f;
+        base.mUIPrefab.transform.position = uiPosition;
         this.followPos.target = target;
         this.followPos.position = position;
         this.followPos.enabled = true;
@@ -347,7 +344,7 @@ public class MapOperateView : View, IMessage
             while (enumerator.MoveNext())
             {
                 KeyValuePair<eMapOperate, GameObject> current = enumerator.Current;
-                if (current.Value.gameObject == go)
+                if (current.Value == go)
                 {
                     if (this.mAction != null)
                     {
