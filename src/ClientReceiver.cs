@@ -32,8 +32,8 @@ public class ClientReceiver
             MethodInfo methodInfo = methods[i];
             // Attributes are read with inherit set to false, so an override has to carry its own
             // Packet attribute to be registered.
-            PacketAttribute[] array = methodInfo.GetCustomAttributes(typeof(PacketAttribute), false) as PacketAttribute[];
-            if (array.Length != 0)
+            PacketAttribute[] attributes = methodInfo.GetCustomAttributes(typeof(PacketAttribute), false) as PacketAttribute[];
+            if (attributes.Length != 0)
             {
                 try
                 {
@@ -41,12 +41,11 @@ public class ClientReceiver
                     // signature (short, byte[]). The catch below rethrows with the type and method
                     // name so the mismatching handler can be found.
                     SocketMessageHandler socketMessageHandler = (SocketMessageHandler)Delegate.CreateDelegate(typeof(SocketMessageHandler), this, methodInfo);
-                    PacketAttribute[] array2 = array;
                     // A method may carry several Packet attributes. The same delegate is then
                     // registered under each message id.
-                    for (int j = 0; j < array2.Length; j++)
+                    for (int j = 0; j < attributes.Length; j++)
                     {
-                        PacketAttribute packetAttribute = array2[j];
+                        PacketAttribute packetAttribute = attributes[j];
                         this._client.RegisterMessage(packetAttribute.MessageId, socketMessageHandler);
                     }
                 }

@@ -253,8 +253,7 @@ public class ConstructionView : View
 			var enumerator = buildingConfig.condition.GetEnumerator();
 			while (enumerator.MoveNext())
 			{
-				KeyValuePair<string, int> current = enumerator.Current;
-				summaryText = string.Format(LanguageManager.Instance.GetLanguage("ConstructionNeed"), current.Value);
+				summaryText = string.Format(LanguageManager.Instance.GetLanguage("ConstructionNeed"), enumerator.Current.Value);
 				mLabelSummary.color = Color.red;
 			}
 		}
