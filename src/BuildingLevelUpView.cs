@@ -341,12 +341,11 @@ public class BuildingLevelUpView : View, IMessage
             AddCondition(data, BuildConditionType.BuildQueue, 0);
 
         //  2.前置建筑
+        // Set true before the loop; any prerequisite that returns a tip sets it false, so one
+        // missing building blocks both buttons.
         isCanLevelUp = true;
         if (data.condition != null)
         {
-            // Set true before the loop; any prerequisite that returns a tip sets it false, so one
-            // missing building blocks both buttons.
-            isCanLevelUp = true;
             foreach (var q in data.condition)
             {
                 AddCondition(data, BuildConditionType.PreviaBuild, int.Parse(q.Key), q.Value);

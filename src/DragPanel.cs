@@ -591,31 +591,22 @@ public class DragPanel : MonoBehaviour
             if (i == 0)
             {
                 dictDisplay.Add(showItemList[middleItemIndex], listConfig[middleIndex]);
-                if (i < itemCount - 1)
-                {
-                    leftIndex--;
-                    SetConfigIndex(ref leftIndex);
-                    leftItemIndex--;
-                    rightIndex++;
-                    SetConfigIndex(ref rightIndex);
-                    rightItemIndex++;
-                }
             }
             else
             {
                 dictDisplay.Add(showItemList[leftItemIndex], listConfig[leftIndex]);
                 dictDisplay.Add(showItemList[rightItemIndex], listConfig[rightIndex]);
-                // The outer indices are not advanced after the last pair, so the left and right
-                // flank indices end at the entries shown in the outermost slots.
-                if (i < itemCount - 1)
-                {
-                    leftIndex--;
-                    SetConfigIndex(ref leftIndex);
-                    leftItemIndex--;
-                    rightIndex++;
-                    SetConfigIndex(ref rightIndex);
-                    rightItemIndex++;
-                }
+            }
+            // The outer indices are not advanced after the last pair, so the left and right
+            // flank indices end at the entries shown in the outermost slots.
+            if (i < itemCount - 1)
+            {
+                leftIndex--;
+                SetConfigIndex(ref leftIndex);
+                leftItemIndex--;
+                rightIndex++;
+                SetConfigIndex(ref rightIndex);
+                rightItemIndex++;
             }
 
         }
