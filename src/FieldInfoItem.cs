@@ -444,6 +444,8 @@ public class FieldInfoItem
                     // through ToString() and then parsed. For example, {"1":5,"2":7} becomes {1:5,
                     // 2:7}. If the cell is not a JSON object, the as-cast yields null and the
                     // foreach throws.
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<int, int> _dict = new Dictionary<int, int>();
                     foreach (var d in dict)
@@ -458,6 +460,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_INT_STR:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<int, string> _dict = new Dictionary<int, string>();
                     foreach (var d in dict)
@@ -471,6 +475,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_INT_FLOAT:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<int, float> _dict = new Dictionary<int, float>();
                     foreach (var d in dict)
@@ -483,9 +489,6 @@ public class FieldInfoItem
             case eConfigDataType.DICT_INT_LIST_INT:
                 {
                     var _value = obj.ToString();
-                    // Only this case and DICT_INT_LIST_FLOAT return early on an empty cell and
-                    // keep the old value. The other JSON cases pass "" to the deserializer
-                    // instead.
                     if (_value.Equals(string.Empty))
                         return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
@@ -509,6 +512,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_INT_LIST_STR:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<int, List<string>> _dict = new Dictionary<int, List<string>>();
                     foreach (var d in dict)
@@ -551,6 +556,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_STR_STR:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<string, string> _dict = new Dictionary<string, string>();
                     foreach (var d in dict)
@@ -563,6 +570,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_STR_INT:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<string, int> _dict = new Dictionary<string, int>();
                     foreach (var d in dict)
@@ -575,6 +584,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_STR_FLOAT:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<string, float> _dict = new Dictionary<string, float>();
                     foreach (var d in dict)
@@ -587,6 +598,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_STR_LIST_INT:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<string, List<int>> _dict = new Dictionary<string, List<int>>();
                     foreach (var d in dict)
@@ -606,6 +619,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_STR_LIST_STR:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<string, List<string>> _dict = new Dictionary<string, List<string>>();
                     foreach (var d in dict)
@@ -625,6 +640,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_STR_LIST_FLOAT:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<string, List<float>> _dict = new Dictionary<string, List<float>>();
                     foreach (var d in dict)
@@ -719,6 +736,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_FLOAT_LIST_INT:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<float, List<int>> _dict = new Dictionary<float, List<int>>();
                     foreach (var d in dict)
@@ -740,6 +759,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_FLOAT_LIST_STR:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<float, List<string>> _dict = new Dictionary<float, List<string>>();
                     foreach (var d in dict)
@@ -759,6 +780,8 @@ public class FieldInfoItem
             case eConfigDataType.DICT_FLOAT_LIST_FLOAT:
                 {
                     var _value = obj.ToString();
+                    if (_value.Equals(string.Empty))
+                        return;
                     var dict = Json.Deserialize(_value) as Dictionary<string, object>;
                     Dictionary<float, List<float>> _dict = new Dictionary<float, List<float>>();
                     foreach (var d in dict)

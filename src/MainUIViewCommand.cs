@@ -17,6 +17,7 @@ public class MainUIViewCommand : SimpleCommand
 	{
 		switch (notificationName) {
 		case MAINUIVIEW_CHANGEPROPERTY:
+		case MAINVIEW_REFRESH:
 		case CHANGE_NICKNAME:
 			(View as MainUIView).ResetProperty();
 			break;		

@@ -125,11 +125,11 @@ public class PageDrag : MonoBehaviour
 			int tempPageIndex = currengPage;
 			if (move < 0) 
 			{
-				tempPageIndex--;
+				tempPageIndex++;
 			}
 			else
 			{
-				tempPageIndex++;
+				tempPageIndex--;
 			}
 			
 			if (tempPageIndex <= pageCount && tempPageIndex >= 0)
@@ -205,7 +205,7 @@ public class PageDrag : MonoBehaviour
 			tempMiddle = rightPage; 
 			tempRight = leftPage;
 
-			currengPage--;
+			currengPage++;
             SetPageDetail(currengPage + 1, change);
 		} 
 		else 
@@ -220,7 +220,7 @@ public class PageDrag : MonoBehaviour
 			tempMiddle = leftPage; 
 			tempRight = middlePage;
 
-			currengPage++;
+			currengPage--;
             SetPageDetail(currengPage - 1, change);
 		}
 		

@@ -22,8 +22,7 @@ public class TextTipsDatabase
         string msg = string.Empty;
         if (data != null)
         {
-            // Tech and train notices are only read when a build notice is present. A build notice
-            // of an unlisted type enqueues an empty string.
+            // A build notice of an unlisted type enqueues an empty string.
             if (data.buildNotify != null)
             {
                 BuildingConfig building = ConfigManager.Instance.GetConfig<BuildingConfig>(data.buildNotify.bid);
@@ -44,22 +43,22 @@ public class TextTipsDatabase
                     }
                     msgStrs.Enqueue(msg);
                 }
+            }
 
-                if (data.techNotify != null)
+            if (data.techNotify != null)
+            {
+                ArmyConfig armyConfig = ConfigManager.Instance.GetConfig<ArmyConfig>(data.techNotify.armyID);
+                if (armyConfig != null)
                 {
-                    ArmyConfig armyConfig = ConfigManager.Instance.GetConfig<ArmyConfig>(data.techNotify.armyID);
-                    if (armyConfig != null)
-                    {
-                        msg = string.Format(LanguageManager.Instance.GetLanguage("LevelCompleteTo"), (string)LanguageManager.Instance.GetLanguage(armyConfig.name.ToString()), armyConfig.level.ToString());
-                        msgStrs.Enqueue(msg);
-                    }
-                }
-                if (data.trainNotify != null)
-                {
-                    string armyName = DatabaseManager.ArmyDatabase.GetArmyName((eArmyType)(int)data.trainNotify.armyType);
-                    msg = string.Format((string)LanguageManager.Instance.GetLanguage("TrainComplete"), armyName, data.trainNotify.armyNum);
+                    msg = string.Format(LanguageManager.Instance.GetLanguage("LevelCompleteTo"), (string)LanguageManager.Instance.GetLanguage(armyConfig.name.ToString()), armyConfig.level.ToString());
                     msgStrs.Enqueue(msg);
                 }
+            }
+            if (data.trainNotify != null)
+            {
+                string armyName = DatabaseManager.ArmyDatabase.GetArmyName((eArmyType)(int)data.trainNotify.armyType);
+                msg = string.Format((string)LanguageManager.Instance.GetLanguage("TrainComplete"), armyName, data.trainNotify.armyNum);
+                msgStrs.Enqueue(msg);
             }
         }
     }

@@ -193,10 +193,12 @@ public class WarInfoDatabase
         }
 
         List<PlayerInfo> playerInfoList = new List<PlayerInfo>();
-        playerInfoList.Add(GetPlayerInfo(warReport.attacker, warReport.attackerArmy, warReport.attackerBattle));
+        if (warReport.attacker != null)
+            playerInfoList.Add(GetPlayerInfo(warReport.attacker, warReport.attackerArmy, warReport.attackerBattle));
 
         List<PlayerInfo> defendPlayerInfoList = new List<PlayerInfo>();
-        defendPlayerInfoList.Add(GetPlayerInfo(warReport.defencer, warReport.defencerArmy, warReport.defencerBattle));
+        if (warReport.defencer != null)
+            defendPlayerInfoList.Add(GetPlayerInfo(warReport.defencer, warReport.defencerArmy, warReport.defencerBattle));
 
         data.InitPVPCommon(isAttacker, isWinner, hasReward, rewardCurrency, playerInfoList, defendPlayerInfoList);
 

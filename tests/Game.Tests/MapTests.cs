@@ -357,5 +357,12 @@ public class MapTests : IDisposable
         db.RequestWarInfo(new List<WarReport> { later }, 1);
         Assert.Equal("c", db.ListWarInfo[0].Id);
         Assert.Equal(7, db.ListWarInfo[0].ResourceCollectionNum);
+
+        // A mine that no player held has no defender.
+        WarReport mine = new WarReport { key = "m", type = 3, warTime = 40, fightResult = true, attacker = who(Me.uid), add = new ResourceData(), cost = new ResourceData() };
+        db.RequestWarInfo(new List<WarReport> { mine }, 1);
+        Assert.Equal("m", db.ListWarInfo[0].Id);
+        Assert.Single(db.ListWarInfo[0].AttackerList);
+        Assert.Empty(db.ListWarInfo[0].DefenderList);
     }
 }
